@@ -6,8 +6,12 @@ cd "$(dirname "$0")"
 program="${1:-}"
 shift || true
 case "$program" in
+  dicom-example)
+    exe=009_VintasoftImagingAnnotationDicom/example/bin/Release/net48/DicomAnnotationExample.exe
+    [ -f "$exe" ] || dotnet build 009_VintasoftImagingAnnotationDicom/example/DicomAnnotationExample.csproj -c Release -nologo -v q
+    exec mono "$exe" "$@" ;;
   *)
     echo "usage: ./run.sh <program> [args...]" >&2
-    echo "programs: (none yet)" >&2
+    echo "programs: dicom-example" >&2
     exit 2 ;;
 esac

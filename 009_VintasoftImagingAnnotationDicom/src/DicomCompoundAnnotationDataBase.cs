@@ -6,9 +6,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 using Core;
-using Vintasoft.Imaging.Annotation.Utils;
 using Vintasoft.Imaging.Codecs.ImageFiles.Dicom;
-using Vintasoft.Imaging.Utils;
 
 namespace Vintasoft.Imaging.Annotation.Dicom
 {

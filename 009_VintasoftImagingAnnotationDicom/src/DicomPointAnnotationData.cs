@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 
 using Vintasoft.Imaging;
 using Vintasoft.Imaging.Codecs.ImageFiles.Dicom;
-using Vintasoft.Imaging.Dicom;
 
 using Core;
 

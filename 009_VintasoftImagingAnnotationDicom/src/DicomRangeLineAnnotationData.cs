@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Runtime.Serialization;
 
 using Core;
-using Vintasoft.Imaging.Annotation.Utils;
 using Vintasoft.Imaging.Codecs.ImageFiles.Dicom;
 
 namespace Vintasoft.Imaging.Annotation.Dicom

@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 
 using Vintasoft.Imaging;
 using Vintasoft.Imaging.Codecs.ImageFiles.Dicom;
-using Vintasoft.Imaging.Dicom;
 
 namespace Vintasoft.Imaging.Annotation.Dicom
 {

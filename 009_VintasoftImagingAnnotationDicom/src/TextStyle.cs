@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Runtime.Serialization;
 
 using Vintasoft.Imaging.ImageColors;
-using Vintasoft.Imaging.Utils;
 using System;
 
 namespace Vintasoft.Imaging.Annotation.Dicom
