@@ -168,14 +168,20 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                     DicomAnnotationDataCollection annotationDataCollection = null;
                     foreach (DicomAnnotationDataCollection resultAnnotationDataCollection in resultAnnotationDataCollections)
                     {
-                        // Reference equality works here because GetDicomReferencedImage returns
-                        // either the default image or an instance already stored in a result
-                        // collection.
-                        if (resultAnnotationDataCollection.ReferencedImage == referencedImage)
+                        // Matched by value: the default image may name the same image as a
+                        // collection made from a displayed-area entry.
+                        if (resultAnnotationDataCollection.ReferencedImage.Equals(referencedImage))
                         {
                             annotationDataCollection = resultAnnotationDataCollection;
                             break;
                         }
+                    }
+                    // An annotation for the default image gets that image's collection when no
+                    // displayed-area entry made one.
+                    if (annotationDataCollection == null)
+                    {
+                        annotationDataCollection = new DicomAnnotationDataCollection(referencedImage);
+                        resultAnnotationDataCollections.Add(annotationDataCollection);
                     }
 
                     DicomDataElement annotationGroupLayerDataElement = annotationDataSetCollection[i].DataElements.Find(DicomDataElementId.GraphicLayer);
@@ -560,11 +566,10 @@ namespace Vintasoft.Imaging.Annotation.Dicom
 
                 switch (element.Name)
                 {
-                    case "GraphicGroupType":
+                    case "UnitsOfMeasure":
                         {
                             // Units go to one of three tags depending on whether the object is
-                            // compound, text or simple. Here the value of the serialized
-                            // GraphicGroupType entry is treated as units of measure.
+                            // compound, text or simple.
                             ushort unitsTag;
                             if (obj is DicomCompoundAnnotationDataBase)
                                 unitsTag = 642;
@@ -577,7 +582,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
 
                             break;
                         }
-                    case "Points":
+                    case "GraphicData":
 
                         PointF[] points = (PointF[])element.Value;
 
@@ -589,7 +594,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0022, points);
                         break;
 
-                    case "Filled":
+                    case "GraphicFilled":
 
                         // A false fill flag is not written at all. Only true is stored.
                         if (!(bool)element.Value)
@@ -598,52 +603,52 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0024, (bool)element.Value);
                         break;
 
-                    case "Length":
+                    case DescriptionCategories.ROTATION_PROPERTY_NAME:
 
                         collection.Add(0x0070, 0x0230, Convert.ToDouble(element.Value));
                         break;
 
-                    case "TextAngle":
+                    case DescriptionCategories.ROTATION_POINT_PROPERTY_NAME:
 
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0273,
                             new PointF[] { (PointF)element.Value });
                         break;
 
-                    case "TextValue":
+                    case "textValue":
 
                         collection.Add(0x0070, 0x0006, (string)element.Value);
                         break;
 
-                    case "Position":
+                    case "boundingBoxTextTopLeft":
 
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0010,
                             new PointF[] { (PointF)element.Value });
                         break;
 
-                    case "BoundingBoxPosition":
+                    case "boundingBoxTextBottomRight":
 
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0011,
                             new PointF[] { (PointF)element.Value });
                         break;
 
-                    case "HorizontalAlignment":
+                    case "boundingBoxTextHorizontalJustification":
 
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0012,
                             (HorizontalAlignment)element.Value);
                         break;
 
-                    case "AnchorPoint":
+                    case "anchorPoint":
 
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0014,
                             new PointF[] { (PointF)element.Value });
                         break;
 
-                    case "AnchorPointVisibility":
+                    case "anchorPointVisible":
 
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0015, (bool)element.Value);
                         break;
 
-                    case "AngleUnits":
+                    case "anchorPointUnitOfMeasure":
 
                         DicomAnnotationTools.AddOrSetDataElement(collection, 0x0070, 0x0004,
                             (DicomUnitsOfMeasure)element.Value);
@@ -732,7 +737,8 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                             fillStyleElementCollection.Add(0x0070, 0x0256, fillStyle.FillPattern);
                         break;
 
-                    case "Style":
+                    case "textStyle":
+                    case DescriptionCategories.TEXT_STYLE_PROPERTY_NAME:
 
                         TextStyle textStyle = (TextStyle)element.Value;
                         // A default text style is omitted. Otherwise its font, colors, alignment,
