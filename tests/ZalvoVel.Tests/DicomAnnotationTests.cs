@@ -4,9 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using Vintasoft.Imaging;
+using Vintasoft.Imaging.Annotation;
 using Vintasoft.Imaging.Annotation.Dicom;
 using Vintasoft.Imaging.Codecs.ImageFiles.Dicom;
 using Vintasoft.Imaging.ImageColors;
+using Vintasoft.Imaging.Metadata;
 using Xunit;
 using DicomHorizontalAlignment = Vintasoft.Imaging.Annotation.Dicom.HorizontalAlignment;
 
@@ -178,6 +180,40 @@ namespace ZalvoVel.Tests
             Assert.Equal("MEASURE", polyline.GraphicLayer.Name);
             if (withIdentifyingGroup)
                 Assert.Equal(new DicomReferencedImage(SopClass, SopInstance, 1, null), Assert.Single(decoded).ReferencedImage);
+        }
+
+        [Fact]
+        public void ControllerLoadsTheAnnotationsOfAnImageAndSavesItsChangesBack()
+        {
+            DicomPolylineAnnotationData polyline = new DicomPolylineAnnotationData();
+            polyline.GraphicData = new PointF[] { new PointF(1, 2), new PointF(3, 4) };
+            DicomRangeLineAnnotationData rangeLine = new DicomRangeLineAnnotationData();
+            rangeLine.GraphicData = new PointF[] { new PointF(10, 20), new PointF(30, 40) };
+            DicomAnnotationDataCollection collection = new DicomAnnotationDataCollection(NewReferencedImage());
+            collection.Add(polyline);
+            collection.Add(rangeLine);
+            DicomAnnotationTreeNode node = new DicomAnnotationTreeNode(new DicomGroupedDataSet(0x0070), null);
+            new DicomAnnotationCodec().Encode(node, collection);
+
+            ImageCollection images = new ImageCollection();
+            images.Add(new VintasoftImage(512, 512, new DicomFrameMetadata(
+                new DicomGroupDataSetMetadata(DicomGroup.ReferencedImage,
+                    new DicomDataElementMetadata(DicomElementId.ReferencedSOPClassUID, SopClass),
+                    new DicomDataElementMetadata(DicomElementId.ReferencedSOPInstanceUID, SopInstance))), 0));
+            using (DicomAnnotationDataController controller = new DicomAnnotationDataController(images))
+            {
+                controller.AddAnnotationDataSet(node);
+                AnnotationDataCollection loaded = controller.GetAnnotations(images[0]);
+                Assert.Equal(new[] { typeof(DicomPolylineAnnotationData), typeof(DicomRangeLineAnnotationData) },
+                    loaded.Select(a => a.GetType()));
+                Assert.Equal(rangeLine.GraphicData, ((DicomRangeLineAnnotationData)loaded[1]).GraphicData);
+
+                loaded.RemoveAt(0);
+                controller.UpdateAnnotationDataSets();
+            }
+
+            DicomAnnotationData saved = Assert.Single(Assert.Single(new DicomAnnotationCodec().Decode(node)).Cast<DicomAnnotationData>());
+            Assert.Equal(rangeLine.GraphicData, ((DicomRangeLineAnnotationData)saved).GraphicData);
         }
 
         private static T SerializeAndDeserialize<T>(T value)

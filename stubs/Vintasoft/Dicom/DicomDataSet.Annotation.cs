@@ -107,11 +107,6 @@ namespace Vintasoft.Imaging.Codecs.ImageFiles.Dicom
 
         private readonly List<DicomDataElement> _elements = new List<DicomDataElement>();
 
-        public int Count
-        {
-            get { return _elements.Count; }
-        }
-
         public bool Contains(DicomDataElementId id)
         {
             return Find(id) != null;

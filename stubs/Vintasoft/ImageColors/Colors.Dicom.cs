@@ -30,11 +30,6 @@ namespace Vintasoft.Imaging.ImageColors
         public double L { get; private set; }
         public double A { get; private set; }
         public double B { get; private set; }
-
-        public override string ToString()
-        {
-            return string.Format("Lab({0:0.##}; {1:0.##}; {2:0.##})", L, A, B);
-        }
     }
 
     /// <summary>A CIE XYZ colour.</summary>

@@ -78,7 +78,7 @@ namespace Vintasoft.Imaging
     }
 
     /// <summary>An image: its size, source page and metadata.</summary>
-    public partial class VintasoftImage : IDisposable
+    public partial class VintasoftImage
     {
         public VintasoftImage(int width, int height, MetadataNode metadataTree, int pageIndex)
         {
@@ -92,10 +92,6 @@ namespace Vintasoft.Imaging
         public int Height { get; private set; }
         public ImageMetadata Metadata { get; private set; }
         public ImageSourceInfo SourceInfo { get; private set; }
-
-        public void Dispose()
-        {
-        }
     }
 
     public enum ImageCollectionChangeAction
