@@ -493,8 +493,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                 DicomReferencedImage referencedImage = annotationCollection.ReferencedImage;
 
                 // Matching is by value, not by reference, so two data sets naming the same image
-                // and frame share one collection. Decode later relies on this when it finds the
-                // collection with reference equality.
+                // and frame share one collection.
                 if (referencedImage.SopClass.Value == identifyingReferencedImage.SopClass.Value &&
                     referencedImage.SopInstance.Value == identifyingReferencedImage.SopInstance.Value
                     && referencedImage.FrameNumber == identifyingReferencedImage.FrameNumber)
