@@ -14,10 +14,11 @@ if [ -n "$missing" ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends $missing
 fi
 
+zv_windows_setup
 dotnet build ZalvoVel.sln -c Release -nologo -v q
 log=$(mktemp)
 status=0
-xvfb-run -a dotnet test ZalvoVel.sln -c Release --no-build -nologo 2>&1 | tee "$log" || status=$?
+xvfb-run -a env "$ZV_COMMONX86_VAR" dotnet test ZalvoVel.sln -c Release --no-build -nologo 2>&1 | tee "$log" || status=$?
 # One closing line for CI: "N passed, N failed".
 passed=$(grep -oE 'Passed: +[0-9]+' "$log" | awk '{s+=$2} END {print s+0}')
 failed=$(grep -oE 'Failed: +[0-9]+' "$log" | awk '{s+=$2} END {print s+0}')

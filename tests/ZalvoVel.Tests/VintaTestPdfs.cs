@@ -1,0 +1,132 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
+
+namespace ZalvoVel.Tests
+{
+    /// <summary>
+    /// Makes the PDFs the VintaEngine tests read: a text PDF written with PDFsharp, a scanned-style PDF
+    /// holding only an image of text, and a PDF with a Code 39 and a QR barcode drawn with ZXing.
+    /// </summary>
+    static class VintaTestPdfs
+    {
+        static XUnit Mm(double mm) { return XUnit.FromMillimeter(mm); }
+
+        /// <summary>A4, two pages of 12 pt Helvetica (a standard font, so no font file is needed). Page 1:
+        /// "Invoice 4711" at (20 mm, 30 mm), "Customer Meier" at (120 mm, 30 mm), "Total: 99.50 EUR" at
+        /// (20 mm, 60 mm), "Invoice" again at (20 mm, 200 mm). Page 2: "Second page" at (20 mm, 30 mm).
+        /// Positions are the top-left corners of the text.</summary>
+        public static byte[] TextPdf()
+        {
+            using (PdfDocument doc = new PdfDocument())
+            {
+                PdfDictionary font = new PdfDictionary(doc);
+                font.Elements["/Type"] = new PdfName("/Font");
+                font.Elements["/Subtype"] = new PdfName("/Type1");
+                font.Elements["/BaseFont"] = new PdfName("/Helvetica");
+                font.Elements["/Encoding"] = new PdfName("/WinAnsiEncoding");
+                doc.Internals.AddObject(font);
+                AddTextPage(doc, font, "Invoice 4711", 20, 30, "Customer Meier", 120, 30, "Total: 99.50 EUR", 20, 60, "Invoice", 20, 200);
+                AddTextPage(doc, font, "Second page", 20, 30);
+                return Save(doc);
+            }
+        }
+
+        // A4 page with texts given as (text, x mm, y mm) triples; the baseline lies 10 pt below y.
+        static void AddTextPage(PdfDocument doc, PdfDictionary font, params object[] texts)
+        {
+            PdfPage p = doc.AddPage();
+            p.Width = Mm(210);
+            p.Height = Mm(297);
+            PdfDictionary fonts = new PdfDictionary(doc);
+            fonts.Elements["/F1"] = font.Reference;
+            p.Resources.Elements["/Font"] = fonts;
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < texts.Length; i += 3)
+            {
+                double x = Mm(Convert.ToDouble(texts[i + 1])).Point;
+                double y = p.Height.Point - Mm(Convert.ToDouble(texts[i + 2])).Point - 10;
+                sb.AppendFormat(CultureInfo.InvariantCulture, "BT /F1 12 Tf {0:0.##} {1:0.##} Td ({2}) Tj ET\n", x, y, texts[i]);
+            }
+            p.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(sb.ToString()));
+        }
+
+        /// <summary>A4 with a 300 dpi image of "SCANNED LETTER 2024" at (20 mm, 40 mm); a second page is blank.</summary>
+        public static byte[] ScannedPdf()
+        {
+            using (Bitmap b = new Bitmap(1800, 200))
+            {
+                b.SetResolution(300, 300);
+                using (Graphics g = Graphics.FromImage(b))
+                using (System.Drawing.Font f = new System.Drawing.Font("DejaVu Sans", 28, GraphicsUnit.Point))
+                {
+                    g.Clear(Color.White);
+                    g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+                    g.DrawString("SCANNED LETTER 2024", f, Brushes.Black, 20, 40);
+                }
+                return ImagePdf(new[] { b }, new[] { new RectangleF(20, 40, 1800 / 300f * 25.4f, 200 / 300f * 25.4f) }, true);
+            }
+        }
+
+        /// <summary>A4 with a Code 39 "ABC123" at (20 mm, 20 mm, 80 x 20 mm) and a QR "ZalvoVel QR" at (120 mm, 150 mm, 40 x 40 mm).</summary>
+        public static byte[] BarcodePdf()
+        {
+            ZXing.BarcodeWriter w39 = new ZXing.BarcodeWriter { Format = ZXing.BarcodeFormat.CODE_39, Options = { Width = 800, Height = 200, Margin = 10 } };
+            ZXing.BarcodeWriter wqr = new ZXing.BarcodeWriter { Format = ZXing.BarcodeFormat.QR_CODE, Options = { Width = 400, Height = 400, Margin = 2 } };
+            using (Bitmap c39 = w39.Write("ABC123"))
+            using (Bitmap qr = wqr.Write("ZalvoVel QR"))
+            {
+                return ImagePdf(new[] { c39, qr }, new[] { new RectangleF(20, 20, 80, 20), new RectangleF(120, 150, 40, 40) }, false);
+            }
+        }
+
+        // One A4 page with each bitmap drawn at its rectangle in mm (a second blank page if asked).
+        static byte[] ImagePdf(Bitmap[] images, RectangleF[] rects, bool blankPage)
+        {
+            using (PdfDocument doc = new PdfDocument())
+            {
+                PdfPage p = doc.AddPage();
+                p.Width = Mm(210);
+                p.Height = Mm(297);
+                using (XGraphics g = XGraphics.FromPdfPage(p))
+                {
+                    for (int i = 0; i < images.Length; i++)
+                    {
+                        MemoryStream png = new MemoryStream();
+                        images[i].Save(png, ImageFormat.Png);
+                        png.Position = 0;
+                        XImage xi = XImage.FromStream(png);
+                        g.DrawImage(xi, Mm(rects[i].X).Point, Mm(rects[i].Y).Point, Mm(rects[i].Width).Point, Mm(rects[i].Height).Point);
+                    }
+                }
+                if (blankPage)
+                {
+                    PdfPage blank = doc.AddPage();
+                    blank.Width = Mm(210);
+                    blank.Height = Mm(297);
+                }
+                return Save(doc);
+            }
+        }
+
+        static byte[] Save(PdfDocument doc)
+        {
+            MemoryStream ms = new MemoryStream();
+            doc.Save(ms, false);
+            return ms.ToArray();
+        }
+
+        /// <summary>Writes data to a new temporary .pdf file and returns its path.</summary>
+        public static string ToFile(byte[] data)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "vinta-" + Guid.NewGuid().ToString("N") + ".pdf");
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+    }
+}
