@@ -52,7 +52,19 @@ namespace ZalvoVel.Tests
             // The zone ends in the middle of "4711": only the word wholly inside is read.
             Assert.Equal("Invoice", Text(ve, 0, new RectangleF(15, 25, 28, 15)));
             // A zone with no text gives an empty result.
-            Assert.Equal("", Text(ve, 0, new RectangleF(15, 100, 60, 30)));
+            Assert.Equal("", Text(ve, 0, new RectangleF(15, 120, 60, 30)));
+        }
+
+        [Fact]
+        public void GetTextLeavesOutHiddenWhiteWordsOnlyWhenAsked()
+        {
+            VintaEngine ve = new VintaEngine();
+            ve.Open(new MemoryStream(VintaTestPdfs.TextPdf()));
+            RectangleF zone = new RectangleF(15, 85, 80, 25);
+            Assert.Equal("Shown", ve.GetText(0, zone, false, 0, OcrLanguage.English, 0, 50, 300, null));
+            Assert.Equal("Hidden note Shown", ve.GetText(0, zone, true, 0, OcrLanguage.English, 0, 50, 300, null));
+            // A minimal height above the text's leaves the zone empty.
+            Assert.Equal("", ve.GetText(0, zone, true, 20, OcrLanguage.English, 0, 50, 300, null));
         }
 
         [Fact]
@@ -72,6 +84,21 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void GetTextExLeavesOutExcludedWords()
+        {
+            VintaEngine ve = new VintaEngine();
+            ve.Open(new MemoryStream(VintaTestPdfs.TextPdf()));
+            RectangleF zone = new RectangleF(15, 25, 60, 15);
+            Assert.Equal("Invoice 4711", ve.GetTextEx(1, zone, true, 0, OcrLanguage.English, 0, 50, 300, new RectangleF[0]));
+            string s = ve.GetTextEx(1, zone, true, 0, OcrLanguage.English, 0, 50, 300, new[] { new RectangleF(33, 25, 30, 15) });
+            Assert.Equal("Invoice", s);
+
+            // Without a text layer the zone is read by OCR, leaving out the words in the exclusion.
+            ve.Open(new MemoryStream(VintaTestPdfs.ScannedPdf()));
+            Assert.Equal("2024", ve.GetTextEx(1, new RectangleF(15, 35, 170, 25), false, 0, OcrLanguage.English, 1, 50, 300, new[] { new RectangleF(15, 35, 40, 25) }));
+        }
+
+        [Fact]
         public void GetTextReadsBarcodesInAZoneAndSetsLastBarcode()
         {
             VintaEngine ve = new VintaEngine();
@@ -83,6 +110,7 @@ namespace ZalvoVel.Tests
             Assert.Equal(BarcodeType.QR, ve.LastBarcode);
             // Only the kinds asked for are read.
             Assert.Equal("", ve.GetText(0, new RectangleF(115, 145, 50, 50), false, 0, OcrLanguage.English, 0, 50, 200, new[] { BarcodeType.Code39 }));
+            Assert.Equal(BarcodeType.None, ve.LastBarcode);
         }
 
         [Fact]
@@ -183,6 +211,24 @@ namespace ZalvoVel.Tests
             ve.Open(ms);
             Assert.Equal("PAID 2024", Text(ve, 1, new RectangleF(95, 95, 90, 30)));
             Assert.Equal("ZV-42", ve.GetText(1, new RectangleF(25, 145, 80, 35), false, 0, OcrLanguage.English, 0, 50, 200, new[] { BarcodeType.Code128 }));
+        }
+
+        [Fact]
+        public void StampedUnderlineLiesBelowTheBaseline()
+        {
+            VintaEngine ve = new VintaEngine();
+            ve.Open(new MemoryStream(VintaTestPdfs.TextPdf()));
+            ve.Stamp(2, "Under", "Arial", 20, new RectangleF(50, 100, 80, 20), 0, 0, 0, Color.Black, false, false, false, true, false, "");
+            MemoryStream ms = new MemoryStream();
+            ve.Save(ms);
+            using (UglyToad.PdfPig.PdfDocument pig = UglyToad.PdfPig.PdfDocument.Open(ms.ToArray()))
+            {
+                UglyToad.PdfPig.Content.Page p = pig.GetPage(2);
+                double baseline = p.Letters.First(l => l.Value == "U").StartBaseLine.Y;
+                var line = p.Paths.Single().GetBoundingRectangle().Value;
+                Assert.True(line.Top < baseline, "underline at " + line.Top + ", baseline at " + baseline);
+                Assert.True(line.Top > baseline - 10);
+            }
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace ZalvoVel.Tests
 
         /// <summary>A4, two pages of 12 pt Helvetica (a standard font, so no font file is needed). Page 1:
         /// "Invoice 4711" at (20 mm, 30 mm), "Customer Meier" at (120 mm, 30 mm), "Total: 99.50 EUR" at
-        /// (20 mm, 60 mm), "Invoice" again at (20 mm, 200 mm). Page 2: "Second page" at (20 mm, 30 mm).
+        /// (20 mm, 60 mm), white "Hidden note" at (20 mm, 90 mm), "Shown" at (20 mm, 100 mm), "Invoice" again at (20 mm, 200 mm). Page 2: "Second page" at (20 mm, 30 mm).
         /// Positions are the top-left corners of the text.</summary>
         public static byte[] TextPdf()
         {
@@ -31,7 +31,7 @@ namespace ZalvoVel.Tests
                 font.Elements["/BaseFont"] = new PdfName("/Helvetica");
                 font.Elements["/Encoding"] = new PdfName("/WinAnsiEncoding");
                 doc.Internals.AddObject(font);
-                AddTextPage(doc, font, "Invoice 4711", 20, 30, "Customer Meier", 120, 30, "Total: 99.50 EUR", 20, 60, "Invoice", 20, 200);
+                AddTextPage(doc, font, "Invoice 4711", 20, 30, "Customer Meier", 120, 30, "Total: 99.50 EUR", 20, 60, "Invoice", 20, 200, "1 g", 0, 0, "Hidden note", 20, 90, "0 g", 0, 0, "Shown", 20, 100);
                 AddTextPage(doc, font, "Second page", 20, 30);
                 return Save(doc);
             }
@@ -51,6 +51,11 @@ namespace ZalvoVel.Tests
             {
                 double x = Mm(Convert.ToDouble(texts[i + 1])).Point;
                 double y = p.Height.Point - Mm(Convert.ToDouble(texts[i + 2])).Point - 10;
+                if (texts[i].ToString().EndsWith(" g"))
+                {
+                    sb.AppendLine(texts[i].ToString());   // fill colour: 1 g white, 0 g black
+                    continue;
+                }
                 sb.AppendFormat(CultureInfo.InvariantCulture, "BT /F1 12 Tf {0:0.##} {1:0.##} Td ({2}) Tj ET\n", x, y, texts[i]);
             }
             p.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(sb.ToString()));

@@ -41,7 +41,11 @@ namespace VintaPlugin
         private Dictionary<int, List<PageText>> pageTexts = new Dictionary<int, List<PageText>>();
 
         //last barcode
-        private BarcodeType lastBarcode = BarcodeType.OneDimensional;
+        private BarcodeType lastBarcode = BarcodeType.None;
+
+        //include-hidden and minimal-height values the cached page words were made with
+        private bool cachedHidden;
+        private float cachedMinHeight;
 
         #endregion
 
@@ -345,6 +349,7 @@ namespace VintaPlugin
         public string GetBarcodeText(int page, RectangleF rect, BarcodeType[] barcodes, int resolution)
         {
             string s = "";
+            lastBarcode = BarcodeType.None;
             SizeF pagesize = pdf.Pages[page].Size;
             // The page is rendered at the requested dpi, and the barcode window is cut out of that
             // image.
@@ -381,8 +386,8 @@ namespace VintaPlugin
 
                         // Find largest barcode
                         int size = 0;
-                        // The barcode covering the largest area wins. lastBarcode changes only
-                        // when a barcode is found.
+                        // The barcode covering the largest area wins. lastBarcode stays None
+                        // when no barcode is found.
                         foreach (IBarcodeInfo b in barcode)
                         {
                             int ss = b.Region.Rectangle.Width * b.Region.Rectangle.Height;
@@ -512,6 +517,12 @@ namespace VintaPlugin
                     if ((ocr == 0) || (ocr == 2))
                     {
                         // Cache content text regions
+                        if ((cachedHidden != includeHidden) || (cachedMinHeight != minHeight))
+                        {
+                            pageTexts.Clear();
+                            cachedHidden = includeHidden;
+                            cachedMinHeight = minHeight;
+                        }
                         if (!pageTexts.ContainsKey(page))
                         {
                             List<PageText> pagetexts = new List<PageText>();
@@ -521,6 +532,16 @@ namespace VintaPlugin
                             // Loop through all text regions which are words
                             foreach (TextRegion str in stringCollection)
                             {
+                                // The whole word is taken off the content, also when it is left
+                                // out, so that the words after it are still found.
+                                bool fits = tcontent.StartsWith(str.TextContent);
+                                bool space = false;
+                                if (fits)
+                                {
+                                    tcontent = tcontent.Substring(str.TextContent.Length);
+                                    space = tcontent.StartsWith(" ") || tcontent.StartsWith("\n") || tcontent.StartsWith("\r");
+                                    tcontent = tcontent.Trim();
+                                }
                                 // minHeight is compared with the word height as the PDF text layer
                                 // reports it.
                                 if (str.Rectangle.Height >= minHeight)
@@ -550,11 +571,8 @@ namespace VintaPlugin
                                     if (ok)
                                     {
                                         // Remove from full content for further command buffering
-                                        if (tcontent.StartsWith(w))
+                                        if (fits)
                                         {
-                                            tcontent = tcontent.Substring(w.Length);
-                                            bool space = tcontent.StartsWith(" ") || tcontent.StartsWith("\n") || tcontent.StartsWith("\r");
-                                            tcontent = tcontent.Trim();
                                             pagetexts.Add(new PageText(r, w, space));
                                         }
                                     }
@@ -664,18 +682,23 @@ namespace VintaPlugin
             {
                 // This method takes a 1-based page, unlike GetText.
                 TextRegion[] wordCollection = pdf.Pages[page - 1].TextRegion.GetWords();
+                // rect and exclusions are in mm from the top; words are in PDF points from the bottom
+                float ph = pdf.Pages[page - 1].Size.Height;
+                Converter<RectangleF, RectangleF> toPoints = m => new RectangleF(m.X * 72 / 25.4F, ph - (m.Y + m.Height) * 72 / 25.4F, m.Width * 72 / 25.4F, m.Height * 72 / 25.4F);
+                RectangleF roi = toPoints(rect);
+                RectangleF[] exclusionsPt = Array.ConvertAll(exclusions, toPoints);
                 foreach (TextRegion t in wordCollection)
                 {
                     TextRegion[] stringCollection = t.GetWords(IsWordCharacter, IsWordDelimiter, IsWhiteSpaceCharacter);                    
                     foreach (TextRegion str in stringCollection)
                     {
-                        if (str.Rectangle.Height >= minHeight)
+                        if (str.Rectangle.Height >= minHeight && roi.Contains(str.Rectangle))
                         {
                             //include hidden text
                             if (includeHidden)
                             {
                                 bool excluded = false;
-                                foreach (RectangleF rx in exclusions)
+                                foreach (RectangleF rx in exclusionsPt)
                                 {
                                     // rx is the foreach copy.
                                     rx.Inflate(1.0f / 12.7f, 1.0f / 12.7f); // small tolerance
@@ -690,7 +713,7 @@ namespace VintaPlugin
                                     // With includeHidden, whole words are tested against the
                                     // exclusions. Otherwise each symbol is tested on its own, so
                                     // only part of a word can be dropped.
-                                    s += str.TextContent + " ";
+                                    s += str.TextContent;
                                 }
                             }
 
@@ -703,7 +726,7 @@ namespace VintaPlugin
                                     {
                                         bool excluded = false;
                                         RectangleF rs = sym.Region.Bounds;
-                                        foreach (RectangleF rx in exclusions)
+                                        foreach (RectangleF rx in exclusionsPt)
                                         {
                                             rx.Inflate(1.0f / 12.7f, 1.0f / 12.7f); // small tolerance
                                             if (rx.Contains(rs))
@@ -869,14 +892,16 @@ namespace VintaPlugin
                     ocrEngine.Init(ec);
                     float wratio = image.Width / pagesize.Width;
                     float hratio = image.Height / pagesize.Height;
-                    // For the ROI, the mm values are divided by 25.4 and multiplied by the
-                    // pixel-per-point ratio.
+                    // For the ROI, the mm values go to points (/ 25.4 * 72) and then to pixels
+                    // by the pixel-per-point ratio.
                     Rectangle roi = new Rectangle(
-                            (int)(rect.X / 25.4 * wratio),
-                            (int)(rect.Y / 25.4 * hratio),
-                            (int)(rect.Width / 25.4 * wratio),
-                            (int)(rect.Height / 25.4 * hratio)
+                            (int)(rect.X / 25.4 * 72.0 * wratio),
+                            (int)(rect.Y / 25.4 * 72.0 * hratio),
+                            (int)(rect.Width / 25.4 * 72.0 * wratio),
+                            (int)(rect.Height / 25.4 * 72.0 * hratio)
                     );
+                    // The exclusions (mm) are compared with the words' pixel boxes.
+                    RectangleF[] exclusionsPx = Array.ConvertAll(exclusions, m => new RectangleF(m.X / 25.4F * 72 * wratio, m.Y / 25.4F * 72 * hratio, m.Width / 25.4F * 72 * wratio, m.Height / 25.4F * 72 * hratio));
                     ocrEngine.RecognitionRegion = new RegionOfInterest(roi);
                     OcrDocument od = ocrEngine.Recognize(image);
                     foreach (Vintasoft.Imaging.Ocr.Results.OcrRegion r in od.Regions)
@@ -895,7 +920,7 @@ namespace VintaPlugin
                                             if (r1.Height >= minHeight)
                                             {
                                                 bool excluded = false;
-                                                foreach (RectangleF rx in exclusions)
+                                                foreach (RectangleF rx in exclusionsPx)
                                                 {
                                                     rx.Inflate(1.0f / 12.7f, 1.0f / 12.7f); // small tolerance
                                                     if (rx.Contains(r1))
@@ -1980,7 +2005,7 @@ namespace VintaPlugin
                                 graphics.DrawRectangle(pen,
                                     new RectangleF(
                                         x * 72 + fontSize / 12,
-                                        (height - y + ht / 8) * 72,
+                                        (height - y - ht / 8) * 72,
                                         wt * 72 - fontSize / 6,
                                         fontSize / 24
                                     )
@@ -2009,11 +2034,11 @@ namespace VintaPlugin
                                 graphics.DrawLine(pen,
                                     new PointF(
                                         x * 72 + fontSize / 12,
-                                        (height - y + ht / 8) * 72
+                                        (height - y - ht / 8) * 72
                                     ),
                                     new PointF(
                                         (x + wt) * 72 - fontSize / 12,
-                                        (height - y + ht / 8) * 72
+                                        (height - y - ht / 8) * 72
                                     )
                                 );
                             }
