@@ -31,6 +31,7 @@ namespace Vintasoft.Imaging.Pdf
         // The document as last written; null after a change.
         byte[] bytes;
         string renderFile;
+        Sharp.PdfDocument importCopy;
         UglyToad.PdfPig.PdfDocument textDoc;
         readonly Dictionary<int, TextRegion> textRegions = new Dictionary<int, TextRegion>();
 
@@ -111,6 +112,7 @@ namespace Vintasoft.Imaging.Pdf
                 File.Delete(renderFile);
                 renderFile = null;
             }
+            importCopy = null;
         }
 
         /// <summary>The document's bytes. After a change PDFsharp writes it, and the written file is reopened for further work.</summary>
@@ -129,7 +131,11 @@ namespace Vintasoft.Imaging.Pdf
         /// <summary>A copy of the document opened for importing its pages into another document.</summary>
         internal Sharp.PdfDocument OpenForImport()
         {
-            return PdfReader.Open(new MemoryStream(GetBytes()), PdfDocumentOpenMode.Import);
+            if (importCopy == null)
+            {
+                importCopy = PdfReader.Open(new MemoryStream(GetBytes()), PdfDocumentOpenMode.Import);
+            }
+            return importCopy;
         }
 
         internal TextRegion GetTextRegion(int index)
@@ -197,6 +203,8 @@ namespace Vintasoft.Imaging.Pdf
     public class PdfPageCollection : IEnumerable<PdfPage>
     {
         readonly PdfDocument owner;
+        // One wrapper per page, so that a page compares equal to itself.
+        readonly List<PdfPage> pages = new List<PdfPage>();
 
         internal PdfPageCollection(PdfDocument owner)
         {
@@ -213,7 +221,11 @@ namespace Vintasoft.Imaging.Pdf
                 {
                     throw new ArgumentOutOfRangeException("index");
                 }
-                return new PdfPage(owner, index);
+                while (pages.Count < Count)
+                {
+                    pages.Add(new PdfPage(owner, pages.Count));
+                }
+                return pages[index];
             }
         }
 
@@ -221,6 +233,14 @@ namespace Vintasoft.Imaging.Pdf
         {
             owner.doc.Pages.RemoveAt(index);
             owner.Changed();
+            if (index < pages.Count)
+            {
+                pages.RemoveAt(index);
+                for (int i = index; i < pages.Count; i++)
+                {
+                    pages[i].index = i;
+                }
+            }
         }
 
         /// <summary>Adds a page made by PdfPage.Clone for this document.</summary>
@@ -248,7 +268,7 @@ namespace Vintasoft.Imaging.Pdf
     public class PdfPage
     {
         readonly PdfDocument owner;
-        readonly int index;
+        internal int index;
         // Set on a clone: the page, from an import copy of its document, to be added elsewhere.
         internal readonly Sharp.PdfPage imported;
 
