@@ -2096,10 +2096,10 @@ namespace ZalvoVel {
 									foreach (RunnerArea ra in rt.AreaList) {
 										if (ra.Name == name) {
 											MdxFieldType fieldType = rt.Types[ra.Id];
-											if (fieldType == MdxFieldType.Date) {
+											if (fieldType == MdxFieldType.datetime) {
 												id = "D"; 
 											}
-											if (fieldType == MdxFieldType.Number) {
+											if (fieldType == MdxFieldType.number) {
 												id = "N";
 											}
 										}
@@ -2492,10 +2492,10 @@ namespace ZalvoVel {
 												foreach (RunnerArea ra in rt.AreaList) {
 													if (ra.Name == name) {
 														MdxFieldType fieldType = rt.Types[ra.Id];
-														if (fieldType == MdxFieldType.Date) {
+														if (fieldType == MdxFieldType.datetime) {
 															id = "D";
 														}
-														if (fieldType == MdxFieldType.Number) {
+														if (fieldType == MdxFieldType.number) {
 															id = "N";
 														}
 													}
@@ -2619,11 +2619,11 @@ namespace ZalvoVel {
 												if (!errMulti) {
 													foreach (MultiStationery multi in rt.MultiStationaries) {
 
-														if (multi.Overlay == MultiStationery.typeEnum.Underlay && underlayPath.Length > 0) {
+														if (multi.Overlay == MultiStationery.typeEnum.underlay && underlayPath.Length > 0) {
 															continue; 
 														}
 
-														if (multi.Overlay == MultiStationery.typeEnum.Overlay && overlayPath.Length > 0) {
+														if (multi.Overlay == MultiStationery.typeEnum.overlay && overlayPath.Length > 0) {
 															continue; 
 														}
 
@@ -2633,23 +2633,23 @@ namespace ZalvoVel {
 															if (ra.Name.ToLower() == multi.Condition.ToLower()) {
 																string val1 = mdxRunner.GetText(ve, ra.Name, pageSizes[0], 0, rt).ToLower();
 																bool found2 = false; 
-																if (multi.Mode == MultiStationery.modeEnum.Exact) {
+																if (multi.Mode == MultiStationery.modeEnum.match) {
 																	if (val1 == val2) {
 																		found2 = true; 
 																	}
 																}
-																else if (multi.Mode == MultiStationery.modeEnum.Contains) {
+																else if (multi.Mode == MultiStationery.modeEnum.contains) {
 																	found2 = val1.Contains(val2);
 																}
-																else if (multi.Mode == MultiStationery.modeEnum.Starts) {
+																else if (multi.Mode == MultiStationery.modeEnum.strart) {
 																	found2 = val1.StartsWith(val2); 
 																}
-																else if (multi.Mode == MultiStationery.modeEnum.Ends) {
+																else if (multi.Mode == MultiStationery.modeEnum.end) {
 																	found2 = val1.EndsWith(val2); 
 																}
 
 																if (found2) {
-																	if (multi.Overlay == MultiStationery.typeEnum.Underlay) {
+																	if (multi.Overlay == MultiStationery.typeEnum.underlay) {
 																		underlayPath = multi.FilePath; 
 																	}
 																	else {
@@ -2869,10 +2869,10 @@ namespace ZalvoVel {
 									foreach (RunnerArea ra in rt.AreaList) {
 										if (ra.Name == name) {
 											MdxFieldType fieldType = rt.Types[ra.Id];
-											if (fieldType == MdxFieldType.Date) {
+											if (fieldType == MdxFieldType.datetime) {
 												id = "D";
 											}
-											if (fieldType == MdxFieldType.Number) {
+											if (fieldType == MdxFieldType.number) {
 												id = "N";
 											}
 										}

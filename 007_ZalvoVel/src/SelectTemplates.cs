@@ -198,17 +198,17 @@ namespace ZalvoVel
             {
                 // Page splitting wins over the radio buttons. Conditions is the fallback whenever
                 // radioButtonArea is not checked.
-                if (checkBoxPages.Checked) return SplitOption.PageCount;
-                else if (radioButtonArea.Checked) return SplitOption.AreaField;
-                else return SplitOption.Conditions;
+                if (checkBoxPages.Checked) return SplitOption.pages;
+                else if (radioButtonArea.Checked) return SplitOption.text;
+                else return SplitOption.condition;
             }
             set
             {
                 // Conditions and AreaField only move the radio buttons, and PageCount only checks
                 // the check box. No value ever unchecks checkBoxPages.
-                if (value == SplitOption.Conditions) radioButtonCond.Checked = true;
-                if (value == SplitOption.PageCount) checkBoxPages.Checked = true;
-                if (value == SplitOption.AreaField) radioButtonArea.Checked = true;
+                if (value == SplitOption.condition) radioButtonCond.Checked = true;
+                if (value == SplitOption.pages) checkBoxPages.Checked = true;
+                if (value == SplitOption.text) radioButtonArea.Checked = true;
             }
         }
 
