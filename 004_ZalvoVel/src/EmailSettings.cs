@@ -986,13 +986,15 @@ namespace ZalvoVel
                             message.Bcc.Add(s);
 
                     message.Subject = subject;
-                    // With an empty HTML body the message body stays empty; textBody is only
-                    // passed to the image embedding step.
+                    // With an HTML body, textBody becomes its plain-text view in the image
+                    // embedding step; without one, textBody is the body.
                     if (htmlBody.Length > 0)
                     {
                         message.Body = htmlBody;
                         message.IsBodyHtml = true;
                     }
+                    else if (textBody != null)
+                        message.Body = textBody;
 
                     if (attachments != null)
                     {

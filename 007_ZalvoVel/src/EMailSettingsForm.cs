@@ -106,7 +106,7 @@ namespace ZalvoVel
             this.textBoxPort.Text = Settings.GetValue("smtp-port", "25");
             this.textBoxUser.Text = Settings.GetValue("email-user", "");
             this.textBoxAddress.Text = Settings.GetValue("email-address", "");
-            this.textBoxPassword.Text = EMailSettingsForm.Decrypt(Settings.GetValue("email-password", ""));
+            this.textBoxPassword.Text = ZalvoVelHelper.Decrypt(Settings.GetValue("email-password", ""));
             this.textBoxTest.Text = Settings.GetValue("email-test", "");
             this.checkBoxSsl.Checked = Settings.GetValue("ssl-encryption", "false") == "true";
             this.checkBoxErrors.Checked = Settings.GetValue("send-error-emails", "false") == "true";
@@ -124,7 +124,7 @@ namespace ZalvoVel
             Settings.SetValue("smtp-port", this.textBoxPort.Text);
             Settings.SetValue("email-address", this.textBoxAddress.Text);
             Settings.SetValue("email-user", this.textBoxUser.Text);
-            Settings.SetValue("email-password", EMailSettingsForm.Crypt(this.textBoxPassword.Text));
+            Settings.SetValue("email-password", ZalvoVelHelper.Crypt(this.textBoxPassword.Text));
             Settings.SetValue("email-test", this.textBoxTest.Text);
             Settings.SetValue("ssl-encryption", this.checkBoxSsl.Checked ? "true" : "false");
             Settings.SetValue("send-error-emails", this.checkBoxErrors.Checked ? "true" : "false");
