@@ -229,7 +229,7 @@ namespace MdxComponents
             this.zalvoVelEditor1.Dirty = false;
             resources.ApplyResources(this.zalvoVelEditor1, "zalvoVelEditor1");
             this.zalvoVelEditor1.FillColor = System.Drawing.Color.Yellow;
-            this.zalvoVelEditor1.HorzPosition = ZalvoVel.TemplatePosition.Center;
+            this.zalvoVelEditor1.HorzPosition = ZalvoVel.TemplatePosition.center;
             this.zalvoVelEditor1.MetaAuthor = "%SOURCE-METADATA%";
             this.zalvoVelEditor1.MetaCreator = "%SOURCE-METADATA%";
             this.zalvoVelEditor1.MetaKeywords = "%SOURCE-METADATA%";
@@ -244,7 +244,7 @@ namespace MdxComponents
             this.zalvoVelEditor1.UnderlayPath = "";
             this.zalvoVelEditor1.UseOverlay = false;
             this.zalvoVelEditor1.UseUnderlay = false;
-            this.zalvoVelEditor1.VertPosition = ZalvoVel.TemplatePosition.Center;
+            this.zalvoVelEditor1.VertPosition = ZalvoVel.TemplatePosition.center;
             this.zalvoVelEditor1.Zoom = 0;
             this.zalvoVelEditor1.ZoomText = "";
             this.zalvoVelEditor1.SaveTemplate += new ZalvoVel.ZalvoVelEditor.SaveTemplateDelegate(this.zalvoVelEditor1_SaveTemplate);

@@ -578,7 +578,7 @@ namespace ZalvoVel
                 // The combo order must follow MultiStationery.modeEnum, because the enum is used
                 // directly as the index here and cast back in UpdateMulti.
                 comboBoxStationeryMode.SelectedIndex = (int)ms.Mode;
-                if (ms.Overlay == MultiStationery.typeEnum.Underlay)
+                if (ms.Overlay == MultiStationery.typeEnum.underlay)
                 {
                     radioButtonTypeUnderlay.Checked = true;
                 }
@@ -689,7 +689,7 @@ namespace ZalvoVel
                 ms.Value = textBoxStationeryValue.Text;
                 ms.Mode = (MultiStationery.modeEnum)comboBoxStationeryMode.SelectedIndex;
                 ms.Overlay = radioButtonTypeUnderlay.Checked ?
-                    MultiStationery.typeEnum.Underlay : MultiStationery.typeEnum.Overlay;
+                    MultiStationery.typeEnum.underlay : MultiStationery.typeEnum.overlay;
             }
         }
 

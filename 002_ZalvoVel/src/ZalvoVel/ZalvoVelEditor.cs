@@ -56,8 +56,8 @@ namespace ZalvoVel
 		VintaEngine textEngine;
 		float minHeight = 0;
 
-		TemplatePosition horzPosition = TemplatePosition.Center;
-		TemplatePosition vertPosition = TemplatePosition.Center;
+		TemplatePosition horzPosition = TemplatePosition.center;
+		TemplatePosition vertPosition = TemplatePosition.center;
 
 		Color fillColor = Color.Yellow;
 		Color borderColor = Color.DarkBlue;
@@ -1585,8 +1585,8 @@ namespace ZalvoVel
 				{
 					// Barcode fields pass the template's barcode settings for this field name.
 					// That lookup requires an entry to exist for every barcode field.
-					content = textEngine.GetText(imageViewer1.FocusedIndex, new RectangleF(rf.X, rf.Y, rf.Width, rf.Height), false, minHeight, ocrLanguage, ocrSettings, confidence, ocrRes, mdxField.Type == MdxFieldType.mftBarCode ? template.GetBarcodeData().Barcodes[mdxField.Name].ToArray() : null);
-					if (mdxField.Type == MdxFieldType.mftBarCode)
+					content = textEngine.GetText(imageViewer1.FocusedIndex, new RectangleF(rf.X, rf.Y, rf.Width, rf.Height), false, minHeight, ocrLanguage, ocrSettings, confidence, ocrRes, mdxField.Type == MdxFieldType.barcode ? template.GetBarcodeData().Barcodes[mdxField.Name].ToArray() : null);
+					if (mdxField.Type == MdxFieldType.barcode)
 						if (textEngine.LastBarcode != Vintasoft.Barcode.BarcodeType.None)
 							content = content + "(" + textEngine.LastBarcode + ")";
 				}
@@ -1705,12 +1705,12 @@ namespace ZalvoVel
 			ZalvoVel.ZalvoVelRunner split = new ZalvoVelRunner();
 			bool debug = false;
 			var testResult = new TestResult(deleteOnly);
-			SplitOption option = SplitOption.NormalDocument;
-			// ByTemplate takes precedence over ByPage when both options are set.
+			SplitOption option = SplitOption.condition;
+			// text (split on change) takes precedence over pages when both options are set.
 			if (t.SplitPages)
-				option = SplitOption.ByPage;
+				option = SplitOption.pages;
 			if (t.SplitOnChange)
-				option = SplitOption.ByTemplate;
+				option = SplitOption.text;
 			ZalvoVelHelper.ProcessFile(split, pairs, pdfFile, "", "", true, "", false, false, false, "", null, null, "", t.Name, layout.Name, option, t.SplitCount, t.SplitOnChange, t.SplitArea, null, false, false, "", true, true, false, true, ref debug, false, testResult, null, false, templateFoder, new FileData(), true, "", true);
 			return testResult;
 		}
