@@ -927,7 +927,7 @@ namespace ZalvoVel
                 if (x20 != null) { CertContactInfo = x20.Value; }
                 XmlAttribute x18 = el.Attributes["certificate-location"];
                 if (x18 != null) { certLocation = x18.Value; }
-                XmlAttribute x19 = el.Attributes["certificate-location"];
+                XmlAttribute x19 = el.Attributes["certificate-reason"];
                 if (x19 != null) { CertReasson = x19.Value; }
                 XmlAttribute x21 = el.Attributes["certificate-image"];
                 if (x21 != null) { CertImage = x21.Value; }

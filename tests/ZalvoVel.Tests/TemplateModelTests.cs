@@ -185,7 +185,7 @@ namespace ZalvoVel.Tests
             string pdf = MakePdf("old.pdf", 1);
             string pmx = Path.Combine(work, "old.pmx");
             File.WriteAllText(pmx,
-                "<ZalvoVel-template e-mail=\"yes\" meta-title=\"Old\" use-overlay=\"yes\" overlay-path=\"/tmp/over.pdf\">" +
+                "<ZalvoVel-template e-mail=\"yes\" meta-title=\"Old\" use-overlay=\"yes\" overlay-path=\"/tmp/over.pdf\" certificate-location=\"Berlin\" certificate-reason=\"Approved\">" +
                 "<anchorage enabled=\"yes\" search=\"yes\" page=\"number\" text=\"Page\">" +
                 "<anchor area=\"number\" text=\"x\"/>" +
                 "<anchor area=\"label\" text=\"Total\"><areas><area name=\"amount\"/></areas></anchor>" +
@@ -252,6 +252,8 @@ namespace ZalvoVel.Tests
             Assert.Equal(OcrLanguage.German, loaded.OcrLanguage);
             Assert.True(loaded.EmailSettings.EnableEmail);
             Assert.Equal("<b>old body</b>", loaded.EmailSettings.HtmlBody);
+            Assert.Equal("Berlin", loaded.CertLocation);
+            Assert.Equal("Approved", loaded.CertReasson);
         }
 
         private static RectangleF Round(RectangleF r)
