@@ -405,8 +405,6 @@ namespace ZalvoVel.Tests
             string before = File.Exists(file) ? File.ReadAllText(file) : null;
             try
             {
-                if (before == null)
-                    File.WriteAllText(file, "<counters/>");
                 string a = "counter-" + Guid.NewGuid().ToString("N");
                 string b = "counter-" + Guid.NewGuid().ToString("N");
                 // %COUNTER%: read the counter, then store the next value.
