@@ -15,6 +15,8 @@ zv_windows_setup() {
   tess=$(ls -d /usr/share/tesseract-ocr/*/tessdata 2>/dev/null | head -1)
   mkdir -p "$ZV_COMMONX86/GalviVel/VsOCR" "$HOME/.fonts"
   [ -n "$tess" ] && ln -sfn "$tess" "$ZV_COMMONX86/GalviVel/VsOCR/tessdata"
+  # The OCR language list (Tesseract.GetLanguages): code=English name/German name, for the installed tessdata.
+  printf 'eng=English/Englisch\ndeu=German/Deutsch\n' > "$ZV_COMMONX86/GalviVel/VsOCR/languages.dat"
   for f in "$dv"/DejaVuSans*.ttf "$dv"/DejaVuSerif*.ttf; do ln -sf "$f" "$HOME/.fonts/"; done
   csharp -e 'using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts")) {
     foreach (var m in new[] { "Arial=DejaVuSans", "Times New Roman=DejaVuSerif", "Courier New=DejaVuSansMono", "DejaVu Sans=DejaVuSans" }) {
