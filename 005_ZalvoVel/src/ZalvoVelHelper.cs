@@ -2179,6 +2179,9 @@ namespace ZalvoVel {
 									if (webServiceFolder.Length > 0) {
 										CreateFolder(webServiceFolder);
 									}
+									else {
+										CreateFolder(outputFolder);
+									}
 								}
 							}
 							catch {

@@ -277,9 +277,6 @@ namespace ZalvoVel
                             {
                                 value = mdxText.GetText(page, rf, includeHidden, minHeight, language, a.OcrSettings, rt.Confidence, resolution, rt.Types[a.Id] == MdxFieldType.barcode ? rt.BarcodeData.Barcodes[a.Name].ToArray() : null);
                             }
-
-                            // Trim values
-                            value = TrimField(value, rt, a);
                         }
                     }
                     else
@@ -287,8 +284,7 @@ namespace ZalvoVel
                         value = Substitute(a.DefaultText, filename, inputFolder, inputPath, templateName, layoutName);
                     }
                     // Names must be unique within groupList, because Add throws on a duplicate.
-                    // Key is trimmed a second time here, while Value holds the result of the first
-                    // TrimField.
+                    // Key holds the trimmed value and Value the text as read, as in GetResult.
                     groupResults.Add(a.Name, new KeyValuePair<string, string>(TrimField(value, rt, a), value));
                 }
             }

@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Xunit;
+using static ZalvoVel.Tests.ProcessingFixture;
+
+namespace ZalvoVel.Tests
+{
+    /// <summary>
+    /// ZalvoVelHelper.ProcessFile's jobs on PDFs and templates made here. %COUNTER%, copyTo and the
+    /// template model read the shared machine folder, so these run apart from the parallel tests.
+    /// </summary>
+    [Collection("ZalvoVel shared folder")]
+    public class ProcessingTests : IDisposable
+    {
+        readonly ProcessingFixture fx = new ProcessingFixture();
+
+        public void Dispose()
+        {
+            fx.Dispose();
+        }
+
+        string Out(string sub) { return Path.Combine(fx.Output, sub); }
+
+        // "Invoice 4711" at (20, 30), "Customer Meier" at (120, 30), "Total: 99.50 EUR" at (20, 60).
+        object[] InvoicePage(string number = "4711", string customer = "Meier")
+        {
+            return Page("Invoice " + number, 20, 30, "Customer " + customer, 120, 30, "Total: 99.50 EUR", 20, 60);
+        }
+
+        Template InvoiceTemplate(string name, string output)
+        {
+            Template t = new Template("Main", output);
+            t.Field("kind", MdxFieldType.none, 1, 15, 27, 25, 10);
+            t.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            MdxField customer = t.Field("customer", MdxFieldType.alpha, 1, 115, 27, 70, 10);
+            customer.TrimStart = "Customer ";
+            customer.BlockStart = true;
+            t.T.FileName = "%TEMPLATE%_%area-number%";
+            return t;
+        }
+
+        [Fact]
+        public void DocumentGoesToTheTemplateWhoseConditionsMatchOrToTheErrorFolder()
+        {
+            Template letter = InvoiceTemplate("letter", Out("letter")).When("D", "kind", "Letter");
+            letter.Save(fx, "letter");
+            Template invoice = InvoiceTemplate("invoice", Out("invoice")).When("D", "kind", "Invoice");
+            invoice.Save(fx, "invoice");
+            string pdf = fx.Pdf("doc.pdf", InvoicePage());
+
+            Assert.Equal("", fx.Process(pdf, "letter/Main", "invoice/Main"));
+            Assert.Equal(new[] { "invoice_4711.pdf" }, Directory.GetFiles(Out("invoice"), "*.pdf").Select(Path.GetFileName).ToArray());
+            Assert.False(Directory.Exists(Out("letter")));
+            Assert.False(File.Exists(pdf));
+
+            MatchingResult m = ZalvoVelHelper.GetMatchingTemplate(fx.Templates, new FileContent(Path.Combine(Out("invoice"), "invoice_4711.pdf"), null), new[] { "Main" });
+            Assert.Equal("invoice", m.TemplateName);
+            Assert.Equal("Main", m.LayoutName);
+            Assert.Equal("4711", m.MatchingValues.Single(v => v.FieldName == "number").ProcessedValue);
+
+            string other = fx.Pdf("other.pdf", Page("Receipt 12", 20, 30));
+            string error = fx.Process(other, "letter/Main", "invoice/Main");
+            Assert.Contains(Res("temp"), error);
+            Assert.True(File.Exists(Path.Combine(fx.Errors, "other.pdf")));
+            string log = File.ReadAllText(fx.ErrLog);
+            Assert.Contains(";other.pdf;" + error, log);
+        }
+
+        // The result XML as 006's JobResult reads it: output-path, document, document-fields, group-fields.
+        static XmlElement ResultXml(string path)
+        {
+            XmlDocument x = new XmlDocument();
+            x.Load(path);
+            return x.DocumentElement;
+        }
+
+        static Dictionary<string, string> Fields(XmlElement root)
+        {
+            return root["document-fields"].ChildNodes.Cast<XmlElement>().ToDictionary(a => a.GetAttribute("name"), a => a.GetAttribute("value"));
+        }
+
+        static string[][] Records(XmlElement root)
+        {
+            return root["group-fields"].ChildNodes.Cast<XmlElement>().OrderBy(r => int.Parse(r.GetAttribute("index")))
+                .Select(r => r.ChildNodes.Cast<XmlElement>().Select(a => a.GetAttribute("name") + "=" + a.GetAttribute("value")).ToArray()).ToArray();
+        }
+
+        [Fact]
+        public void FieldsAreReadFromTextOcrAndBarcodeZonesWithTheFieldRules()
+        {
+            Template t = new Template("Main", Out("fields"));
+            t.T.OcrSettings = 2;
+            t.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            MdxField date = t.Field("date", MdxFieldType.datetime, 1, 15, 42, 80, 10);
+            date.DateIn = "DD.mm.YYYY";
+            date.DateOut = "YYYY-mm-DD";
+            MdxField second = t.Field("second", MdxFieldType.none, 1, 15, 42, 80, 10);
+            second.Regex = "[0-9]+";
+            second.Match = 2;
+            MdxField sub = t.Field("sub", MdxFieldType.none, 1, 15, 27, 60, 10);
+            sub.Substring = true;
+            sub.SubstringFrom = 2;
+            sub.SubstringTo = 4;
+            MdxField word = t.Field("word", MdxFieldType.none, 1, 15, 27, 60, 10);
+            word.TrimEnd = "0123456789 ";
+            MdxField cust = t.Field("cust", MdxFieldType.none, 1, 115, 27, 70, 10);
+            cust.TrimStart = "Customer ";
+            cust.BlockStart = true;
+            cust.Replace.Add("ei", "ay");
+            MdxField scan = t.Field("scan", MdxFieldType.none, 1, 15, 78, 110, 18);
+            scan.Regex = "[0-9]{4}";
+            t.Field("code", MdxFieldType.barcode, 1, 15, 105, 90, 30);
+            t.T.GetBarcodeData().Barcodes["code"] = new List<Vintasoft.Barcode.BarcodeType> { Vintasoft.Barcode.BarcodeType.Code39 };
+            t.Field("missing", MdxFieldType.number, 1, 150, 250, 40, 10).DefValue = "0";
+            t.Field("const", MdxFieldType.none, 0, 0, 0, 0, 0);
+            t.Area("const").Value = "%TEMPLATE%-%LAYOUT%";
+            t.T.FileName = "fields";
+            t.Save(fx, "fields");
+            string pdf = fx.Pdf("f.pdf", Page("Invoice 4711", 20, 30, "Customer Meier", 120, 30, "Date: 03.02.2024", 20, 45,
+                Scan("SCANNED 2024"), 20, 80, 101.6, 13.5, Code39("ABC123"), 20, 110, 80, 20));
+
+            Assert.Equal("", fx.Process(pdf, "fields/Main"));
+
+            Dictionary<string, string> f = Fields(ResultXml(Path.Combine(Out("fields"), "fields.xml")));
+            Assert.Equal("4711", f["number"]);
+            Assert.Equal("2024-02-03", f["date"]);
+            Assert.Equal("02", f["second"]);
+            Assert.Equal("nvo", f["sub"]);
+            Assert.Equal("Invoice", f["word"]);
+            Assert.Equal("Mayer", f["cust"]);
+            Assert.Equal("2024", f["scan"]);
+            Assert.Equal("ABC123", f["code"]);
+            Assert.Equal("0", f["missing"]);
+            Assert.Equal("fields-Main", f["const"]);
+        }
+
+        [Fact]
+        public void SlidingGroupsBecomeRecords()
+        {
+            Template t = new Template("Main", Out("groups"));
+            t.Field("kind", MdxFieldType.none, 1, 15, 27, 25, 10);
+            t.Field("pos", MdxFieldType.none, 1, 15, 148, 15, 7).Sliding = true;
+            t.Field("item", MdxFieldType.alpha, 1, 35, 148, 50, 7).Sliding = true;
+            t.Field("price", MdxFieldType.number, 1, 95, 148, 30, 7).Sliding = true;
+            MdxField when = t.Field("when", MdxFieldType.datetime, 1, 128, 148, 40, 7);
+            when.Sliding = true;
+            when.DateIn = "DD.mm.YYYY";
+            when.DateOut = "YYYY-mm-DD";
+            t.L.SlidingTop = 140 / 25.4f;
+            t.L.SlidingBottom = 200 / 25.4f;
+            t.When("D", "kind", "Invoice").When("G", "pos", "##", "1", wild: true);
+            t.T.FileName = "groups";
+            t.Save(fx, "groups");
+            string pdf = fx.Pdf("g.pdf", Page("Invoice 4711", 20, 30,
+                "01", 20, 150, "Apples", 40, 150, "3.50", 100, 150, "01.03.2024", 130, 150,
+                "02", 20, 160, "Pears", 40, 160, "4.20", 100, 160, "02.03.2024", 130, 160,
+                "03", 20, 170, "Plums", 40, 170, "1.10", 100, 170, "03.03.2024", 130, 170));
+
+            Assert.Equal("", fx.Process(pdf, "groups/Main"));
+
+            string[][] records = Records(ResultXml(Path.Combine(Out("groups"), "groups.xml")));
+            Assert.Equal(3, records.Length);
+            Assert.Equal(new[] { "pos=01", "item=Apples", "price=3.50", "when=2024-03-01" }, records[0]);
+            Assert.Equal(new[] { "pos=02", "item=Pears", "price=4.20", "when=2024-03-02" }, records[1]);
+            Assert.Equal(new[] { "pos=03", "item=Plums", "price=1.10", "when=2024-03-03" }, records[2]);
+        }
+
+        [Fact]
+        public void OutputIsNamedByThePatternNumberedWhenTakenAndDescribedByTheResultXml()
+        {
+            string name = "out" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string counters = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ZalvoVel", "TemplateCounters.xml");
+            string before = File.Exists(counters) ? File.ReadAllText(counters) : null;
+            try
+            {
+                Template t = InvoiceTemplate(name, Out("o"));
+                t.T.FileName = "%DATE%_%TEMPLATE%_%LAYOUT%_%FILENAME%_%COUNTER%_%area-customer%";
+                t.Save(fx, name);
+                Assert.Equal("", fx.Process(fx.Pdf("scan1.pdf", InvoicePage()), name + "/Main"));
+                string expected = DateTime.Now.ToString("yyyy_MM_dd") + "_" + name + "_Main_scan1_0001_Meier";
+                Assert.True(File.Exists(Path.Combine(Out("o"), expected + ".pdf")), string.Join(",", Directory.GetFiles(Out("o"))));
+                Assert.Equal("Invoice 4711", Text(Path.Combine(Out("o"), expected + ".pdf"), 0, new RectangleF(15, 25, 60, 15)));
+
+                XmlElement root = ResultXml(Path.Combine(Out("o"), expected + ".xml"));
+                Assert.Equal(Path.Combine(Out("o"), expected + ".pdf"), root.GetAttribute("output-path").Replace('\\', '/'));
+                Assert.Equal(name, root["document"].GetAttribute("template"));
+                Assert.Equal("Main", root["document"].GetAttribute("layout"));
+                Assert.Equal("4711", Fields(root)["number"]);
+                Assert.Equal("Meier", Fields(root)["customer"]);
+
+                t.T.FileName = "%area-number%";
+                t.Save(fx, name);
+                Assert.Equal("", fx.Process(fx.Pdf("a.pdf", InvoicePage()), name + "/Main"));
+                Assert.Equal("", fx.Process(fx.Pdf("b.pdf", InvoicePage()), name + "/Main"));
+                Assert.True(File.Exists(Path.Combine(Out("o"), "4711.pdf")));
+                Assert.True(File.Exists(Path.Combine(Out("o"), "4711_1.pdf")));
+            }
+            finally
+            {
+                if (before == null)
+                    File.Delete(counters);
+                else
+                    File.WriteAllText(counters, before);
+            }
+        }
+
+        [Fact]
+        public void IndexFilesAreWrittenAsCsvXlsXmlAndIdxIntoTheDataFolder()
+        {
+            Template t = InvoiceTemplate("idx", Out("pdf"));
+            t.T.DataFolder = Out("data");
+            t.T.IdxSyntax = "%area-customer%%area-number%%FILENAME%";
+            t.T.OutputLink = "CSV";
+            t.T.CsvName = "index";
+            t.Save(fx, "idx");
+            Assert.Equal("", fx.Process(fx.Pdf("a.pdf", InvoicePage("1", "Meier")), "idx/Main"));
+            Assert.Equal("", fx.Process(fx.Pdf("b.pdf", InvoicePage("2", "Huber")), "idx/Main"));
+            string[] csv = File.ReadAllLines(Path.Combine(Out("data"), "index.csv"));
+            Assert.Equal(new[] { "\"customer\";\"number\";\"FILENAME\";", "Meier;1;\"a.pdf\";", "Huber;2;\"b.pdf\";" }, csv);
+            Assert.Equal("2", Fields(ResultXml(Path.Combine(Out("data"), "idx_2.xml")))["number"]);
+
+            // One CSV per document
+            t.T.SingleCsv = false;
+            t.Save(fx, "idx");
+            Assert.Equal("", fx.Process(fx.Pdf("c.pdf", InvoicePage("3", "Maier")), "idx/Main"));
+            Assert.Equal(new[] { "\"customer\";\"number\";\"FILENAME\";", "Maier;3;\"c.pdf\";" }, File.ReadAllLines(Path.Combine(Out("data"), "idx_3.csv")));
+
+            // XLS through the spreadsheet library
+            t.T.OutputLink = "XLS";
+            t.T.SingleCsv = true;
+            t.Save(fx, "idx");
+            Assert.Equal("", fx.Process(fx.Pdf("d.pdf", InvoicePage("4", "Hofer")), "idx/Main"));
+            Assert.Equal("", fx.Process(fx.Pdf("e.pdf", InvoicePage("5", "Bauer")), "idx/Main"));
+            Aspose.Cells.Cells cells = new Aspose.Cells.Workbook(Path.Combine(Out("data"), "index.xls")).Worksheets[0].Cells;
+            Assert.Equal(2, cells.MaxDataRow);
+            Assert.Equal("customer", cells[0, 0].Value.ToString());
+            Assert.Equal("Hofer", cells[1, 0].Value.ToString());
+            Assert.Equal("5", cells[2, 1].Value.ToString());
+            Assert.Equal("e.pdf", cells[2, 2].Value.ToString());
+
+            // IDX: a header file and records appended to <template>.idx
+            t.T.OutputLink = "IDX";
+            t.Save(fx, "idx");
+            Assert.Equal("", fx.Process(fx.Pdf("f.pdf", InvoicePage("6", "Gruber")), "idx/Main"));
+            Assert.Equal("kind;number;customer;PATH", File.ReadAllText(Path.Combine(Out("data"), "idx.txt")));
+            Assert.Equal("Invoice 6;6;Gruber;" + Path.Combine(Out("pdf"), "idx_6.pdf"), File.ReadAllText(Path.Combine(Out("data"), "idx.idx")).TrimEnd().Replace('\\', '/'));
+        }
+    }
+}
