@@ -118,10 +118,10 @@ namespace ZalvoVel
                         float xAdjust = 0;
                         float yAdjust = 0;
 
-                        if (rt.PageSizes.ContainsKey(thePage))
+                        if (rt.PageSizes.ContainsKey(thePage + 1))
                         {
                             SizeF storedSize = pageSizes[thePage].Size;
-                            SizeF refSize = rt.PageSizes[thePage];
+                            SizeF refSize = rt.PageSizes[thePage + 1];
 
                             // The adjustment is the size difference between this page and the page
                             // size stored with the template. near keeps it at 0, center uses half
@@ -234,10 +234,10 @@ namespace ZalvoVel
                             float xAdjust = 0;
                             float yAdjust = 0;
 
-                            if (rt.PageSizes.ContainsKey(a.Page))
+                            if (rt.PageSizes.ContainsKey(a.Page + 1))
                             {
                                 SizeF storedSize = pageSizes[page].Size;
-                                SizeF refSize = rt.PageSizes[a.Page];
+                                SizeF refSize = rt.PageSizes[a.Page + 1];
 
                                 xAdjust = storedSize.Width - refSize.Width;
                                 yAdjust = storedSize.Height - refSize.Height;
@@ -1084,10 +1084,10 @@ namespace ZalvoVel
                             float xAdjust = 0;
                             float yAdjust = 0;
 
-                            if (rt.PageSizes.ContainsKey(i))
+                            if (rt.PageSizes.ContainsKey(i + 1))
                             {
                                 SizeF storedSize = pageSizes[i].Size;
-                                SizeF refSize = rt.PageSizes[i];
+                                SizeF refSize = rt.PageSizes[i + 1];
 
                                 xAdjust = storedSize.Width - refSize.Width;
                                 yAdjust = storedSize.Height - refSize.Height;
@@ -1263,9 +1263,9 @@ namespace ZalvoVel
                     float xAdjust = 0;
                     float yAdjust = 0;
 
-                    if (rt.PageSizes.ContainsKey(area.Page))
+                    if (rt.PageSizes.ContainsKey(area.Page + 1))
                     {
-                        SizeF refSize = rt.PageSizes[area.Page];
+                        SizeF refSize = rt.PageSizes[area.Page + 1];
 
                         xAdjust = storedSize.Width - refSize.Width;
                         yAdjust = storedSize.Height - refSize.Height;
@@ -2031,9 +2031,9 @@ namespace ZalvoVel
                 {
                     continue;
                 }
-                if (rt.PageSizes.ContainsKey(i))
+                if (rt.PageSizes.ContainsKey(i + 1))
                 {
-                    SizeF refSize = rt.PageSizes[i];
+                    SizeF refSize = rt.PageSizes[i + 1];
                     SizeF storedSize = pageSizes[i].Size;
                     if (Math.Abs(storedSize.Width - refSize.Width) > rt.Tolerance || Math.Abs(storedSize.Height - refSize.Height) > rt.Tolerance)
                     {

@@ -249,5 +249,92 @@ namespace ZalvoVel.Tests
             Assert.Equal("kind;number;customer;PATH", File.ReadAllText(Path.Combine(Out("data"), "idx.txt")));
             Assert.Equal("Invoice 6;6;Gruber;" + Path.Combine(Out("pdf"), "idx_6.pdf"), File.ReadAllText(Path.Combine(Out("data"), "idx.idx")).TrimEnd().Replace('\\', '/'));
         }
+
+        [Fact]
+        public void PageSizeMustFitWithinTheToleranceAndShiftsTheAreasByPosition()
+        {
+            // "4711" at (20, 30) on A4 fills the zone (19, 27, 11.5, 10); on Letter (5.9 mm wider) it stands 5.9 mm to the right.
+            Template strict = new Template("Main", Out("strict"));
+            strict.Field("num", MdxFieldType.number, 1, 19, 27, 11.5f, 10);
+            strict.Save(fx, "strict");
+            Template wide = new Template("Main", Out("wide"));
+            wide.Field("num", MdxFieldType.number, 1, 19, 27, 11.5f, 10);
+            wide.T.Tolerance = 20;
+            wide.T.HorzPosition = (int)TemplatePosition.far;
+            wide.T.FileName = "%area-num%";
+            wide.When("D", "num", "4711");
+            wide.Save(fx, "wide");
+
+            string letter = fx.Pdf("letter.pdf", Page("LETTER", "4711", 25.9, 30));
+            string error = fx.Process(letter, "strict/Main");
+            Assert.Contains(Res("pageSize"), error);
+            Assert.True(File.Exists(Path.Combine(fx.Errors, "letter.pdf")));
+
+            Assert.Equal("", fx.Process(letter, "wide/Main"));
+            Assert.True(File.Exists(Path.Combine(Out("wide"), "4711.pdf")));
+        }
+
+        [Fact]
+        public void ConditionsMatchPlainWildcardAndFuzzyText()
+        {
+            Template t = new Template("Main", Out("cond"));
+            t.Field("head", MdxFieldType.none, 1, 15, 27, 80, 10);
+            t.When("D", "head", "inv?ice ####", wild: true).When("D", "head", "Rechnung", toler: true, distance: 1).When("D", "head", "Credit");
+            t.Save(fx, "cond");
+            Assert.Equal("", fx.Process(fx.Pdf("wild.pdf", Page("Invoice 4711", 20, 30)), "cond/Main"));
+            Assert.Equal("", fx.Process(fx.Pdf("fuzzy.pdf", Page("Rechnunk", 20, 30)), "cond/Main"));
+            Assert.Equal("", fx.Process(fx.Pdf("plain.pdf", Page("A Credit note", 20, 30)), "cond/Main"));
+            Assert.NotEqual("", fx.Process(fx.Pdf("none.pdf", Page("Invoice 471", 20, 30)), "cond/Main"));
+            Assert.NotEqual("", fx.Process(fx.Pdf("far.pdf", Page("Rechnnnk", 20, 30)), "cond/Main"));
+            Assert.Equal(new[] { "fuzzy.pdf", "plain.pdf", "wild.pdf" }, Directory.GetFiles(Out("cond"), "*.pdf").Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "far.pdf", "none.pdf" }, Directory.GetFiles(fx.Errors).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void AnchorsMoveTheAreasToWhereTheirTextIs()
+        {
+            // Where the anchor texts stand on the prototype
+            string proto = fx.Pdf("proto.pdf", InvoicePage());
+            VintaPlugin.VintaEngine ve = new VintaPlugin.VintaEngine();
+            ve.Open(proto);
+            SizeF a4 = new SizeF(210, 297);
+            RectangleF invoice = ve.GetRectangle("Invoice", 0, a4, new RectangleF(20, 30, 15, 5), 0, Vintasoft.Imaging.Ocr.OcrLanguage.English, 0, 60, 300, false, false, 2, 0);
+            RectangleF total = ve.GetRectangle("Total:", 0, a4, new RectangleF(20, 60, 15, 5), 0, Vintasoft.Imaging.Ocr.OcrLanguage.English, 0, 60, 300, false, false, 2, 0);
+            ve.Close();
+
+            Template t = new Template("Main", Out("anchor"));
+            t.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            t.Field("pa", MdxFieldType.none, 1, invoice.X, invoice.Y, invoice.Width, invoice.Height);
+            t.Area("pa").PageAnchor = true;
+            t.Area("pa").AnchorText = "Invoice";
+            t.Area("pa").AnchorRect = new RectangleF(invoice.X / 25.4f, invoice.Y / 25.4f, invoice.Width / 25.4f, invoice.Height / 25.4f);
+            t.Field("total", MdxFieldType.none, 1, 15, 57, 80, 10);
+            t.Area("total").SearchAnchor = true;
+            t.Area("total").AnchorText = "Total:";
+            t.Area("total").AnchorRect = new RectangleF(total.X / 25.4f, total.Y / 25.4f, total.Width / 25.4f, total.Height / 25.4f);
+            t.Field("amount", MdxFieldType.number, 1, 15, 57, 80, 10);
+            t.Area("amount").Anchor = "total";
+            t.T.FileName = "anchored";
+            t.Save(fx, "anchor");
+
+            // Page 1 moved by (30, 50) mm; the total stands on page 2, 140 mm lower than on the prototype.
+            string pdf = fx.Pdf("moved.pdf", Page("Invoice 4711", 50, 80, "Customer Meier", 150, 80), Page("Total: 99.50 EUR", 20, 200));
+            Assert.Equal("", fx.Process(pdf, "anchor/Main"));
+            Dictionary<string, string> f = Fields(ResultXml(Path.Combine(Out("anchor"), "anchored.xml")));
+            Assert.Equal("4711", f["number"]);
+            Assert.Equal("Total: 99.50 EUR", f["total"]);
+            Assert.Equal("99.50", f["amount"]);
+        }
+
+        [Fact]
+        public void WithoutTheLicenceTheInputIsFiledAsAnError()
+        {
+            InvoiceTemplate("lic", Out("lic")).Save(fx, "lic");
+            string pdf = fx.Pdf("unlicensed.pdf", InvoicePage());
+            Assert.Equal(Res("lic"), fx.Process(pdf, Pairs("lic/Main"), new Call { Tested = false }));
+            Assert.False(Directory.Exists(Out("lic")));
+            Assert.True(File.Exists(Path.Combine(fx.Errors, "unlicensed.pdf")));
+            Assert.Contains(";unlicensed.pdf;" + Res("lic"), File.ReadAllText(fx.ErrLog));
+        }
     }
 }
