@@ -1126,7 +1126,7 @@ namespace ZalvoVel {
 					List<RunnerArea> rac = new List<RunnerArea>(runnerTemplate.AreaList);
 					mdxRunner.ApplyOffsets(ve, runnerTemplate, pageSizes); 
 					if (opt == SplitOption.condition) {
-						for (int i = 1; i < pageSizes.Length; i++) {
+						for (int i = 1; i <= pageSizes.Length; i++) {
 							if (mdxRunner.MatchCondition(rac, ve, runnerTemplate.SplitConditions.Conditions.Length == 0 ? null : runnerTemplate.SplitConditions, 
 								pageSizes, runnerTemplate, true, runnerTemplate.MinHeight, 0, -1, i - 1, "S", "") == "") {	
 								if (i > start) {
@@ -1760,7 +1760,7 @@ namespace ZalvoVel {
 
 											string newSplitPath = idx3.ToString("000") + ".pdf";
 											idx3++;
-											newSplitPath = tempFolder5 + "\\" + newSplitPath;
+											newSplitPath = Path.Combine(tempFolder5, newSplitPath);
 											sourceDictionary.Add(newSplitPath, spl.Values[spl.Values.Length - 1]);
 											File.Copy(spl.Path, newSplitPath, true);
 											newSplit.Pages.AddRange(spl.Pages); 

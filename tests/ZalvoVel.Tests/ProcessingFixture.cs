@@ -168,6 +168,18 @@ namespace ZalvoVel.Tests
             {
                 T.Save(Path.Combine(fx.Templates, name + ".pmdx"));
             }
+
+            public void Save(Folder folder, string name)
+            {
+                T.Save(Path.Combine(folder.Path, name + ".pmdx"));
+            }
+        }
+
+        /// <summary>Another templates folder.</summary>
+        public class Folder
+        {
+            public readonly string Path;
+            public Folder(string path) { Path = path; }
         }
 
         /// <summary>Options of one ProcessFile call beyond the editor's defaults.</summary>

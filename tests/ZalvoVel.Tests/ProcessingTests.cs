@@ -336,5 +336,167 @@ namespace ZalvoVel.Tests
             Assert.True(File.Exists(Path.Combine(fx.Errors, "unlicensed.pdf")));
             Assert.Contains(";unlicensed.pdf;" + Res("lic"), File.ReadAllText(fx.ErrLog));
         }
+
+        // The texts of the 0-based pages of a PDF, read at (15, 25, 100, 15).
+        static string[] PageTexts(string pdf)
+        {
+            int n = PageCount(pdf);
+            return Enumerable.Range(0, n).Select(i => Text(pdf, i, new RectangleF(15, 25, 100, 15))).ToArray();
+        }
+
+        [Fact]
+        public void PagesAreDeletedByConditionsBeforeAndAfterMatchingAndWhenBlank()
+        {
+            Template t = new Template("Main", Out("del"));
+            t.Field("head", MdxFieldType.none, 1, 15, 27, 60, 10);
+            t.When("D", "head", "Invoice").When("RB", "head", "Advert").When("R", "head", "Terms");
+            t.T.White = true;
+            t.T.CheckText = true;
+            t.T.FileName = "deleted";
+            t.Save(fx, "del");
+            string pdf = fx.Pdf("pages.pdf", Page("Invoice 4711", 20, 30), Page("Advert", 20, 30), Page("Terms", 20, 30), Page(), Page("Page 5", 20, 30));
+
+            Assert.Equal("", fx.Process(pdf, "del/Main"));
+            Assert.Equal(new[] { "Invoice 4711", "Page 5" }, PageTexts(Path.Combine(Out("del"), "deleted.pdf")));
+        }
+
+        [Fact]
+        public void DocumentIsSplitByPageCountByAreaChangeAndByConditionsAndEachPartProcessed()
+        {
+            Template pages = new Template("Main", Out("pages"));
+            pages.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            pages.T.FileName = "%area-number%";
+            pages.T.SplitDocument = true;
+            pages.T.SplitPages = true;
+            pages.T.SplitCount = 2;
+            pages.Save(fx, "pages");
+            Assert.Equal("", fx.Process(fx.Pdf("p.pdf", Page("Invoice 1", 20, 30), Page("More", 20, 30), Page("Invoice 2", 20, 30), Page("Last", 20, 30)), "pages/Main"));
+            Assert.Equal(new[] { "Invoice 1", "More" }, PageTexts(Path.Combine(Out("pages"), "1.pdf")));
+            Assert.Equal(new[] { "Invoice 2", "Last" }, PageTexts(Path.Combine(Out("pages"), "2.pdf")));
+
+            Template change = new Template("Main", Out("change"));
+            change.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            change.T.FileName = "%area-number%";
+            change.T.SplitDocument = true;
+            change.T.SplitOnChange = true;
+            change.T.SplitArea = "number";
+            change.Save(fx, "change");
+            Assert.Equal("", fx.Process(fx.Pdf("c.pdf", Page("Invoice 5", 20, 30), Page("Invoice 5", 20, 30), Page("Invoice 6", 20, 30)), "change/Main"));
+            Assert.Equal(new[] { "Invoice 5", "Invoice 5" }, PageTexts(Path.Combine(Out("change"), "5.pdf")));
+            Assert.Equal(new[] { "Invoice 6" }, PageTexts(Path.Combine(Out("change"), "6.pdf")));
+
+            Template cond = new Template("Main", Out("cond"));
+            cond.Field("head", MdxFieldType.none, 1, 15, 27, 60, 10);
+            cond.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            cond.When("D", "head", "Invoice").When("S", "head", "Invoice");
+            cond.T.FileName = "%area-number%";
+            cond.T.SplitDocument = true;
+            cond.T.SplitOnCondition = true;
+            cond.Save(fx, "cond");
+            string three = fx.Pdf("s.pdf", Page("Invoice 7", 20, 30), Page("Text", 20, 30), Page("Invoice 8", 20, 30), Page("Invoice 9", 20, 30));
+            File.Copy(three, Path.Combine(fx.Root, "s.pdf"));
+            Assert.Equal("", fx.Process(three, "cond/Main"));
+            Assert.Equal(new[] { "Invoice 7", "Text" }, PageTexts(Path.Combine(Out("cond"), "7.pdf")));
+            Assert.Equal(new[] { "Invoice 8" }, PageTexts(Path.Combine(Out("cond"), "8.pdf")));
+            Assert.Equal(new[] { "Invoice 9" }, PageTexts(Path.Combine(Out("cond"), "9.pdf")));
+
+            // Split gives the start pages the first matching template's split rules find.
+            string only = fx.Dir("only");
+            cond.Save(new ProcessingFixture.Folder(only), "cond");
+            string error = "";
+            Assert.Equal(new[] { 1, 3, 4 }, ZalvoVelHelper.Split(only, Path.Combine(fx.Root, "s.pdf"), new[] { "Main" }, ref error));
+        }
+
+        [Fact]
+        public void SplitPartsWithTheSameKeyAreMergedIntoOnePdfWithBookmarks()
+        {
+            Template t = InvoiceTemplate("merge", Out("merge"));
+            t.When("D", "kind", "Invoice").When("S", "kind", "Invoice");
+            t.T.FileName = "%area-customer%";
+            t.T.SplitDocument = true;
+            t.T.SplitOnCondition = true;
+            t.T.MergeResult.Split = "customer";
+            t.Save(fx, "merge");
+            string pdf = fx.Pdf("m.pdf", InvoicePage("1", "Meier"), InvoicePage("2", "Huber"), InvoicePage("3", "Meier"), InvoicePage("4", "Huber"));
+
+            Assert.Equal("", fx.Process(pdf, "merge/Main"));
+            string meier = Path.Combine(Out("merge"), "Meier.pdf");
+            Assert.Equal(new[] { "Invoice 1", "Invoice 3" }, PageTexts(meier));
+            Assert.Equal(new[] { "Invoice 2", "Invoice 4" }, PageTexts(Path.Combine(Out("merge"), "Huber.pdf")));
+            using (PdfSharp.Pdf.PdfDocument d = PdfSharp.Pdf.IO.PdfReader.Open(meier, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            {
+                PdfSharp.Pdf.PdfOutline root = d.Outlines.Cast<PdfSharp.Pdf.PdfOutline>().Single();
+                Assert.Equal("Customer Meier", root.Title);
+                Assert.Equal(new[] { "1", "3" }, root.Outlines.Cast<PdfSharp.Pdf.PdfOutline>().Select(o => o.Title).ToArray());
+            }
+        }
+
+        [Fact]
+        public void InputIsPreSplitByPagesTextConditionsOrLayoutChangeBeforeMatching()
+        {
+            Template inv = InvoiceTemplate("inv", Out("pre"));
+            inv.When("D", "kind", "Invoice").When("S", "kind", "Invoice");
+            inv.T.FileName = "%TEMPLATE%_%area-number%";
+            inv.T.SplitArea = "number";
+            inv.Save(fx, "inv");
+            Template let = InvoiceTemplate("let", Out("pre"));
+            let.When("D", "kind", "Letter");
+            let.T.FileName = "%TEMPLATE%_%area-number%";
+            let.Save(fx, "let");
+            KeyValuePair<string, string>[] both = Pairs("inv/Main", "let/Main");
+
+            Assert.Equal("", fx.Process(fx.Pdf("a.pdf", Page("Invoice 1", 20, 30), Page("Letter 2", 20, 30), Page("Invoice 3", 20, 30)), both,
+                new Call { Active = true, Opt = SplitOption.pages, Pages = 1, SplitTemplate = "inv", SplitLayout = "Main" }));
+            Assert.Equal(new[] { "inv_1.pdf", "inv_3.pdf", "let_2.pdf" }, Pdfs("pre"));
+
+            Clear("pre");
+            Assert.Equal("", fx.Process(fx.Pdf("b.pdf", Page("Invoice 7", 20, 30), Page("Invoice 7", 20, 30), Page("Letter 8", 20, 30)), both,
+                new Call { Active = true, Opt = SplitOption.text, UseArea = true, Area = "number", SplitTemplate = "inv", SplitLayout = "Main" }));
+            Assert.Equal(new[] { "inv_7.pdf", "let_8.pdf" }, Pdfs("pre"));
+            Assert.Equal(2, PageCount(Path.Combine(Out("pre"), "inv_7.pdf")));
+
+            Clear("pre");
+            Assert.Equal("", fx.Process(fx.Pdf("c.pdf", Page("Invoice 1", 20, 30), Page("Invoice 2", 20, 30), Page("Invoice 3", 20, 30)), both,
+                new Call { Active = true, Opt = SplitOption.condition, SplitTemplate = "inv", SplitLayout = "Main" }));
+            Assert.Equal(new[] { "inv_1.pdf", "inv_2.pdf", "inv_3.pdf" }, Pdfs("pre"));
+
+            Clear("pre");
+            string d = fx.Pdf("d.pdf", Page("Invoice 4", 20, 30), Page("Invoice 4", 20, 30), Page("Letter 5", 20, 30));
+            Assert.Equal("", fx.Process(d, both, new Call { LayoutChanged = true, SplitTemplate = "inv", SplitLayout = "Main" }));
+            Assert.Equal(new[] { "inv_4.pdf", "let_5.pdf" }, Pdfs("pre"));
+            Assert.Equal(2, PageCount(Path.Combine(Out("pre"), "inv_4.pdf")));
+            Assert.False(File.Exists(d));
+        }
+
+        string[] Pdfs(string sub)
+        {
+            return Directory.GetFiles(Out(sub), "*.pdf").Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+        }
+
+        void Clear(string sub)
+        {
+            Directory.Delete(Out(sub), true);
+        }
+
+        [Fact]
+        public void InputIsCopiedToTheInputFoldersOfOtherProfiles()
+        {
+            string name = "copy" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string pmf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ZalvoVel", name + ".pmf");
+            string other = fx.Dir("other-in");
+            File.WriteAllText(pmf, "<folder-properties input-folder=\"" + other + "\"/>");
+            try
+            {
+                InvoiceTemplate("copy", Out("copy")).Save(fx, "copy");
+                string pdf = fx.Pdf("shared.pdf", InvoicePage());
+                Assert.Equal("", fx.Process(pdf, Pairs("copy/Main"), new Call { CopyTo = new[] { name } }));
+                Assert.Equal("Invoice 4711", Text(Path.Combine(other, "shared.pdf"), 0, new RectangleF(15, 25, 60, 15)));
+                Assert.True(File.Exists(Path.Combine(Out("copy"), "copy_4711.pdf")));
+            }
+            finally
+            {
+                File.Delete(pmf);
+            }
+        }
     }
 }
