@@ -1432,7 +1432,7 @@ namespace ZalvoVel {
 										if (ve3.PageCount < 2) {
 											break;
 										}
-										ve3.RemovePage(i);
+										ve3.DeletePage(i);
 									}
 									file.fileData.Seek(0, SeekOrigin.Begin);
 									ve3.Save(file.fileData); 

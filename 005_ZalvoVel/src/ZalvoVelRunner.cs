@@ -1185,11 +1185,12 @@ namespace ZalvoVel
             {
                 foreach (MdxCondition child in cond.Conditions)
                 {
-                    if (MatchDelete(areaList, mdxText, child, pageSize, rt, page, before))
+                    if (!MatchDelete(areaList, mdxText, child, pageSize, rt, page, before))
                     {
                         return false;
                     }
                 }
+                return cond.Conditions.Length > 0;
             }
 
             // filter for kind

@@ -361,6 +361,73 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void AnAndBlockDeletesAPageWhenAllItsConditionsHold()
+        {
+            Template t = new Template("Main", Out("and"));
+            t.Field("head", MdxFieldType.none, 1, 15, 27, 60, 10);
+            t.Field("foot", MdxFieldType.none, 1, 15, 267, 60, 10);
+            t.When("D", "head", "Invoice");
+            MdxCondition and = new MdxCondition("", "AND", "", "", "", false, "", false, 2);
+            and.AddCondition(new MdxCondition("RB", "Condition", "Copy", "1-$", "head", false, "", false, 2));
+            and.AddCondition(new MdxCondition("RB", "Condition", "Draft", "1-$", "foot", false, "", false, 2));
+            t.Or.AddCondition(and);
+            t.T.FileName = "and";
+            t.Save(fx, "and");
+            string pdf = fx.Pdf("and.pdf", Page("Invoice 1", 20, 30), Page("Copy 1", 20, 30, "Draft", 20, 270), Page("Copy 2", 20, 30, "Final", 20, 270));
+
+            Assert.Equal("", fx.Process(pdf, "and/Main"));
+            Assert.Equal(new[] { "Invoice 1", "Copy 2" }, PageTexts(Path.Combine(Out("and"), "and.pdf")));
+        }
+
+        [Fact]
+        public void SplitPartsLoseTheirFixedPagesAndLeadingBlankPages()
+        {
+            Template t = new Template("Main", Out("parts"));
+            t.Field("head", MdxFieldType.none, 1, 15, 27, 60, 10);
+            t.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            t.When("D", "head", "Invoice").When("S", "head", "Invoice");
+            t.T.FileName = "%area-number%";
+            t.T.SplitDocument = true;
+            t.T.SplitOnCondition = true;
+            t.T.RemovePages = true;
+            t.T.Pages = 1;
+            t.Save(fx, "parts");
+            Assert.Equal("", fx.Process(fx.Pdf("r.pdf", Page("Invoice 1", 20, 30), Page("Separator", 20, 30), Page("Text 1", 20, 30),
+                Page("Invoice 2", 20, 30), Page("Separator", 20, 30), Page("Text 2", 20, 30)), "parts/Main"));
+            Assert.Equal(new[] { "Invoice 1", "Text 1" }, PageTexts(Path.Combine(Out("parts"), "1.pdf")));
+            Assert.Equal(new[] { "Invoice 2", "Text 2" }, PageTexts(Path.Combine(Out("parts"), "2.pdf")));
+
+            Clear("parts");
+            t.T.RemovePages = false;
+            t.T.RemoveBlank = true;
+            t.T.CheckText = true;
+            t.Save(fx, "parts");
+            Assert.Equal("", fx.Process(fx.Pdf("b.pdf", Page("Invoice 3", 20, 30), Page(), Page("Text 3", 20, 30),
+                Page("Invoice 4", 20, 30), Page(), Page(), Page("Text 4", 20, 30), Page()), "parts/Main"));
+            Assert.Equal(new[] { "Invoice 3", "Text 3" }, PageTexts(Path.Combine(Out("parts"), "3.pdf")));
+            Assert.Equal(new[] { "Invoice 4", "Text 4", "" }, PageTexts(Path.Combine(Out("parts"), "4.pdf")));
+        }
+
+        [Fact]
+        public void LeadingBlankPagesAreRemovedFromAPartGivenAsStream()
+        {
+            Template t = new Template("Main", Out("stream"));
+            t.Field("number", MdxFieldType.number, 1, 15, 27, 60, 10);
+            t.T.FileName = "%area-number%";
+            t.T.RemoveBlank = true;
+            t.T.CheckText = true;
+            t.Save(fx, "stream");
+            string pdf = fx.Pdf("part.pdf", Page("Invoice 3", 20, 30), Page(), Page(), Page("Text 3", 20, 30), Page("Text 4", 20, 30));
+            MemoryStream ms = new MemoryStream();
+            ms.Write(File.ReadAllBytes(pdf), 0, (int)new FileInfo(pdf).Length);
+            bool stop = false;
+            Assert.Equal("", ZalvoVelHelper.ProcessFile(new ZalvoVelRunner(), Pairs("stream/Main"), new FileContent(pdf, ms), fx.Errors, fx.ErrLog, false, fx.Input,
+                false, false, false, pdf, null, null, "", "", "", SplitOption.condition, 0, false, "", null, false, false,
+                "", false, true, false, false, ref stop, false, null, null, false, fx.Templates, new FileData(), false, "", false));
+            Assert.Equal(new[] { "Invoice 3", "Text 3", "Text 4" }, PageTexts(Path.Combine(Out("stream"), "3.pdf")));
+        }
+
+        [Fact]
         public void DocumentIsSplitByPageCountByAreaChangeAndByConditionsAndEachPartProcessed()
         {
             Template pages = new Template("Main", Out("pages"));
