@@ -1131,7 +1131,7 @@ namespace ZalvoVel
                                     string condText = cond.Text.Trim();
 
                                     // match case setting
-                                    if (rt.IgnoreCase.ContainsKey(area.Id))
+                                    if (rt.IgnoreCase[area.Id])
                                     {
                                         areaText = areaText.ToLower();
                                         condText = condText.ToLower();
@@ -1308,7 +1308,7 @@ namespace ZalvoVel
                 string condText = cond.Text.Trim();
 
                 // match case setting
-                if (rt.IgnoreCase.ContainsKey(area.Id))
+                if (rt.IgnoreCase[area.Id])
                 {
                     areaText = areaText.ToLower();
                     condText = condText.ToLower();

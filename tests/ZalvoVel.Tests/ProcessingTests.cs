@@ -192,12 +192,14 @@ namespace ZalvoVel.Tests
                 Assert.Equal("4711", Fields(root)["number"]);
                 Assert.Equal("Meier", Fields(root)["customer"]);
 
+                // A name already taken gets a number; the output folder takes placeholders too.
                 t.T.FileName = "%area-number%";
+                t.T.OutputFolder = Path.Combine(Out("o"), "%area-customer%");
                 t.Save(fx, name);
                 Assert.Equal("", fx.Process(fx.Pdf("a.pdf", InvoicePage()), name + "/Main"));
                 Assert.Equal("", fx.Process(fx.Pdf("b.pdf", InvoicePage()), name + "/Main"));
-                Assert.True(File.Exists(Path.Combine(Out("o"), "4711.pdf")));
-                Assert.True(File.Exists(Path.Combine(Out("o"), "4711_1.pdf")));
+                Assert.Equal(new[] { "4711.pdf", "4711.xml", "4711_1.pdf", "4711_1.xml" },
+                    Directory.GetFiles(Path.Combine(Out("o"), "Meier")).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray());
             }
             finally
             {
@@ -278,16 +280,21 @@ namespace ZalvoVel.Tests
         public void ConditionsMatchPlainWildcardAndFuzzyText()
         {
             Template t = new Template("Main", Out("cond"));
-            t.Field("head", MdxFieldType.none, 1, 15, 27, 80, 10);
-            t.When("D", "head", "inv?ice ####", wild: true).When("D", "head", "Rechnung", toler: true, distance: 1).When("D", "head", "Credit");
+            t.Field("head", MdxFieldType.none, 1, 15, 27, 80, 10).IgnoreCase = true;
+            t.Field("exact", MdxFieldType.none, 1, 15, 27, 80, 10);
+            t.When("D", "head", "inv?ice ####", wild: true).When("D", "head", "Rechnung", toler: true, distance: 1).When("D", "head", "Credit")
+                .When("D", "exact", "RECEIPT");
             t.Save(fx, "cond");
             Assert.Equal("", fx.Process(fx.Pdf("wild.pdf", Page("Invoice 4711", 20, 30)), "cond/Main"));
             Assert.Equal("", fx.Process(fx.Pdf("fuzzy.pdf", Page("Rechnunk", 20, 30)), "cond/Main"));
             Assert.Equal("", fx.Process(fx.Pdf("plain.pdf", Page("A Credit note", 20, 30)), "cond/Main"));
+            Assert.Equal("", fx.Process(fx.Pdf("case.pdf", Page("RECEIPT 5", 20, 30)), "cond/Main"));
             Assert.NotEqual("", fx.Process(fx.Pdf("none.pdf", Page("Invoice 471", 20, 30)), "cond/Main"));
             Assert.NotEqual("", fx.Process(fx.Pdf("far.pdf", Page("Rechnnnk", 20, 30)), "cond/Main"));
-            Assert.Equal(new[] { "fuzzy.pdf", "plain.pdf", "wild.pdf" }, Directory.GetFiles(Out("cond"), "*.pdf").Select(Path.GetFileName).OrderBy(n => n).ToArray());
-            Assert.Equal(new[] { "far.pdf", "none.pdf" }, Directory.GetFiles(fx.Errors).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            // "exact" does not ignore the case.
+            Assert.NotEqual("", fx.Process(fx.Pdf("lower.pdf", Page("Receipt 6", 20, 30)), "cond/Main"));
+            Assert.Equal(new[] { "case.pdf", "fuzzy.pdf", "plain.pdf", "wild.pdf" }, Directory.GetFiles(Out("cond"), "*.pdf").Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "far.pdf", "lower.pdf", "none.pdf" }, Directory.GetFiles(fx.Errors).Select(Path.GetFileName).OrderBy(n => n).ToArray());
         }
 
         [Fact]
