@@ -590,7 +590,7 @@ namespace ZalvoVel {
 			if (cmp > 1) {
                 decimal d1 = new decimal();
                 decimal d2 = new decimal();
-				if (Decimal.TryParse(f1, out d1) && Decimal.TryParse(f2, out d2)) {
+				if (Decimal.TryParse(folder ? Path.GetFileName(f1) : f1, out d1) && Decimal.TryParse(folder ? Path.GetFileName(f2) : f2, out d2)) {
 					if (cmp == 2) {
 						if (d1 < d2) {
 							return -1; 

@@ -503,6 +503,15 @@ namespace ZalvoVel.Tests
                 Assert.Equal("Customer Meier", root.Title);
                 Assert.Equal(new[] { "1", "3" }, root.Outlines.Cast<PdfSharp.Pdf.PdfOutline>().Select(o => o.Title).ToArray());
             }
+
+            // A second level of folders by number, sorted as numbers (sort 2), then by page number
+            Clear("merge");
+            t.Field("seq", MdxFieldType.number, 1, 145, 57, 30, 10);
+            t.T.MergeResult.Fields = new[] { new KeyValuePair<string, int>("seq", 2), new KeyValuePair<string, int>("%PAGENUMBER%", 2) };
+            t.Save(fx, "merge");
+            Assert.Equal("", fx.Process(fx.Pdf("n.pdf", Page("Invoice 7", 20, 30, "Customer Meier", 120, 30, "7", 150, 60),
+                Page("Invoice 10", 20, 30, "Customer Meier", 120, 30, "10", 150, 60), Page("Invoice 5", 20, 30, "Customer Meier", 120, 30, "5", 150, 60)), "merge/Main"));
+            Assert.Equal(new[] { "Invoice 5", "Invoice 7", "Invoice 10" }, PageTexts(meier));
         }
 
         [Fact]
