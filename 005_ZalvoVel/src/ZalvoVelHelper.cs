@@ -2091,7 +2091,7 @@ namespace ZalvoVel {
 
 							if (!rt.DefineGroup) {
 								foreach (string name in newRow.Keys) {
-									recordLine = ReplaceField(recordLine, name, rq[name] + newRow[name].Key.Replace(recordSep,"_").Replace(hdelim, "_") + rq[name] + recordSep);
+									recordLine = ReplaceField(recordLine, name, rq[name] + string.Join("_", newRow[name].Key.Split(new string[] { recordSep, hdelim }, StringSplitOptions.None)) + rq[name] + recordSep);
 									string id = "T"; 
 									foreach (RunnerArea ra in rt.AreaList) {
 										if (ra.Name == name) {

@@ -253,6 +253,20 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void CsvValuesWithoutTextDelimiterHaveTheSeparatorReplaced()
+        {
+            Template t = InvoiceTemplate("plain", Out("plain"));
+            t.T.IdxSyntax = "%area-kind%%area-number%";
+            t.T.OutputLink = "CSV";
+            t.T.SingleCsv = false;
+            t.T.IdxDelim = "";
+            t.T.IdxHeader = false;
+            t.Save(fx, "plain");
+            Assert.Equal("", fx.Process(fx.Pdf("p.pdf", Page("Invoice;1", 20, 30)), "plain/Main"));
+            Assert.Equal(new[] { "Invoice_1;1;" }, File.ReadAllLines(Path.Combine(Out("plain"), "plain_1.csv")));
+        }
+
+        [Fact]
         public void PageSizeMustFitWithinTheToleranceAndShiftsTheAreasByPosition()
         {
             // "4711" at (20, 30) on A4 fills the zone (19, 27, 11.5, 10); on Letter (5.9 mm wider) it stands 5.9 mm to the right.
