@@ -167,6 +167,17 @@ namespace ZalvoVel.Tests
             Assert.Equal(new[] { "pos=01", "item=Apples", "price=3.50", "when=2024-03-01" }, records[0]);
             Assert.Equal(new[] { "pos=02", "item=Pears", "price=4.20", "when=2024-03-02" }, records[1]);
             Assert.Equal(new[] { "pos=03", "item=Plums", "price=1.10", "when=2024-03-03" }, records[2]);
+            t.T.OutputLink = "CSV";
+            t.T.SingleCsv = false;
+            t.T.SkipGroup = true;
+            t.T.IdxSyntax = "%area-kind%%area-pos%%area-item%%area-price%";
+            t.Save(fx, "groups");
+            Assert.Equal("", fx.Process(fx.Pdf("g2.pdf", Page("Invoice 4711", 20, 30,
+                "01", 20, 150, "Apples", 40, 150, "3.50", 100, 150, "01.03.2024", 130, 150,
+                "02", 20, 160, "Pears", 40, 160, "4.20", 100, 160, "02.03.2024", 130, 160)), "groups/Main"));
+            // With SkipGroup the index file holds the records without the document's own line.
+            Assert.Equal(new[] { "\"kind\";\"pos\";\"item\";\"price\";", "\"Invoice\";\"01\";Apples;3.50;", "\"Invoice\";\"02\";Pears;4.20;" },
+                File.ReadAllLines(Path.Combine(Out("groups"), "groups_1.csv")));
         }
 
         [Fact]
