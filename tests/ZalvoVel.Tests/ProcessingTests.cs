@@ -390,6 +390,12 @@ namespace ZalvoVel.Tests
 
             Assert.Equal("", fx.Process(pdf, "del/Main"));
             Assert.Equal(new[] { "Invoice 4711", "Page 5" }, PageTexts(Path.Combine(Out("del"), "deleted.pdf")));
+
+            // A document that would lose all its pages goes to the error folder.
+            string adverts = fx.Pdf("adverts.pdf", Page("Invoice Advert", 20, 30), Page("Advert", 20, 30));
+            Assert.Equal(Res("zero"), fx.Process(adverts, "del/Main"));
+            Assert.True(File.Exists(Path.Combine(fx.Errors, "adverts.pdf")));
+            Assert.Contains(";adverts.pdf;" + Res("zero"), File.ReadAllText(fx.ErrLog));
         }
 
         [Fact]
