@@ -559,9 +559,11 @@ namespace ZalvoVel.Tests
             let.Save(fx, "let");
             KeyValuePair<string, string>[] both = Pairs("inv/Main", "let/Main");
 
-            Assert.Equal("", fx.Process(fx.Pdf("a.pdf", Page("Invoice 1", 20, 30), Page("Letter 2", 20, 30), Page("Invoice 3", 20, 30)), both,
-                new Call { Active = true, Opt = SplitOption.pages, Pages = 1, SplitTemplate = "inv", SplitLayout = "Main" }));
+            Call byPages = new Call { Active = true, Opt = SplitOption.pages, Pages = 1, SplitTemplate = "inv", SplitLayout = "Main" };
+            Assert.Equal("", fx.Process(fx.Pdf("a.pdf", Page("Invoice 1", 20, 30), Page("Letter 2", 20, 30), Page("Invoice 3", 20, 30)), both, byPages));
             Assert.Equal(new[] { "inv_1.pdf", "inv_3.pdf", "let_2.pdf" }, Pdfs("pre"));
+            // The caller learns the output files.
+            Assert.Equal(new[] { "inv_1.pdf", "let_2.pdf", "inv_3.pdf" }, byPages.Files.Select(f => Path.GetFileName(f.Replace('\\', '/'))).ToArray());
 
             Clear("pre");
             Assert.Equal("", fx.Process(fx.Pdf("b.pdf", Page("Invoice 7", 20, 30), Page("Invoice 7", 20, 30), Page("Letter 8", 20, 30)), both,
