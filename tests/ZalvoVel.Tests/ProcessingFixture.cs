@@ -20,9 +20,13 @@ namespace ZalvoVel.Tests
     {
         public readonly string Root, Templates, Input, Output, Errors, ErrLog;
 
+        /// <summary>Makes names unique where ProcessFile works in the shared temporary folder (%TEMP%\ZalvoVel\template…):
+        /// split parts and merges.</summary>
+        public readonly string Id = Guid.NewGuid().ToString("N").Substring(0, 8);
+
         public ProcessingFixture()
         {
-            Root = Path.Combine(Path.GetTempPath(), "zvproc-" + Guid.NewGuid().ToString("N").Substring(0, 10));
+            Root = Path.Combine(Path.GetTempPath(), "zvproc-" + Id);
             Templates = Dir("templates");
             Input = Dir("in");
             Output = Dir("out");

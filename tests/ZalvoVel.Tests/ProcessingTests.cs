@@ -429,9 +429,9 @@ namespace ZalvoVel.Tests
             t.T.SplitOnCondition = true;
             t.T.RemovePages = true;
             t.T.Pages = 1;
-            t.Save(fx, "parts");
+            t.Save(fx, "parts" + fx.Id);
             Assert.Equal("", fx.Process(fx.Pdf("r.pdf", Page("Invoice 1", 20, 30), Page("Separator", 20, 30), Page("Text 1", 20, 30),
-                Page("Invoice 2", 20, 30), Page("Separator", 20, 30), Page("Text 2", 20, 30)), "parts/Main"));
+                Page("Invoice 2", 20, 30), Page("Separator", 20, 30), Page("Text 2", 20, 30)), "parts" + fx.Id + "/Main"));
             Assert.Equal(new[] { "Invoice 1", "Text 1" }, PageTexts(Path.Combine(Out("parts"), "1.pdf")));
             Assert.Equal(new[] { "Invoice 2", "Text 2" }, PageTexts(Path.Combine(Out("parts"), "2.pdf")));
 
@@ -439,9 +439,9 @@ namespace ZalvoVel.Tests
             t.T.RemovePages = false;
             t.T.RemoveBlank = true;
             t.T.CheckText = true;
-            t.Save(fx, "parts");
+            t.Save(fx, "parts" + fx.Id);
             Assert.Equal("", fx.Process(fx.Pdf("b.pdf", Page("Invoice 3", 20, 30), Page(), Page("Text 3", 20, 30),
-                Page("Invoice 4", 20, 30), Page(), Page(), Page("Text 4", 20, 30), Page()), "parts/Main"));
+                Page("Invoice 4", 20, 30), Page(), Page(), Page("Text 4", 20, 30), Page()), "parts" + fx.Id + "/Main"));
             Assert.Equal(new[] { "Invoice 3", "Text 3" }, PageTexts(Path.Combine(Out("parts"), "3.pdf")));
             Assert.Equal(new[] { "Invoice 4", "Text 4", "" }, PageTexts(Path.Combine(Out("parts"), "4.pdf")));
         }
@@ -474,8 +474,8 @@ namespace ZalvoVel.Tests
             pages.T.SplitDocument = true;
             pages.T.SplitPages = true;
             pages.T.SplitCount = 2;
-            pages.Save(fx, "pages");
-            Assert.Equal("", fx.Process(fx.Pdf("p.pdf", Page("Invoice 1", 20, 30), Page("More", 20, 30), Page("Invoice 2", 20, 30), Page("Last", 20, 30)), "pages/Main"));
+            pages.Save(fx, "pages" + fx.Id);
+            Assert.Equal("", fx.Process(fx.Pdf("p.pdf", Page("Invoice 1", 20, 30), Page("More", 20, 30), Page("Invoice 2", 20, 30), Page("Last", 20, 30)), "pages" + fx.Id + "/Main"));
             Assert.Equal(new[] { "Invoice 1", "More" }, PageTexts(Path.Combine(Out("pages"), "1.pdf")));
             Assert.Equal(new[] { "Invoice 2", "Last" }, PageTexts(Path.Combine(Out("pages"), "2.pdf")));
 
@@ -485,8 +485,8 @@ namespace ZalvoVel.Tests
             change.T.SplitDocument = true;
             change.T.SplitOnChange = true;
             change.T.SplitArea = "number";
-            change.Save(fx, "change");
-            Assert.Equal("", fx.Process(fx.Pdf("c.pdf", Page("Invoice 5", 20, 30), Page("Invoice 5", 20, 30), Page("Invoice 6", 20, 30)), "change/Main"));
+            change.Save(fx, "change" + fx.Id);
+            Assert.Equal("", fx.Process(fx.Pdf("c.pdf", Page("Invoice 5", 20, 30), Page("Invoice 5", 20, 30), Page("Invoice 6", 20, 30)), "change" + fx.Id + "/Main"));
             Assert.Equal(new[] { "Invoice 5", "Invoice 5" }, PageTexts(Path.Combine(Out("change"), "5.pdf")));
             Assert.Equal(new[] { "Invoice 6" }, PageTexts(Path.Combine(Out("change"), "6.pdf")));
 
@@ -497,10 +497,10 @@ namespace ZalvoVel.Tests
             cond.T.FileName = "%area-number%";
             cond.T.SplitDocument = true;
             cond.T.SplitOnCondition = true;
-            cond.Save(fx, "cond");
+            cond.Save(fx, "cond" + fx.Id);
             string three = fx.Pdf("s.pdf", Page("Invoice 7", 20, 30), Page("Text", 20, 30), Page("Invoice 8", 20, 30), Page("Invoice 9", 20, 30));
             File.Copy(three, Path.Combine(fx.Root, "s.pdf"));
-            Assert.Equal("", fx.Process(three, "cond/Main"));
+            Assert.Equal("", fx.Process(three, "cond" + fx.Id + "/Main"));
             Assert.Equal(new[] { "Invoice 7", "Text" }, PageTexts(Path.Combine(Out("cond"), "7.pdf")));
             Assert.Equal(new[] { "Invoice 8" }, PageTexts(Path.Combine(Out("cond"), "8.pdf")));
             Assert.Equal(new[] { "Invoice 9" }, PageTexts(Path.Combine(Out("cond"), "9.pdf")));
@@ -521,10 +521,10 @@ namespace ZalvoVel.Tests
             t.T.SplitDocument = true;
             t.T.SplitOnCondition = true;
             t.T.MergeResult.Split = "customer";
-            t.Save(fx, "merge");
+            t.Save(fx, "merge" + fx.Id);
             string pdf = fx.Pdf("m.pdf", InvoicePage("1", "Meier"), InvoicePage("2", "Huber"), InvoicePage("3", "Meier"), InvoicePage("4", "Huber"));
 
-            Assert.Equal("", fx.Process(pdf, "merge/Main"));
+            Assert.Equal("", fx.Process(pdf, "merge" + fx.Id + "/Main"));
             string meier = Path.Combine(Out("merge"), "Meier.pdf");
             Assert.Equal(new[] { "Invoice 1", "Invoice 3" }, PageTexts(meier));
             Assert.Equal(new[] { "Invoice 2", "Invoice 4" }, PageTexts(Path.Combine(Out("merge"), "Huber.pdf")));
@@ -539,9 +539,9 @@ namespace ZalvoVel.Tests
             Clear("merge");
             t.Field("seq", MdxFieldType.number, 1, 145, 57, 30, 10);
             t.T.MergeResult.Fields = new[] { new KeyValuePair<string, int>("seq", 2), new KeyValuePair<string, int>("%PAGENUMBER%", 2) };
-            t.Save(fx, "merge");
+            t.Save(fx, "merge" + fx.Id);
             Assert.Equal("", fx.Process(fx.Pdf("n.pdf", Page("Invoice 7", 20, 30, "Customer Meier", 120, 30, "7", 150, 60),
-                Page("Invoice 10", 20, 30, "Customer Meier", 120, 30, "10", 150, 60), Page("Invoice 5", 20, 30, "Customer Meier", 120, 30, "5", 150, 60)), "merge/Main"));
+                Page("Invoice 10", 20, 30, "Customer Meier", 120, 30, "10", 150, 60), Page("Invoice 5", 20, 30, "Customer Meier", 120, 30, "5", 150, 60)), "merge" + fx.Id + "/Main"));
             Assert.Equal(new[] { "Invoice 5", "Invoice 7", "Invoice 10" }, PageTexts(meier));
         }
 
@@ -550,16 +550,16 @@ namespace ZalvoVel.Tests
         {
             Template inv = InvoiceTemplate("inv", Out("pre"));
             inv.When("D", "kind", "Invoice").When("S", "kind", "Invoice");
-            inv.T.FileName = "%TEMPLATE%_%area-number%";
+            inv.T.FileName = "inv_%area-number%";
             inv.T.SplitArea = "number";
-            inv.Save(fx, "inv");
+            inv.Save(fx, "inv" + fx.Id);
             Template let = InvoiceTemplate("let", Out("pre"));
             let.When("D", "kind", "Letter");
-            let.T.FileName = "%TEMPLATE%_%area-number%";
-            let.Save(fx, "let");
-            KeyValuePair<string, string>[] both = Pairs("inv/Main", "let/Main");
+            let.T.FileName = "let_%area-number%";
+            let.Save(fx, "let" + fx.Id);
+            KeyValuePair<string, string>[] both = Pairs("inv" + fx.Id + "/Main", "let" + fx.Id + "/Main");
 
-            Call byPages = new Call { Active = true, Opt = SplitOption.pages, Pages = 1, SplitTemplate = "inv", SplitLayout = "Main" };
+            Call byPages = new Call { Active = true, Opt = SplitOption.pages, Pages = 1, SplitTemplate = "inv" + fx.Id, SplitLayout = "Main" };
             Assert.Equal("", fx.Process(fx.Pdf("a.pdf", Page("Invoice 1", 20, 30), Page("Letter 2", 20, 30), Page("Invoice 3", 20, 30)), both, byPages));
             Assert.Equal(new[] { "inv_1.pdf", "inv_3.pdf", "let_2.pdf" }, Pdfs("pre"));
             // The caller learns the output files.
@@ -567,18 +567,18 @@ namespace ZalvoVel.Tests
 
             Clear("pre");
             Assert.Equal("", fx.Process(fx.Pdf("b.pdf", Page("Invoice 7", 20, 30), Page("Invoice 7", 20, 30), Page("Letter 8", 20, 30)), both,
-                new Call { Active = true, Opt = SplitOption.text, UseArea = true, Area = "number", SplitTemplate = "inv", SplitLayout = "Main" }));
+                new Call { Active = true, Opt = SplitOption.text, UseArea = true, Area = "number", SplitTemplate = "inv" + fx.Id, SplitLayout = "Main" }));
             Assert.Equal(new[] { "inv_7.pdf", "let_8.pdf" }, Pdfs("pre"));
             Assert.Equal(2, PageCount(Path.Combine(Out("pre"), "inv_7.pdf")));
 
             Clear("pre");
             Assert.Equal("", fx.Process(fx.Pdf("c.pdf", Page("Invoice 1", 20, 30), Page("Invoice 2", 20, 30), Page("Invoice 3", 20, 30)), both,
-                new Call { Active = true, Opt = SplitOption.condition, SplitTemplate = "inv", SplitLayout = "Main" }));
+                new Call { Active = true, Opt = SplitOption.condition, SplitTemplate = "inv" + fx.Id, SplitLayout = "Main" }));
             Assert.Equal(new[] { "inv_1.pdf", "inv_2.pdf", "inv_3.pdf" }, Pdfs("pre"));
 
             Clear("pre");
             string d = fx.Pdf("d.pdf", Page("Invoice 4", 20, 30), Page("Invoice 4", 20, 30), Page("Letter 5", 20, 30));
-            Assert.Equal("", fx.Process(d, both, new Call { LayoutChanged = true, SplitTemplate = "inv", SplitLayout = "Main" }));
+            Assert.Equal("", fx.Process(d, both, new Call { LayoutChanged = true, SplitTemplate = "inv" + fx.Id, SplitLayout = "Main" }));
             Assert.Equal(new[] { "inv_4.pdf", "let_5.pdf" }, Pdfs("pre"));
             Assert.Equal(2, PageCount(Path.Combine(Out("pre"), "inv_4.pdf")));
             Assert.False(File.Exists(d));
