@@ -44,6 +44,14 @@ namespace ZalvoVel.Tests
         public void Dispose()
         {
             try { Directory.Delete(Root, true); } catch { }
+            string temp = Path.Combine(Path.GetTempPath(), "ZalvoVel");
+            if (Directory.Exists(temp))
+            {
+                foreach (string d in Directory.GetDirectories(temp, "*" + Id))
+                {
+                    try { Directory.Delete(d, true); } catch { }
+                }
+            }
         }
 
         static XUnit Mm(double mm) { return XUnit.FromMillimeter(mm); }
