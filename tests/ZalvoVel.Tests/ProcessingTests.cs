@@ -31,7 +31,7 @@ namespace ZalvoVel.Tests
             return Page("Invoice " + number, 20, 30, "Customer " + customer, 120, 30, "Total: 99.50 EUR", 20, 60);
         }
 
-        Template InvoiceTemplate(string name, string output)
+        Template InvoiceTemplate(string output)
         {
             Template t = new Template("Main", output);
             t.Field("kind", MdxFieldType.none, 1, 15, 27, 25, 10);
@@ -46,9 +46,9 @@ namespace ZalvoVel.Tests
         [Fact]
         public void DocumentGoesToTheTemplateWhoseConditionsMatchOrToTheErrorFolder()
         {
-            Template letter = InvoiceTemplate("letter", Out("letter")).When("D", "kind", "Letter");
+            Template letter = InvoiceTemplate(Out("letter")).When("D", "kind", "Letter");
             letter.Save(fx, "letter");
-            Template invoice = InvoiceTemplate("invoice", Out("invoice")).When("D", "kind", "Invoice");
+            Template invoice = InvoiceTemplate(Out("invoice")).When("D", "kind", "Invoice");
             invoice.Save(fx, "invoice");
             string pdf = fx.Pdf("doc.pdf", InvoicePage());
 
@@ -188,7 +188,7 @@ namespace ZalvoVel.Tests
             string before = File.Exists(counters) ? File.ReadAllText(counters) : null;
             try
             {
-                Template t = InvoiceTemplate(name, Out("o"));
+                Template t = InvoiceTemplate(Out("o"));
                 t.T.FileName = "%DATE%_%TEMPLATE%_%LAYOUT%_%FILENAME%_%COUNTER%_%area-customer%";
                 t.Save(fx, name);
                 Assert.Equal("", fx.Process(fx.Pdf("scan1.pdf", InvoicePage()), name + "/Main"));
@@ -224,7 +224,7 @@ namespace ZalvoVel.Tests
         [Fact]
         public void IndexFilesAreWrittenAsCsvXlsXmlAndIdxIntoTheDataFolder()
         {
-            Template t = InvoiceTemplate("idx", Out("pdf"));
+            Template t = InvoiceTemplate(Out("pdf"));
             t.T.DataFolder = Out("data");
             t.T.IdxSyntax = "%area-customer%%area-number%%FILENAME%";
             t.T.OutputLink = "CSV";
@@ -266,7 +266,7 @@ namespace ZalvoVel.Tests
         [Fact]
         public void CsvValuesWithoutTextDelimiterHaveTheSeparatorReplaced()
         {
-            Template t = InvoiceTemplate("plain", Out("plain"));
+            Template t = InvoiceTemplate(Out("plain"));
             t.T.IdxSyntax = "%area-kind%%area-number%";
             t.T.OutputLink = "CSV";
             t.T.SingleCsv = false;
@@ -361,7 +361,7 @@ namespace ZalvoVel.Tests
         [Fact]
         public void WithoutTheLicenceTheInputIsFiledAsAnError()
         {
-            InvoiceTemplate("lic", Out("lic")).Save(fx, "lic");
+            InvoiceTemplate(Out("lic")).Save(fx, "lic");
             string pdf = fx.Pdf("unlicensed.pdf", InvoicePage());
             Assert.Equal(Res("lic"), fx.Process(pdf, Pairs("lic/Main"), new Call { Tested = false }));
             Assert.False(Directory.Exists(Out("lic")));
@@ -515,7 +515,7 @@ namespace ZalvoVel.Tests
         [Fact]
         public void SplitPartsWithTheSameKeyAreMergedIntoOnePdfWithBookmarks()
         {
-            Template t = InvoiceTemplate("merge", Out("merge"));
+            Template t = InvoiceTemplate(Out("merge"));
             t.When("D", "kind", "Invoice").When("S", "kind", "Invoice");
             t.T.FileName = "%area-customer%";
             t.T.SplitDocument = true;
@@ -548,12 +548,12 @@ namespace ZalvoVel.Tests
         [Fact]
         public void InputIsPreSplitByPagesTextConditionsOrLayoutChangeBeforeMatching()
         {
-            Template inv = InvoiceTemplate("inv", Out("pre"));
+            Template inv = InvoiceTemplate(Out("pre"));
             inv.When("D", "kind", "Invoice").When("S", "kind", "Invoice");
             inv.T.FileName = "inv_%area-number%";
             inv.T.SplitArea = "number";
             inv.Save(fx, "inv" + fx.Id);
-            Template let = InvoiceTemplate("let", Out("pre"));
+            Template let = InvoiceTemplate(Out("pre"));
             let.When("D", "kind", "Letter");
             let.T.FileName = "let_%area-number%";
             let.Save(fx, "let" + fx.Id);
@@ -603,7 +603,7 @@ namespace ZalvoVel.Tests
             File.WriteAllText(pmf, "<folder-properties input-folder=\"" + other + "\"/>");
             try
             {
-                InvoiceTemplate("copy", Out("copy")).Save(fx, "copy");
+                InvoiceTemplate(Out("copy")).Save(fx, "copy");
                 string pdf = fx.Pdf("shared.pdf", InvoicePage());
                 Assert.Equal("", fx.Process(pdf, Pairs("copy/Main"), new Call { CopyTo = new[] { name } }));
                 Assert.Equal("Invoice 4711", Text(Path.Combine(other, "shared.pdf"), 0, new RectangleF(15, 25, 60, 15)));
