@@ -1042,8 +1042,7 @@ namespace ZalvoVel
                     {
                         if (forcedPage < 0 || i == forcedPage)
                         {
-                            // A whole-page condition decides on the first page in range. It
-                            // returns no-match there instead of trying later pages.
+                            // A whole-page condition searches the text of each page in range.
                             if (cond.Field == "<PAGE>")
                             {
                                 // check page text
@@ -1079,7 +1078,7 @@ namespace ZalvoVel
                                         return "";
                                     }
                                 }
-                                return Resources.condMatch;
+                                continue;
                             }
                             float xAdjust = 0;
                             float yAdjust = 0;

@@ -254,9 +254,17 @@ namespace ZalvoVel.Tests
             Assert.Equal("Hofer", cells[1, 0].Value.ToString());
             Assert.Equal("5", cells[2, 1].Value.ToString());
             Assert.Equal("e.pdf", cells[2, 2].Value.ToString());
+            t.T.SingleCsv = false;
+            t.Save(fx, "idx");
+            Assert.Equal("", fx.Process(fx.Pdf("g.pdf", InvoicePage("7", "Huber")), "idx/Main"));
+            cells = new Aspose.Cells.Workbook(Path.Combine(Out("data"), "idx_7.xls")).Worksheets[0].Cells;
+            Assert.Equal(1, cells.MaxDataRow);
+            Assert.Equal("Huber", cells[1, 0].Value.ToString());
+            Assert.Equal("7", cells[1, 1].Value.ToString());
 
             // IDX: a header file and records appended to <template>.idx
             t.T.OutputLink = "IDX";
+            t.T.SingleCsv = true;
             t.Save(fx, "idx");
             Assert.Equal("", fx.Process(fx.Pdf("f.pdf", InvoicePage("6", "Gruber")), "idx/Main"));
             Assert.Equal("kind;number;customer;PATH", File.ReadAllText(Path.Combine(Out("data"), "idx.txt")));
@@ -308,17 +316,18 @@ namespace ZalvoVel.Tests
             t.Field("head", MdxFieldType.none, 1, 15, 27, 80, 10).IgnoreCase = true;
             t.Field("exact", MdxFieldType.none, 1, 15, 27, 80, 10);
             t.When("D", "head", "inv?ice ####", wild: true).When("D", "head", "Rechnung", toler: true, distance: 1).When("D", "head", "Credit")
-                .When("D", "exact", "RECEIPT");
+                .When("D", "exact", "RECEIPT").When("D", "<PAGE>", "Gutschrift", "1-$");
             t.Save(fx, "cond");
             Assert.Equal("", fx.Process(fx.Pdf("wild.pdf", Page("Invoice 4711", 20, 30)), "cond/Main"));
             Assert.Equal("", fx.Process(fx.Pdf("fuzzy.pdf", Page("Rechnunk", 20, 30)), "cond/Main"));
             Assert.Equal("", fx.Process(fx.Pdf("plain.pdf", Page("A Credit note", 20, 30)), "cond/Main"));
             Assert.Equal("", fx.Process(fx.Pdf("case.pdf", Page("RECEIPT 5", 20, 30)), "cond/Main"));
+            Assert.Equal("", fx.Process(fx.Pdf("page.pdf", Page("Copy", 20, 30), Page("Gutschrift Nr. 3", 100, 200)), "cond/Main"));
             Assert.NotEqual("", fx.Process(fx.Pdf("none.pdf", Page("Invoice 471", 20, 30)), "cond/Main"));
             Assert.NotEqual("", fx.Process(fx.Pdf("far.pdf", Page("Rechnnnk", 20, 30)), "cond/Main"));
             // "exact" does not ignore the case.
             Assert.NotEqual("", fx.Process(fx.Pdf("lower.pdf", Page("Receipt 6", 20, 30)), "cond/Main"));
-            Assert.Equal(new[] { "case.pdf", "fuzzy.pdf", "plain.pdf", "wild.pdf" }, Directory.GetFiles(Out("cond"), "*.pdf").Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "case.pdf", "fuzzy.pdf", "page.pdf", "plain.pdf", "wild.pdf" }, Directory.GetFiles(Out("cond"), "*.pdf").Select(Path.GetFileName).OrderBy(n => n).ToArray());
             Assert.Equal(new[] { "far.pdf", "lower.pdf", "none.pdf" }, Directory.GetFiles(fx.Errors).Select(Path.GetFileName).OrderBy(n => n).ToArray());
         }
 
