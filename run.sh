@@ -6,8 +6,12 @@ cd "$(dirname "$0")"
 program="${1:-}"
 shift || true
 case "$program" in
+  cl)
+    exe=003_ZalvoVelCL/bin/Release/net48/ZalvoVel-CL.exe
+    [ -f "$exe" ] || dotnet build 003_ZalvoVelCL/ZalvoVel-CL.csproj -c Release -nologo -v q
+    if [ -n "${DISPLAY:-}" ]; then exec mono "$exe" "$@"; else exec xvfb-run -a mono "$exe" "$@"; fi ;;
   *)
     echo "usage: ./run.sh <program> [args...]" >&2
-    echo "programs: (none yet)" >&2
+    echo "programs: cl" >&2
     exit 2 ;;
 esac

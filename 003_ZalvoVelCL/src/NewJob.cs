@@ -263,7 +263,7 @@ namespace ZalvoVel_CL
                 }
                 if (checkBoxLayouts.Checked)
                 {
-                    splitmode = ServiceReference1.splitMode.layout;
+                    splitmode = ServiceReference1.splitMode.changed;
                 }
                 jobManager.SetJobPresplitOption(jID, splitmode, startPageCondition, endPageCondition, activemode, actsplit, cpagesma, pageOnPage);
             }

@@ -443,6 +443,7 @@ namespace ZalvoVel_CL
                     return -9;
                 }
             }
+            manager.ErrorFolder = dirErr.Trim();
 
 
             if (infile.Trim().Length > 0)

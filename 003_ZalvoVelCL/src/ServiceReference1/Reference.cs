@@ -215,6 +215,1284 @@ namespace ZalvoVel_CL.ServiceReference1 {
         }
     }
     
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="activeSplitMode", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    public enum activeSplitMode : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        none = 0,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        area = 1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        conditions = 2,
+    }
+    
+    /// <summary>
+    /// Job information.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="JobInfo", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    [System.SerializableAttribute()]
+    public class JobInfo : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.DateTime CreationDateField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string DescriptionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ErrorDescriptionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int IDField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsTemplateField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string JobNameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ZalvoVel_CL.ServiceReference1.Status JobStatusField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.DateTime ProcessedDateField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.DateTime StartedDateField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int TemplateIDField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ZalvoVel_CL.ServiceReference1.TemplateLayoutPair[] TemplateLayoutPairsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string UserNameField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime CreationDate {
+            get {
+                return this.CreationDateField;
+            }
+            set {
+                if ((this.CreationDateField.Equals(value) != true)) {
+                    this.CreationDateField = value;
+                    this.RaisePropertyChanged("CreationDate");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Description {
+            get {
+                return this.DescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.DescriptionField, value) != true)) {
+                    this.DescriptionField = value;
+                    this.RaisePropertyChanged("Description");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ErrorDescription {
+            get {
+                return this.ErrorDescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ErrorDescriptionField, value) != true)) {
+                    this.ErrorDescriptionField = value;
+                    this.RaisePropertyChanged("ErrorDescription");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int ID {
+            get {
+                return this.IDField;
+            }
+            set {
+                if ((this.IDField.Equals(value) != true)) {
+                    this.IDField = value;
+                    this.RaisePropertyChanged("ID");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsTemplate {
+            get {
+                return this.IsTemplateField;
+            }
+            set {
+                if ((this.IsTemplateField.Equals(value) != true)) {
+                    this.IsTemplateField = value;
+                    this.RaisePropertyChanged("IsTemplate");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string JobName {
+            get {
+                return this.JobNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.JobNameField, value) != true)) {
+                    this.JobNameField = value;
+                    this.RaisePropertyChanged("JobName");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalvoVel_CL.ServiceReference1.Status JobStatus {
+            get {
+                return this.JobStatusField;
+            }
+            set {
+                if ((this.JobStatusField.Equals(value) != true)) {
+                    this.JobStatusField = value;
+                    this.RaisePropertyChanged("JobStatus");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime ProcessedDate {
+            get {
+                return this.ProcessedDateField;
+            }
+            set {
+                if ((this.ProcessedDateField.Equals(value) != true)) {
+                    this.ProcessedDateField = value;
+                    this.RaisePropertyChanged("ProcessedDate");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime StartedDate {
+            get {
+                return this.StartedDateField;
+            }
+            set {
+                if ((this.StartedDateField.Equals(value) != true)) {
+                    this.StartedDateField = value;
+                    this.RaisePropertyChanged("StartedDate");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int TemplateID {
+            get {
+                return this.TemplateIDField;
+            }
+            set {
+                if ((this.TemplateIDField.Equals(value) != true)) {
+                    this.TemplateIDField = value;
+                    this.RaisePropertyChanged("TemplateID");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalvoVel_CL.ServiceReference1.TemplateLayoutPair[] TemplateLayoutPairs {
+            get {
+                return this.TemplateLayoutPairsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.TemplateLayoutPairsField, value) != true)) {
+                    this.TemplateLayoutPairsField = value;
+                    this.RaisePropertyChanged("TemplateLayoutPairs");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string UserName {
+            get {
+                return this.UserNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.UserNameField, value) != true)) {
+                    this.UserNameField = value;
+                    this.RaisePropertyChanged("UserName");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Template and layout pair.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="TemplateLayoutPair", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    [System.SerializableAttribute()]
+    public class TemplateLayoutPair : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string LayoutNameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string TemplateNameField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string LayoutName {
+            get {
+                return this.LayoutNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.LayoutNameField, value) != true)) {
+                    this.LayoutNameField = value;
+                    this.RaisePropertyChanged("LayoutName");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TemplateName {
+            get {
+                return this.TemplateNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.TemplateNameField, value) != true)) {
+                    this.TemplateNameField = value;
+                    this.RaisePropertyChanged("TemplateName");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Field result.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="JobResultField", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    [System.SerializableAttribute()]
+    public class JobResultField : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ValueField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name {
+            get {
+                return this.NameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.NameField, value) != true)) {
+                    this.NameField = value;
+                    this.RaisePropertyChanged("Name");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Value {
+            get {
+                return this.ValueField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ValueField, value) != true)) {
+                    this.ValueField = value;
+                    this.RaisePropertyChanged("Value");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Details of the error when a job is processed.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="JobProcessingError", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    [System.SerializableAttribute()]
+    public class JobProcessingError : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ErrorDescriptionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string FileNameField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ErrorDescription {
+            get {
+                return this.ErrorDescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ErrorDescriptionField, value) != true)) {
+                    this.ErrorDescriptionField = value;
+                    this.RaisePropertyChanged("ErrorDescription");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string FileName {
+            get {
+                return this.FileNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.FileNameField, value) != true)) {
+                    this.FileNameField = value;
+                    this.RaisePropertyChanged("FileName");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    /// <summary>
+    /// A template field.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="TemplateField", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    [System.SerializableAttribute()]
+    public class TemplateField : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string AdditionalCharactersField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string DefaultValueField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ExtractSubstringField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IgnoreCaseField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string InputDateFormatField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string OutputDateFormatField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string RegularExpressionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool RemoveSpacesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool RemoveZeroField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string[] ReplaceDestinationStringsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string[] ReplaceSourceStringsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool SlidingGroupField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool StampField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string StampPagesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string StampTextField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int SubstringFromField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int SubstringToField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string TrimEndField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool TrimEndAsTextField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string TrimStartField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool TrimStartAsTextField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string TypeField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string AdditionalCharacters {
+            get {
+                return this.AdditionalCharactersField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.AdditionalCharactersField, value) != true)) {
+                    this.AdditionalCharactersField = value;
+                    this.RaisePropertyChanged("AdditionalCharacters");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string DefaultValue {
+            get {
+                return this.DefaultValueField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.DefaultValueField, value) != true)) {
+                    this.DefaultValueField = value;
+                    this.RaisePropertyChanged("DefaultValue");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool ExtractSubstring {
+            get {
+                return this.ExtractSubstringField;
+            }
+            set {
+                if ((this.ExtractSubstringField.Equals(value) != true)) {
+                    this.ExtractSubstringField = value;
+                    this.RaisePropertyChanged("ExtractSubstring");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IgnoreCase {
+            get {
+                return this.IgnoreCaseField;
+            }
+            set {
+                if ((this.IgnoreCaseField.Equals(value) != true)) {
+                    this.IgnoreCaseField = value;
+                    this.RaisePropertyChanged("IgnoreCase");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string InputDateFormat {
+            get {
+                return this.InputDateFormatField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.InputDateFormatField, value) != true)) {
+                    this.InputDateFormatField = value;
+                    this.RaisePropertyChanged("InputDateFormat");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name {
+            get {
+                return this.NameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.NameField, value) != true)) {
+                    this.NameField = value;
+                    this.RaisePropertyChanged("Name");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string OutputDateFormat {
+            get {
+                return this.OutputDateFormatField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.OutputDateFormatField, value) != true)) {
+                    this.OutputDateFormatField = value;
+                    this.RaisePropertyChanged("OutputDateFormat");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string RegularExpression {
+            get {
+                return this.RegularExpressionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.RegularExpressionField, value) != true)) {
+                    this.RegularExpressionField = value;
+                    this.RaisePropertyChanged("RegularExpression");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool RemoveSpaces {
+            get {
+                return this.RemoveSpacesField;
+            }
+            set {
+                if ((this.RemoveSpacesField.Equals(value) != true)) {
+                    this.RemoveSpacesField = value;
+                    this.RaisePropertyChanged("RemoveSpaces");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool RemoveZero {
+            get {
+                return this.RemoveZeroField;
+            }
+            set {
+                if ((this.RemoveZeroField.Equals(value) != true)) {
+                    this.RemoveZeroField = value;
+                    this.RaisePropertyChanged("RemoveZero");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string[] ReplaceDestinationStrings {
+            get {
+                return this.ReplaceDestinationStringsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ReplaceDestinationStringsField, value) != true)) {
+                    this.ReplaceDestinationStringsField = value;
+                    this.RaisePropertyChanged("ReplaceDestinationStrings");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string[] ReplaceSourceStrings {
+            get {
+                return this.ReplaceSourceStringsField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ReplaceSourceStringsField, value) != true)) {
+                    this.ReplaceSourceStringsField = value;
+                    this.RaisePropertyChanged("ReplaceSourceStrings");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool SlidingGroup {
+            get {
+                return this.SlidingGroupField;
+            }
+            set {
+                if ((this.SlidingGroupField.Equals(value) != true)) {
+                    this.SlidingGroupField = value;
+                    this.RaisePropertyChanged("SlidingGroup");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Stamp {
+            get {
+                return this.StampField;
+            }
+            set {
+                if ((this.StampField.Equals(value) != true)) {
+                    this.StampField = value;
+                    this.RaisePropertyChanged("Stamp");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string StampPages {
+            get {
+                return this.StampPagesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.StampPagesField, value) != true)) {
+                    this.StampPagesField = value;
+                    this.RaisePropertyChanged("StampPages");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string StampText {
+            get {
+                return this.StampTextField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.StampTextField, value) != true)) {
+                    this.StampTextField = value;
+                    this.RaisePropertyChanged("StampText");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int SubstringFrom {
+            get {
+                return this.SubstringFromField;
+            }
+            set {
+                if ((this.SubstringFromField.Equals(value) != true)) {
+                    this.SubstringFromField = value;
+                    this.RaisePropertyChanged("SubstringFrom");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int SubstringTo {
+            get {
+                return this.SubstringToField;
+            }
+            set {
+                if ((this.SubstringToField.Equals(value) != true)) {
+                    this.SubstringToField = value;
+                    this.RaisePropertyChanged("SubstringTo");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TrimEnd {
+            get {
+                return this.TrimEndField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.TrimEndField, value) != true)) {
+                    this.TrimEndField = value;
+                    this.RaisePropertyChanged("TrimEnd");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TrimEndAsText {
+            get {
+                return this.TrimEndAsTextField;
+            }
+            set {
+                if ((this.TrimEndAsTextField.Equals(value) != true)) {
+                    this.TrimEndAsTextField = value;
+                    this.RaisePropertyChanged("TrimEndAsText");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TrimStart {
+            get {
+                return this.TrimStartField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.TrimStartField, value) != true)) {
+                    this.TrimStartField = value;
+                    this.RaisePropertyChanged("TrimStart");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool TrimStartAsText {
+            get {
+                return this.TrimStartAsTextField;
+            }
+            set {
+                if ((this.TrimStartAsTextField.Equals(value) != true)) {
+                    this.TrimStartAsTextField = value;
+                    this.RaisePropertyChanged("TrimStartAsText");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Type {
+            get {
+                return this.TypeField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.TypeField, value) != true)) {
+                    this.TypeField = value;
+                    this.RaisePropertyChanged("Type");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    /// <summary>
+    /// A field in a layout.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="LayoutField", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    [System.SerializableAttribute()]
+    public class LayoutField : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string AnchorField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int AnchorInstanceField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Drawing.RectangleF AnchorRectangleField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string AnchorTextField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int DistanceField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool PageAnchorField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int PageNumberField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Drawing.SizeF PageSizeField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string PagesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int PercField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Drawing.RectangleF RectangleField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool SearchAnchorField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool TolerField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool UseWildcardCharsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string ValueField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ZoomField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Anchor {
+            get {
+                return this.AnchorField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.AnchorField, value) != true)) {
+                    this.AnchorField = value;
+                    this.RaisePropertyChanged("Anchor");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int AnchorInstance {
+            get {
+                return this.AnchorInstanceField;
+            }
+            set {
+                if ((this.AnchorInstanceField.Equals(value) != true)) {
+                    this.AnchorInstanceField = value;
+                    this.RaisePropertyChanged("AnchorInstance");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Drawing.RectangleF AnchorRectangle {
+            get {
+                return this.AnchorRectangleField;
+            }
+            set {
+                if ((this.AnchorRectangleField.Equals(value) != true)) {
+                    this.AnchorRectangleField = value;
+                    this.RaisePropertyChanged("AnchorRectangle");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string AnchorText {
+            get {
+                return this.AnchorTextField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.AnchorTextField, value) != true)) {
+                    this.AnchorTextField = value;
+                    this.RaisePropertyChanged("AnchorText");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Distance {
+            get {
+                return this.DistanceField;
+            }
+            set {
+                if ((this.DistanceField.Equals(value) != true)) {
+                    this.DistanceField = value;
+                    this.RaisePropertyChanged("Distance");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name {
+            get {
+                return this.NameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.NameField, value) != true)) {
+                    this.NameField = value;
+                    this.RaisePropertyChanged("Name");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool PageAnchor {
+            get {
+                return this.PageAnchorField;
+            }
+            set {
+                if ((this.PageAnchorField.Equals(value) != true)) {
+                    this.PageAnchorField = value;
+                    this.RaisePropertyChanged("PageAnchor");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int PageNumber {
+            get {
+                return this.PageNumberField;
+            }
+            set {
+                if ((this.PageNumberField.Equals(value) != true)) {
+                    this.PageNumberField = value;
+                    this.RaisePropertyChanged("PageNumber");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Drawing.SizeF PageSize {
+            get {
+                return this.PageSizeField;
+            }
+            set {
+                if ((this.PageSizeField.Equals(value) != true)) {
+                    this.PageSizeField = value;
+                    this.RaisePropertyChanged("PageSize");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Pages {
+            get {
+                return this.PagesField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.PagesField, value) != true)) {
+                    this.PagesField = value;
+                    this.RaisePropertyChanged("Pages");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Perc {
+            get {
+                return this.PercField;
+            }
+            set {
+                if ((this.PercField.Equals(value) != true)) {
+                    this.PercField = value;
+                    this.RaisePropertyChanged("Perc");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Drawing.RectangleF Rectangle {
+            get {
+                return this.RectangleField;
+            }
+            set {
+                if ((this.RectangleField.Equals(value) != true)) {
+                    this.RectangleField = value;
+                    this.RaisePropertyChanged("Rectangle");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool SearchAnchor {
+            get {
+                return this.SearchAnchorField;
+            }
+            set {
+                if ((this.SearchAnchorField.Equals(value) != true)) {
+                    this.SearchAnchorField = value;
+                    this.RaisePropertyChanged("SearchAnchor");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Toler {
+            get {
+                return this.TolerField;
+            }
+            set {
+                if ((this.TolerField.Equals(value) != true)) {
+                    this.TolerField = value;
+                    this.RaisePropertyChanged("Toler");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool UseWildcardChars {
+            get {
+                return this.UseWildcardCharsField;
+            }
+            set {
+                if ((this.UseWildcardCharsField.Equals(value) != true)) {
+                    this.UseWildcardCharsField = value;
+                    this.RaisePropertyChanged("UseWildcardChars");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Value {
+            get {
+                return this.ValueField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ValueField, value) != true)) {
+                    this.ValueField = value;
+                    this.RaisePropertyChanged("Value");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Zoom {
+            get {
+                return this.ZoomField;
+            }
+            set {
+                if ((this.ZoomField.Equals(value) != true)) {
+                    this.ZoomField = value;
+                    this.RaisePropertyChanged("Zoom");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Presplit options.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="PresplitOption", Namespace="http://schemas.datacontract.org/2004/07/ZalvoVelWebService")]
+    [System.SerializableAttribute()]
+    public class PresplitOption : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ZalvoVel_CL.ServiceReference1.activeSplitMode ActiveModeField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string AreaField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string LayoutNameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int PagesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool SkipConditionsField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private ZalvoVel_CL.ServiceReference1.splitMode SplitModeField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string TemplateNameField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalvoVel_CL.ServiceReference1.activeSplitMode ActiveMode {
+            get {
+                return this.ActiveModeField;
+            }
+            set {
+                if ((this.ActiveModeField.Equals(value) != true)) {
+                    this.ActiveModeField = value;
+                    this.RaisePropertyChanged("ActiveMode");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Area {
+            get {
+                return this.AreaField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.AreaField, value) != true)) {
+                    this.AreaField = value;
+                    this.RaisePropertyChanged("Area");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string LayoutName {
+            get {
+                return this.LayoutNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.LayoutNameField, value) != true)) {
+                    this.LayoutNameField = value;
+                    this.RaisePropertyChanged("LayoutName");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Pages {
+            get {
+                return this.PagesField;
+            }
+            set {
+                if ((this.PagesField.Equals(value) != true)) {
+                    this.PagesField = value;
+                    this.RaisePropertyChanged("Pages");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool SkipConditions {
+            get {
+                return this.SkipConditionsField;
+            }
+            set {
+                if ((this.SkipConditionsField.Equals(value) != true)) {
+                    this.SkipConditionsField = value;
+                    this.RaisePropertyChanged("SkipConditions");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalvoVel_CL.ServiceReference1.splitMode SplitMode {
+            get {
+                return this.SplitModeField;
+            }
+            set {
+                if ((this.SplitModeField.Equals(value) != true)) {
+                    this.SplitModeField = value;
+                    this.RaisePropertyChanged("SplitMode");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TemplateName {
+            get {
+                return this.TemplateNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.TemplateNameField, value) != true)) {
+                    this.TemplateNameField = value;
+                    this.RaisePropertyChanged("TemplateName");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ServiceReference1.IWCFService")]
     public interface IWCFService {
