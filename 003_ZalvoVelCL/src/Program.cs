@@ -66,6 +66,9 @@ namespace ZalvoVel_CL
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Mono's WCF client deadlocks now and then when called on a thread with the WinForms
+            // synchronization context, as the /config window calls it; nothing here needs that context.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
 
             string language="";
 
