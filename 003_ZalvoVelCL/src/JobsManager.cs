@@ -367,7 +367,7 @@ namespace ZalvoVel_CL
                 foreach (String key in jobs.Keys)
                 {
                     FileJob and = jobs[key];
-                    if (and.Status != FileJob.fileJobStatus.downloaded)
+                    if (and.Status != FileJob.fileJobStatus.downloaded && and.Status != FileJob.fileJobStatus.error)
                     {
                         return false;
                     }
@@ -805,8 +805,7 @@ namespace ZalvoVel_CL
         }
 
         /// <summary>
-        /// Exits when nothing is queued or every job is downloaded. A job that ends in error never
-        /// becomes downloaded, so this loop keeps going as long as such a job exists.
+        /// Exits when nothing is queued or every job is downloaded or failed.
         /// </summary>
         void Work_Download(WCFServiceClient client)
         {
