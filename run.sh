@@ -10,8 +10,12 @@ case "$program" in
     exe=009_VintasoftImagingAnnotationDicom/example/bin/Release/net48/DicomAnnotationExample.exe
     [ -f "$exe" ] || dotnet build 009_VintasoftImagingAnnotationDicom/example/DicomAnnotationExample.csproj -c Release -nologo -v q
     exec mono "$exe" "$@" ;;
+  cl)
+    exe=003_ZalvoVelCL/bin/Release/net48/ZalvoVel-CL.exe
+    [ -f "$exe" ] || dotnet build 003_ZalvoVelCL/ZalvoVel-CL.csproj -c Release -nologo -v q
+    if [ -n "${DISPLAY:-}" ]; then exec mono "$exe" "$@"; else exec xvfb-run -a mono "$exe" "$@"; fi ;;
   *)
     echo "usage: ./run.sh <program> [args...]" >&2
-    echo "programs: dicom-example" >&2
+    echo "programs: cl, dicom-example" >&2
     exit 2 ;;
 esac
