@@ -2596,7 +2596,7 @@ namespace ZalvoVel {
 									
 									if (rt.MultiStationery == true) {
 
-										newError = rt.MultiError; 
+										newError = rt.MultiError.Length > 0 ? rt.MultiError : errFolder; 
 										useUnderlay = false;
 										useOverlay = false;
 										underlayPath = "";
@@ -2700,7 +2700,7 @@ namespace ZalvoVel {
 												if (errMulti && !rt.MultiIgnore) {
 													outError = Resources.overlay + " " + outError; 
 													ve.Close();
-													string inPath = HandleError(file.fileName, errFolder, errLog, outError, dataOnly, outFileName + Path.GetExtension(file.fileName), primary, true, true);
+													string inPath = HandleError(file.fileName, newError, errLog, outError, dataOnly, outFileName + Path.GetExtension(file.fileName), primary, true, true);
 													if ((rt.KeepDate) && (inPath.Length > 0) && (fd.Dt != DateTime.MaxValue) && (testResult == null)) {
 														File.SetCreationTime(inPath, fd.Dt);
 													}
@@ -2715,6 +2715,7 @@ namespace ZalvoVel {
 													}
 													catch {
 													}
+													return outError;
 												}
 											}
 											catch (Exception ex) {

@@ -63,6 +63,32 @@ namespace ZalvoVel.Tests
             return f;
         }
 
+        /// <summary>An A4 PDF into the work folder with one page per text, each in 12 pt Helvetica at (20 mm, 250 mm).</summary>
+        public string TextPdf(string name, params string[] texts)
+        {
+            using (PdfSharp.Pdf.PdfDocument doc = new PdfSharp.Pdf.PdfDocument())
+            {
+                PdfSharp.Pdf.PdfDictionary font = new PdfSharp.Pdf.PdfDictionary(doc);
+                font.Elements["/Type"] = new PdfSharp.Pdf.PdfName("/Font");
+                font.Elements["/Subtype"] = new PdfSharp.Pdf.PdfName("/Type1");
+                font.Elements["/BaseFont"] = new PdfSharp.Pdf.PdfName("/Helvetica");
+                doc.Internals.AddObject(font);
+                foreach (string text in texts)
+                {
+                    PdfSharp.Pdf.PdfPage p = doc.AddPage();
+                    p.Width = PdfSharp.Drawing.XUnit.FromMillimeter(210);
+                    p.Height = PdfSharp.Drawing.XUnit.FromMillimeter(297);
+                    PdfSharp.Pdf.PdfDictionary fonts = new PdfSharp.Pdf.PdfDictionary(doc);
+                    fonts.Elements["/F1"] = font.Reference;
+                    p.Resources.Elements["/Font"] = fonts;
+                    p.Contents.AppendContent().CreateStream(System.Text.Encoding.ASCII.GetBytes("BT /F1 12 Tf 57 130 Td (" + text + ") Tj ET\n"));
+                }
+                string path = Path.Combine(Work, name);
+                doc.Save(path);
+                return path;
+            }
+        }
+
         /// <summary>Writes a PDF into the work folder.</summary>
         public string WritePdf(string name, byte[] data)
         {

@@ -72,5 +72,86 @@ namespace ZalvoVel.Tests
                 }
             }
         }
+
+        static string[] PageTexts(string pdf)
+        {
+            using (UglyToad.PdfPig.PdfDocument pig = UglyToad.PdfPig.PdfDocument.Open(pdf))
+            {
+                return pig.GetPages().Select(p => string.Concat(p.Letters.Select(l => l.Value))).ToArray();
+            }
+        }
+
+        [Fact]
+        public void UnderlayAndOverlayOnEveryPageAndMetadataAreSet()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                f.Template.UseUnderlay = true;
+                f.Template.UnderlayPath = f.TextPdf("under.pdf", "UNDERLAY");
+                f.Template.UseOverlay = true;
+                f.Template.OverlayPath = f.TextPdf("over.pdf", "OVERLAY");
+                f.Template.StationeryMethod = 1;
+                f.Template.MetaTitle = "Title %area-number%";
+                f.Template.MetaAuthor = "%USERNAME%";
+
+                Assert.Equal("", f.Run());
+
+                string[] pages = PageTexts(f.OutputPdf());
+                Assert.Equal(2, pages.Length);
+                Assert.StartsWith("UNDERLAYInvoice 4711", pages[0]);
+                Assert.EndsWith("OVERLAY", pages[0]);
+                Assert.StartsWith("UNDERLAYSecond page", pages[1]);
+                Assert.EndsWith("OVERLAY", pages[1]);
+                using (PdfSharp.Pdf.PdfDocument doc = PdfSharp.Pdf.IO.PdfReader.Open(f.OutputPdf(), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                {
+                    Assert.Equal("Title Invoice 4711", doc.Info.Title);
+                    Assert.Equal(Environment.UserName, doc.Info.Author);
+                }
+            }
+        }
+
+        [Fact]
+        public void MultiStationeryIsChosenByAFieldValue()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                f.Template.MultiStationery = true;
+                f.Template.StationeryMethod = 0;
+                f.Template.MultiStationaries.Add(new MultiStationery { Overlay = MultiStationery.typeEnum.overlay, Condition = "customer",
+                    Value = "Meier", Mode = MultiStationery.modeEnum.match, FilePath = f.TextPdf("exact.pdf", "EXACT") });
+                f.Template.MultiStationaries.Add(new MultiStationery { Overlay = MultiStationery.typeEnum.overlay, Condition = "customer",
+                    Value = "tomer mei", Mode = MultiStationery.modeEnum.contains, FilePath = f.TextPdf("contains.pdf", "CONTAINS") });
+                f.Template.MultiStationaries.Add(new MultiStationery { Overlay = MultiStationery.typeEnum.underlay, Condition = "number",
+                    Value = "INVOICE", Mode = MultiStationery.modeEnum.strart, FilePath = f.TextPdf("starts.pdf", "STARTS") });
+
+                Assert.Equal("", f.Run());
+
+                string[] pages = PageTexts(f.OutputPdf());
+                Assert.Equal("STARTSInvoice 4711Customer MeierTotal: 99.50 EURInvoiceHidden noteShownCONTAINS", pages[0]);
+                Assert.Equal("Second page", pages[1]);
+            }
+        }
+
+        [Fact]
+        public void MissingMultiStationeryFileSendsTheInputToTheMultiErrorFolder()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                string multiErr = Path.Combine(f.Work, "multi-err");
+                Directory.CreateDirectory(multiErr);
+                f.Template.MultiStationery = true;
+                f.Template.MultiError = multiErr;
+                f.Template.MultiStationaries.Add(new MultiStationery { Overlay = MultiStationery.typeEnum.overlay, Condition = "customer",
+                    Value = "meier", Mode = MultiStationery.modeEnum.end, FilePath = Path.Combine(f.Work, "%area-customer%.pdf") });
+
+                Assert.NotEqual("", f.Run());
+
+                Assert.Empty(Directory.GetFiles(f.Output));
+                Assert.Empty(Directory.GetFiles(f.Errors));
+                Assert.Equal(new[] { "in.pdf" }, Directory.GetFiles(multiErr).Select(Path.GetFileName).ToArray());
+                Assert.False(File.Exists(Path.Combine(f.Work, "in.pdf")));
+                Assert.Single(File.ReadAllLines(f.ErrLog));
+            }
+        }
     }
 }
