@@ -170,6 +170,8 @@ namespace ZalvoVel
                         try
                         {
                             LinkedResource curHtmlTag = new LinkedResource(item.path, item.mediaType);
+                            // Mono gives no content id of its own (.NET makes one on first read).
+                            curHtmlTag.ContentId = Guid.NewGuid().ToString();
                             resources.Add(curHtmlTag);
                             // Every occurrence of the path in the body is replaced, so repeated
                             // references to one file share a single resource.
@@ -187,6 +189,8 @@ namespace ZalvoVel
                             {
                                 MemoryStream stream = new MemoryStream(web.DownloadData(item.path));
                                 LinkedResource curHtmlTag = new LinkedResource(stream, item.mediaType);
+                                // Mono gives no content id of its own (.NET makes one on first read).
+                                curHtmlTag.ContentId = Guid.NewGuid().ToString();
                                 resources.Add(curHtmlTag);
                                 msg.Body = msg.Body.Replace(item.path, "cid:" + curHtmlTag.ContentId);
                                 disposables.Add(curHtmlTag);

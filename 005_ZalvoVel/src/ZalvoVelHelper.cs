@@ -2899,11 +2899,11 @@ namespace ZalvoVel {
 										if (rt.EMailSettings.PageMode) {
 											List<string> newEmails = new List<string>(); 
 											for (int i = 0; i < pageSizes.Length; i++) {
-												if (!CheckPage(i + 1, rt.EMailSettings.PagesList.Replace("$", (pageSizes.Length + 1).ToString()))) {
+												if (!CheckPage(i + 1, rt.EMailSettings.PagesList.Replace("$", pageSizes.Length.ToString()))) {
 													continue; 
 												}
 												string found = ve.GetText(i, new RectangleF(new PointF(0, 0), pageSizes[i].Size), true, rt.MinHeight, rt.OcrLanguage,
-                                                    rt.EMailSettings.OcrSettings, rt.Confidence, rt.OcrResolution, rt.BarcodeData.Barcodes["<PAGE>"].ToArray());
+                                                    rt.EMailSettings.OcrSettings, rt.Confidence, rt.OcrResolution, rt.BarcodeData.Barcodes.ContainsKey("<PAGE>") ? rt.BarcodeData.Barcodes["<PAGE>"].ToArray() : null);
 												string [] addrs = EMailHelper.ExtractAddresses(found);
 												foreach (string found2 in addrs) {
 													bool add = false; 
@@ -2924,11 +2924,11 @@ namespace ZalvoVel {
 														newEmails.Add(found2); 
 													}
 												}
-												foreach (string address in rt.EMailSettings.To) {
-													newEmails.Add(address); 
-												}
-												rt.EMailSettings.To = newEmails.ToArray(); 
 											}
+											foreach (string address in rt.EMailSettings.To) {
+												newEmails.Add(address); 
+											}
+											rt.EMailSettings.To = newEmails.ToArray(); 
 										}
 										else {
 											string emailValue = ""; 

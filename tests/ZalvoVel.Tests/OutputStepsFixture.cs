@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text;
 using ZalvoVel;
 
 namespace ZalvoVel.Tests
@@ -20,9 +23,13 @@ namespace ZalvoVel.Tests
         public readonly MdxTemplate Template = new MdxTemplate();
         public readonly MdxLayout Layout = new MdxLayout("L");
         public readonly List<string> Files = new List<string>();
+        private readonly Dictionary<string, byte[]> kept = new Dictionary<string, byte[]>();
+        public static readonly string Shared = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ZalvoVel");
+        private static readonly string settingsPath = Path.Combine(Shared, "Settings.xml");
 
         public OutputStepsFixture()
         {
+            Directory.CreateDirectory(Shared);
             Work = Path.Combine(Path.GetTempPath(), "zvout-" + Guid.NewGuid().ToString("N"));
             Output = Path.Combine(Work, "out");
             Errors = Path.Combine(Work, "err");
@@ -66,6 +73,13 @@ namespace ZalvoVel.Tests
         /// <summary>An A4 PDF into the work folder with one page per text, each in 12 pt Helvetica at (20 mm, 250 mm).</summary>
         public string TextPdf(string name, params string[] texts)
         {
+            return PagesPdf(name, texts.Select(t => new object[] { t, 20, 250 }).ToArray());
+        }
+
+        /// <summary>An A4 PDF into the work folder; each page is given as (text, x mm, y mm) triples, the top-left
+        /// corners of 12 pt Helvetica texts.</summary>
+        public string PagesPdf(string name, params object[][] pages)
+        {
             using (PdfSharp.Pdf.PdfDocument doc = new PdfSharp.Pdf.PdfDocument())
             {
                 PdfSharp.Pdf.PdfDictionary font = new PdfSharp.Pdf.PdfDictionary(doc);
@@ -73,7 +87,7 @@ namespace ZalvoVel.Tests
                 font.Elements["/Subtype"] = new PdfSharp.Pdf.PdfName("/Type1");
                 font.Elements["/BaseFont"] = new PdfSharp.Pdf.PdfName("/Helvetica");
                 doc.Internals.AddObject(font);
-                foreach (string text in texts)
+                foreach (object[] texts in pages)
                 {
                     PdfSharp.Pdf.PdfPage p = doc.AddPage();
                     p.Width = PdfSharp.Drawing.XUnit.FromMillimeter(210);
@@ -81,11 +95,49 @@ namespace ZalvoVel.Tests
                     PdfSharp.Pdf.PdfDictionary fonts = new PdfSharp.Pdf.PdfDictionary(doc);
                     fonts.Elements["/F1"] = font.Reference;
                     p.Resources.Elements["/Font"] = fonts;
-                    p.Contents.AppendContent().CreateStream(System.Text.Encoding.ASCII.GetBytes("BT /F1 12 Tf 57 130 Td (" + text + ") Tj ET\n"));
+                    StringBuilder sb = new StringBuilder();
+                    for (int i = 0; i < texts.Length; i += 3)
+                    {
+                        double x = PdfSharp.Drawing.XUnit.FromMillimeter(Convert.ToDouble(texts[i + 1])).Point;
+                        double y = p.Height.Point - PdfSharp.Drawing.XUnit.FromMillimeter(Convert.ToDouble(texts[i + 2])).Point - 10;
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "BT /F1 12 Tf {0:0.##} {1:0.##} Td ({2}) Tj ET\n", x, y, texts[i]);
+                    }
+                    p.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(sb.ToString()));
                 }
                 string path = Path.Combine(Work, name);
                 doc.Save(path);
                 return path;
+            }
+        }
+
+        /// <summary>Sets a value in the shared Settings.xml; the file as it was comes back on Dispose.</summary>
+        public void Setting(string key, string value)
+        {
+            Keep(settingsPath);
+            Settings.SetValue(key, value);
+        }
+
+        /// <summary>Points the Settings' SMTP keys at 127.0.0.1 and the given port, sender zalvovel@example.com, no
+        /// login, no SSL, no replacement or negative lists from Settings, no error e-mails.</summary>
+        public void Smtp(int port)
+        {
+            Setting("smtp-server", "127.0.0.1");
+            Setting("smtp-port", port.ToString());
+            Setting("email-address", "zalvovel@example.com");
+            Setting("email-user", "");
+            Setting("email-password", "");
+            Setting("ssl-encryption", "false");
+            Setting("replace-addresses", "false");
+            Setting("negative-list", "false");
+            Setting("send-error-emails", "false");
+        }
+
+        /// <summary>Remembers a shared file (or its absence) to put back on Dispose.</summary>
+        public void Keep(string path)
+        {
+            if (!kept.ContainsKey(path))
+            {
+                kept[path] = File.Exists(path) ? File.ReadAllBytes(path) : null;
             }
         }
 
@@ -99,10 +151,10 @@ namespace ZalvoVel.Tests
 
         /// <summary>Saves the template, writes the input PDF and runs ProcessFile on it as the hot-folder service
         /// would: one template, error folder and log, e-mail allowed, licence state tested.</summary>
-        public string Run(bool print = false, byte[] input = null)
+        public string Run(bool print = false, string input = null)
         {
             Template.Save(Path.Combine(Work, "T.pmdx"));
-            string pdf = WritePdf("in.pdf", input ?? VintaTestPdfs.TextPdf());
+            string pdf = WritePdf("in.pdf", input == null ? VintaTestPdfs.TextPdf() : File.ReadAllBytes(input));
             bool stop = false;
             return ZalvoVelHelper.ProcessFile(new ZalvoVelRunner(), new[] { new KeyValuePair<string, string>("T", "L") },
                 new FileContent(pdf, null), Errors, ErrLog, true, Work, false, false, true, pdf, null, Files, "", "", "",
@@ -124,6 +176,15 @@ namespace ZalvoVel.Tests
 
         public void Dispose()
         {
+            foreach (KeyValuePair<string, byte[]> k in kept)
+            {
+                try
+                {
+                    if (k.Value == null) File.Delete(k.Key);
+                    else File.WriteAllBytes(k.Key, k.Value);
+                }
+                catch { }
+            }
             try { Directory.Delete(Work, true); } catch { }
         }
     }

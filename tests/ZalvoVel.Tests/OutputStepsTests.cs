@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using Vintasoft.Barcode;
 using Vintasoft.Imaging.Ocr;
 using VintaPlugin;
@@ -151,6 +153,200 @@ namespace ZalvoVel.Tests
                 Assert.Equal(new[] { "in.pdf" }, Directory.GetFiles(multiErr).Select(Path.GetFileName).ToArray());
                 Assert.False(File.Exists(Path.Combine(f.Work, "in.pdf")));
                 Assert.Single(File.ReadAllLines(f.ErrLog));
+            }
+        }
+
+        // Page 1: "Invoice 4711" in the number area and meier@example.com in the customer area; pages 2 and 3
+        // carry more addresses in their text.
+        static string MailInput(OutputStepsFixture f)
+        {
+            return f.PagesPdf("mail.pdf", new object[] { "Invoice 4711", 20, 30, "meier@example.com", 120, 30 },
+                new object[] { "Nothing here", 20, 30 },
+                new object[] { "Copy to office@example.org and lead@example.org", 20, 30 });
+        }
+
+        static string[] AttachmentNames(SmtpSink.Message m)
+        {
+            return m.Parts().Select(p => Regex.Match(p.Key, "name=\"?([^\";\r\n]+)").Groups[1].Value).Where(n => n.Length > 0).ToArray();
+        }
+
+        [Fact]
+        public void EmailGoesToTheFieldAddressWithPlaceholdersAttachmentsAndEmbeddedImage()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            using (SmtpSink smtp = new SmtpSink())
+            {
+                f.Smtp(smtp.Port);
+                string notes = Path.Combine(f.Work, "notes.txt");
+                File.WriteAllText(notes, "terms and conditions");
+                string logo = Path.Combine(f.Work, "logo.png");
+                using (Bitmap b = new Bitmap(8, 8))
+                    b.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+                EmailSettings es = f.Template.EmailSettings;
+                es.EnableEmail = true;
+                es.To = new[] { "%area-customer%" };
+                es.Cc = new[] { "cc@example.com" };
+                es.Subject = "Invoice %area-number% for %TEMPLATE%";
+                es.HtmlBody = "<p>Dear %area-customer%,\r\nhere is %area-number%.</p><img src=\"" + logo + "\">";
+                es.Attachments = new[] { notes };
+
+                Assert.Equal("", f.Run(input: MailInput(f)));
+
+                SmtpSink.Message m = Assert.Single(smtp.Messages);
+                Assert.Equal(new[] { "meier@example.com", "cc@example.com" }, m.Recipients.ToArray());
+                Assert.Contains("zalvovel@example.com", m.Header("From"));
+                Assert.Equal("Invoice Invoice 4711 for T", m.Header("Subject"));
+                string html = m.Text("text/html");
+                Assert.Contains("<p>Dear meier@example.com,here is Invoice 4711.</p>", html);
+                string cid = Regex.Match(html, "src=\"cid:([^\"]+)\"").Groups[1].Value;
+                Assert.NotEqual("", cid);
+                var image = m.Parts().Single(p => p.Key.Contains("<" + cid + ">"));
+                Assert.Equal(File.ReadAllBytes(logo), image.Value);
+                Assert.Equal(new[] { "notes.txt", "Invoice 4711.pdf" }, AttachmentNames(m));
+                Assert.Equal("terms and conditions", Encoding.UTF8.GetString(m.Parts().Single(p => p.Key.Contains("notes.txt")).Value));
+                Assert.Equal(File.ReadAllBytes(f.OutputPdf()), m.Parts().Single(p => p.Key.Contains("4711.pdf")).Value);
+            }
+        }
+
+        [Fact]
+        public void EmailAddressesAreReadFromTheListedPagesOnceLeavingOutExcludedOnes()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            using (SmtpSink smtp = new SmtpSink())
+            {
+                f.Smtp(smtp.Port);
+                EmailSettings es = f.Template.EmailSettings;
+                es.EnableEmail = true;
+                es.EmailExtraction = true;
+                es.PageMode = true;
+                es.PagesList = "1,$";
+                es.ExcludeList = new[] { "lead@example.org" };
+                es.To = new[] { "boss@example.com" };
+                es.Subject = "Pages";
+
+                Assert.Equal("", f.Run(input: MailInput(f)));
+
+                SmtpSink.Message m = Assert.Single(smtp.Messages);
+                Assert.Equal(new[] { "meier@example.com", "office@example.org", "boss@example.com" }, m.Recipients.ToArray());
+            }
+        }
+
+        [Fact]
+        public void EmailAddressIsLookedUpInTheKeyTableByTheFieldValue()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            using (SmtpSink smtp = new SmtpSink())
+            {
+                f.Smtp(smtp.Port);
+                string xls = Path.Combine(f.Work, "customers.xls");
+                Aspose.Cells.Workbook wb = new Aspose.Cells.Workbook();
+                Aspose.Cells.Cells cells = wb.Worksheets[0].Cells;
+                cells[0, 0].Value = "Name";
+                cells[0, 1].Value = "Customer";
+                cells[0, 2].Value = "Mail";
+                cells[1, 0].Value = "Schmidt";
+                cells[1, 1].Value = "41";
+                cells[1, 2].Value = "schmidt@example.com";
+                cells[2, 0].Value = "Meier";
+                cells[2, 1].Value = "42";
+                cells[2, 2].Value = "meier@example.com";
+                wb.Save(xls);
+                EmailSettings es = f.Template.EmailSettings;
+                es.EnableEmail = true;
+                es.EmailExtraction = true;
+                es.PageMode = false;
+                es.Field = "customer";
+                es.Key = true;
+                es.KeyCol = "customer";
+                es.EmailCol = "MAIL";
+                es.EmailPath = xls;
+                es.To = new string[0];
+                es.Subject = "Table";
+
+                Assert.Equal("", f.Run(input: f.PagesPdf("key.pdf", new object[] { "Invoice 4711", 20, 30, "0042", 120, 30 })));
+
+                SmtpSink.Message m = Assert.Single(smtp.Messages);
+                Assert.Equal(new[] { "meier@example.com" }, m.Recipients.ToArray());
+            }
+        }
+
+        [Fact]
+        public void ReplacementFileChangesAddressesAndANegativeAddressDropsTheTemplateAttachments()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            using (SmtpSink smtp = new SmtpSink())
+            {
+                f.Smtp(smtp.Port);
+                string notes = Path.Combine(f.Work, "notes.txt");
+                File.WriteAllText(notes, "internal");
+                string replacements = Path.Combine(f.Work, "replace.txt");
+                File.WriteAllLines(replacements, new[] { "nobody@example.com;other@example.com", "meier@example.com;office@example.com" });
+                string negatives = Path.Combine(f.Work, "negative.txt");
+                File.WriteAllLines(negatives, new[] { "office@example.com" });
+                EmailSettings es = f.Template.EmailSettings;
+                es.EnableEmail = true;
+                es.To = new[] { "%area-customer%" };
+                es.Subject = "Replaced";
+                es.Attachments = new[] { notes };
+                es.ReplaceAddresses = true;
+                es.ReplacementFile = replacements;
+                es.NegativeList = true;
+                es.NegativeFile = negatives;
+
+                Assert.Equal("", f.Run(input: MailInput(f)));
+
+                SmtpSink.Message m = Assert.Single(smtp.Messages);
+                Assert.Equal(new[] { "office@example.com" }, m.Recipients.ToArray());
+                Assert.Equal(new[] { "Invoice 4711.pdf" }, AttachmentNames(m));
+            }
+        }
+
+        [Fact]
+        public void UnreachableSmtpServerSendsTheInputToTheErrorFolder()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                f.Smtp(SmtpSink.ClosedPort());
+                f.Template.EmailSettings.EnableEmail = true;
+                f.Template.EmailSettings.To = new[] { "someone@example.com" };
+
+                string error = f.Run();
+
+                Assert.NotEqual("", error);
+                Assert.Empty(Directory.GetFiles(f.Output));
+                Assert.Equal(new[] { "in.pdf" }, Directory.GetFiles(f.Errors).Select(Path.GetFileName).ToArray());
+                Assert.EndsWith(";in.pdf;" + error.TrimEnd(), File.ReadAllText(f.ErrLog).TrimEnd());
+            }
+        }
+
+        [Fact]
+        public void ErrorEmailFromTheErrorTemplateCarriesTheFileAndTheErrors()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            using (SmtpSink smtp = new SmtpSink())
+            {
+                f.Smtp(smtp.Port);
+                f.Setting("send-error-emails", "true");
+                f.Keep(Path.Combine(OutputStepsFixture.Shared, "error.erx"));
+                f.Keep(Path.Combine(OutputStepsFixture.Shared, ".ebx"));
+                EmailSettings err = new EmailSettings();
+                err.Name = "";
+                err.To = new[] { "admin@example.com" };
+                err.Subject = "Failed %FILENAME%";
+                err.TextBody = "Errors: %EMAIL-ERRORS%";
+                err.Attachments = new string[0];
+                err.SaveTemplate();
+                f.Template.Condition.AddCondition(new MdxCondition("D", "Condition", "Nothing like this", "1", "number", false, "L", false, 2));
+
+                string error = f.Run();
+
+                Assert.NotEqual("", error);
+                SmtpSink.Message m = Assert.Single(smtp.Messages);
+                Assert.Equal(new[] { "admin@example.com" }, m.Recipients.ToArray());
+                Assert.Equal("Failed in", m.Header("Subject"));
+                Assert.Contains("Errors: " + error, m.Text("text/plain"));
+                Assert.Equal(new[] { "in.pdf", "ZalvoVelErrors.txt" }, AttachmentNames(m));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(f.Errors, "in.pdf")), m.Parts().Single(p => p.Key.Contains("in.pdf")).Value);
             }
         }
     }
