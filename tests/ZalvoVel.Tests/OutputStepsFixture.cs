@@ -150,15 +150,17 @@ namespace ZalvoVel.Tests
         }
 
         /// <summary>Saves the template, writes the input PDF and runs ProcessFile on it as the hot-folder service
-        /// would: one template, error folder and log, e-mail allowed, licence state tested.</summary>
-        public string Run(bool print = false, string input = null)
+        /// would: one template, error folder and log, e-mail allowed, licence state tested. With pagesPerPart the
+        /// input is first split into parts of that many pages by the template itself (the "active" pre-split).</summary>
+        public string Run(bool print = false, string input = null, int pagesPerPart = 0)
         {
             Template.Save(Path.Combine(Work, "T.pmdx"));
             string pdf = WritePdf("in.pdf", input == null ? VintaTestPdfs.TextPdf() : File.ReadAllBytes(input));
             bool stop = false;
             return ZalvoVelHelper.ProcessFile(new ZalvoVelRunner(), new[] { new KeyValuePair<string, string>("T", "L") },
-                new FileContent(pdf, null), Errors, ErrLog, true, Work, false, false, true, pdf, null, Files, "", "", "",
-                SplitOption.condition, 0, false, "", null, false, false, "", false, true, print, true, ref stop, false, null,
+                new FileContent(pdf, null), Errors, ErrLog, true, Work, false, pagesPerPart > 0, true, pdf, null, Files, "",
+                pagesPerPart > 0 ? "T" : "", pagesPerPart > 0 ? "L" : "", pagesPerPart > 0 ? SplitOption.pages : SplitOption.condition,
+                pagesPerPart, pagesPerPart > 0, "", null, false, false, "", false, true, print, true, ref stop, false, null,
                 null, false, Work, new FileData(), true, "", false);
         }
 

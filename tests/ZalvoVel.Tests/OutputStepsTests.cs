@@ -349,5 +349,47 @@ namespace ZalvoVel.Tests
                 Assert.Equal(File.ReadAllBytes(Path.Combine(f.Errors, "in.pdf")), m.Parts().Single(p => p.Key.Contains("in.pdf")).Value);
             }
         }
+
+        [Fact]
+        public void PrintFolderGetsThePartsAndThePrinterOfEachByAlias()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                string print = Path.Combine(f.Work, "print");
+                Directory.CreateDirectory(print);
+                f.Setting("print", "yes");
+                f.Setting("print-folder", print);
+                f.Setting("printer-area", "customer");
+                f.Setting("printer-aliases", "Accounts;HP-Laser-1;Sales;Color-2;");
+                f.Setting("default-printer", "Default-PR");
+                string input = f.PagesPdf("two.pdf", new object[] { "Invoice 4711", 20, 30, "Accounts", 120, 30 },
+                    new object[] { "Invoice 4712", 20, 30, "Unknown", 120, 30 });
+
+                Assert.Equal("", f.Run(print: true, input: input, pagesPerPart: 1));
+
+                string job = Assert.Single(Directory.GetDirectories(print));
+                Assert.True(Guid.TryParse(Path.GetFileName(job), out Guid unused));
+                Assert.Equal(new[] { "Invoice 4711.pdf\tHP-Laser-1", "Invoice 4712.pdf\tDefault-PR" }, File.ReadAllLines(Path.Combine(job, "ZalvoVel.pcf")));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(f.Output, "Invoice 4712.pdf")), File.ReadAllBytes(Path.Combine(job, "Invoice 4712.pdf")));
+                Assert.Equal(2, f.Files.Count);
+                Assert.False(File.Exists(Path.Combine(f.Work, "in.pdf")));
+            }
+        }
+
+        [Fact]
+        public void NoPrintFolderWhenPrintingIsOff()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                string print = Path.Combine(f.Work, "print");
+                Directory.CreateDirectory(print);
+                f.Setting("print", "no");
+                f.Setting("print-folder", print);
+
+                Assert.Equal("", f.Run(print: true, pagesPerPart: 1));
+
+                Assert.Empty(Directory.GetDirectories(print));
+            }
+        }
     }
 }
