@@ -391,5 +391,72 @@ namespace ZalvoVel.Tests
                 Assert.Empty(Directory.GetDirectories(print));
             }
         }
+
+        // The input with the source metadata Title "Source title" and Author "Source author".
+        static string InputWithInfo(OutputStepsFixture f)
+        {
+            using (PdfSharp.Pdf.PdfDocument doc = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(VintaTestPdfs.TextPdf()), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Modify))
+            {
+                doc.Info.Title = "Source title";
+                doc.Info.Author = "Source author";
+                string path = Path.Combine(f.Work, "info.pdf");
+                doc.Save(path);
+                return path;
+            }
+        }
+
+        static string Xmp(string pdf)
+        {
+            using (PdfSharp.Pdf.PdfDocument doc = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            {
+                PdfSharp.Pdf.PdfDictionary md = (PdfSharp.Pdf.PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)doc.Internals.Catalog.Elements["/Metadata"]).Value;
+                Assert.NotNull(doc.Internals.Catalog.Elements["/OutputIntents"]);
+                return Encoding.UTF8.GetString(md.Stream.UnfilteredValue);
+            }
+        }
+
+        [Fact]
+        public void PdfA1bKeepsTheSourceMetadata()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                f.Template.Pdfa = 1;
+                f.Template.KeepInfo = true;
+                f.Template.MetaTitle = "Not this";
+
+                Assert.Equal("", f.Run(input: InputWithInfo(f)));
+
+                string pdf = f.OutputPdf();
+                Assert.StartsWith("%PDF-1.4", Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 8));
+                string xmp = Xmp(pdf);
+                Assert.Matches("<pdfaid:part>1</pdfaid:part>\\s*<pdfaid:conformance>B</pdfaid:conformance>", xmp);
+                Assert.Contains(">Source title</rdf:li>", xmp);
+                Assert.Contains(">Source author</rdf:li>", xmp);
+                Assert.Equal(new[] { "Invoice 4711", "Second page" }, PageTexts(pdf).Select(t => t.Substring(0, Math.Min(12, t.Length))).ToArray());
+            }
+        }
+
+        [Fact]
+        public void PdfA3bGetsTheTemplateMetadata()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                f.Template.Pdfa = 3;
+                f.Template.MetaTitle = "%area-number% (%SOURCE-METADATA%)";
+                f.Template.MetaSubject = "%USERNAME%";
+
+                Assert.Equal("", f.Run(input: InputWithInfo(f)));
+
+                string pdf = f.OutputPdf();
+                string xmp = Xmp(pdf);
+                Assert.Contains("<pdfaid:part>3</pdfaid:part>", xmp);
+                Assert.Contains(">Invoice 4711 (Source title)</rdf:li>", xmp);
+                using (PdfSharp.Pdf.PdfDocument doc = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                {
+                    Assert.Equal("Invoice 4711 (Source title)", doc.Info.Title);
+                    Assert.Equal(Environment.UserName, doc.Info.Subject);
+                }
+            }
+        }
     }
 }
