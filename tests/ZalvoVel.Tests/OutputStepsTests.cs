@@ -458,5 +458,53 @@ namespace ZalvoVel.Tests
                 }
             }
         }
+
+        [Fact]
+        public void SignatureIsMadeByAscWithTheTemplateCertificateVisibleWhereAsked()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            using (TestCertificate cert = new TestCertificate())
+            {
+                string logo = Path.Combine(f.Work, "sign.png");
+                using (Bitmap b = new Bitmap(250, 100))
+                    b.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+                f.Template.SignDocument = true;
+                f.Template.Certificate = cert.Name;
+                f.Template.CertImage = logo;
+                f.Template.CertVisible = true;
+                f.Template.CertPage = 0;
+                f.Template.CertAlignement = 3;
+                f.Template.CertPosition = new Point(10, 20);
+                f.Template.CertSize = new Size(50, 20);
+                f.Template.CertReasson = "Approved";
+                f.Template.CertLocation = "Berlin";
+
+                Assert.Equal("", f.Run());
+
+                string pdf = f.OutputPdf();
+                System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("pdfsig", "\"" + pdf + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+                string sig;
+                using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(psi))
+                {
+                    sig = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                }
+                Assert.Contains("Signer Certificate Common Name: " + cert.Name, sig);
+                Assert.Contains("Signature is Valid.", sig);
+                string raw = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(pdf));
+                Assert.Contains("/Reason(Approved)", raw);
+                Assert.Contains("/Location(Berlin)", raw);
+                Assert.Contains("/Subtype/Image", raw);
+                // bottom right of the last page: 10 mm from the right, 20 mm from the bottom, 50 x 20 mm
+                using (UglyToad.PdfPig.PdfDocument pig = UglyToad.PdfPig.PdfDocument.Open(pdf))
+                {
+                    var widget = pig.GetPage(2).ExperimentalAccess.GetAnnotations().Single();
+                    Assert.Equal((210 - 60) / 25.4 * 72, widget.Rectangle.Left, 1);
+                    Assert.Equal(20 / 25.4 * 72, widget.Rectangle.Bottom, 1);
+                    Assert.Equal(50 / 25.4 * 72, widget.Rectangle.Width, 1);
+                    Assert.Empty(pig.GetPage(1).ExperimentalAccess.GetAnnotations());
+                }
+            }
+        }
     }
 }
