@@ -113,6 +113,25 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void StationeryPagesRepeatInTurnOverTheDocument()
+        {
+            using (OutputStepsFixture f = new OutputStepsFixture())
+            {
+                f.Template.UseUnderlay = true;
+                f.Template.UnderlayPath = f.TextPdf("under.pdf", "FIRST", "SECOND");
+                f.Template.StationeryMethod = 2;
+                f.Template.StationeryPages = 2;
+
+                Assert.Equal("", f.Run(input: MailInput(f)));
+
+                string[] pages = PageTexts(f.OutputPdf());
+                Assert.StartsWith("FIRSTInvoice 4711", pages[0]);
+                Assert.StartsWith("SECONDNothing here", pages[1]);
+                Assert.StartsWith("FIRSTCopy to", pages[2]);
+            }
+        }
+
+        [Fact]
         public void MultiStationeryIsChosenByAFieldValue()
         {
             using (OutputStepsFixture f = new OutputStepsFixture())
