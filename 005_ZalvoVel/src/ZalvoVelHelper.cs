@@ -2599,7 +2599,7 @@ namespace ZalvoVel {
 									
 									if (rt.MultiStationery == true) {
 
-										newError = rt.MultiError; 
+										newError = rt.MultiError.Length > 0 ? rt.MultiError : errFolder; 
 										useUnderlay = false;
 										useOverlay = false;
 										underlayPath = "";
@@ -2703,7 +2703,7 @@ namespace ZalvoVel {
 												if (errMulti && !rt.MultiIgnore) {
 													outError = Resources.overlay + " " + outError; 
 													ve.Close();
-													string inPath = HandleError(file.fileName, errFolder, errLog, outError, dataOnly, outFileName + Path.GetExtension(file.fileName), primary, true, true);
+													string inPath = HandleError(file.fileName, newError, errLog, outError, dataOnly, outFileName + Path.GetExtension(file.fileName), primary, true, true);
 													if ((rt.KeepDate) && (inPath.Length > 0) && (fd.Dt != DateTime.MaxValue) && (testResult == null)) {
 														File.SetCreationTime(inPath, fd.Dt);
 													}
@@ -2718,6 +2718,7 @@ namespace ZalvoVel {
 													}
 													catch {
 													}
+													return outError;
 												}
 											}
 											catch (Exception ex) {
@@ -2901,11 +2902,11 @@ namespace ZalvoVel {
 										if (rt.EMailSettings.PageMode) {
 											List<string> newEmails = new List<string>(); 
 											for (int i = 0; i < pageSizes.Length; i++) {
-												if (!CheckPage(i + 1, rt.EMailSettings.PagesList.Replace("$", (pageSizes.Length + 1).ToString()))) {
+												if (!CheckPage(i + 1, rt.EMailSettings.PagesList.Replace("$", pageSizes.Length.ToString()))) {
 													continue; 
 												}
 												string found = ve.GetText(i, new RectangleF(new PointF(0, 0), pageSizes[i].Size), true, rt.MinHeight, rt.OcrLanguage,
-                                                    rt.EMailSettings.OcrSettings, rt.Confidence, rt.OcrResolution, rt.BarcodeData.Barcodes["<PAGE>"].ToArray());
+                                                    rt.EMailSettings.OcrSettings, rt.Confidence, rt.OcrResolution, rt.BarcodeData.Barcodes.ContainsKey("<PAGE>") ? rt.BarcodeData.Barcodes["<PAGE>"].ToArray() : null);
 												string [] addrs = EMailHelper.ExtractAddresses(found);
 												foreach (string found2 in addrs) {
 													bool add = false; 
@@ -2926,11 +2927,11 @@ namespace ZalvoVel {
 														newEmails.Add(found2); 
 													}
 												}
-												foreach (string address in rt.EMailSettings.To) {
-													newEmails.Add(address); 
-												}
-												rt.EMailSettings.To = newEmails.ToArray(); 
 											}
+											foreach (string address in rt.EMailSettings.To) {
+												newEmails.Add(address); 
+											}
+											rt.EMailSettings.To = newEmails.ToArray(); 
 										}
 										else {
 											string emailValue = ""; 
