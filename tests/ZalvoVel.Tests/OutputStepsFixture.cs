@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using ZalvoVel;
 
 namespace ZalvoVel.Tests
@@ -80,34 +78,7 @@ namespace ZalvoVel.Tests
         /// corners of 12 pt Helvetica texts.</summary>
         public string PagesPdf(string name, params object[][] pages)
         {
-            using (PdfSharp.Pdf.PdfDocument doc = new PdfSharp.Pdf.PdfDocument())
-            {
-                PdfSharp.Pdf.PdfDictionary font = new PdfSharp.Pdf.PdfDictionary(doc);
-                font.Elements["/Type"] = new PdfSharp.Pdf.PdfName("/Font");
-                font.Elements["/Subtype"] = new PdfSharp.Pdf.PdfName("/Type1");
-                font.Elements["/BaseFont"] = new PdfSharp.Pdf.PdfName("/Helvetica");
-                doc.Internals.AddObject(font);
-                foreach (object[] texts in pages)
-                {
-                    PdfSharp.Pdf.PdfPage p = doc.AddPage();
-                    p.Width = PdfSharp.Drawing.XUnit.FromMillimeter(210);
-                    p.Height = PdfSharp.Drawing.XUnit.FromMillimeter(297);
-                    PdfSharp.Pdf.PdfDictionary fonts = new PdfSharp.Pdf.PdfDictionary(doc);
-                    fonts.Elements["/F1"] = font.Reference;
-                    p.Resources.Elements["/Font"] = fonts;
-                    StringBuilder sb = new StringBuilder();
-                    for (int i = 0; i < texts.Length; i += 3)
-                    {
-                        double x = PdfSharp.Drawing.XUnit.FromMillimeter(Convert.ToDouble(texts[i + 1])).Point;
-                        double y = p.Height.Point - PdfSharp.Drawing.XUnit.FromMillimeter(Convert.ToDouble(texts[i + 2])).Point - 10;
-                        sb.AppendFormat(CultureInfo.InvariantCulture, "BT /F1 12 Tf {0:0.##} {1:0.##} Td ({2}) Tj ET\n", x, y, texts[i]);
-                    }
-                    p.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(sb.ToString()));
-                }
-                string path = Path.Combine(Work, name);
-                doc.Save(path);
-                return path;
-            }
+            return WritePdf(name, VintaTestPdfs.TextPages(pages));
         }
 
         /// <summary>Sets a value in the shared Settings.xml; the file as it was comes back on Dispose.</summary>

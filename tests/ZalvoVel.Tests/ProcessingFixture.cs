@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
-using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 
 namespace ZalvoVel.Tests
@@ -54,8 +51,6 @@ namespace ZalvoVel.Tests
             }
         }
 
-        static XUnit Mm(double mm) { return XUnit.FromMillimeter(mm); }
-
         /// <summary>A page of 12 pt Helvetica texts given as (text, x mm, y mm) triples, y the top of the text; an image is
         /// given as (bitmap, x, y, width, height) in mm.</summary>
         public static object[] Page(params object[] texts) { return texts; }
@@ -64,54 +59,7 @@ namespace ZalvoVel.Tests
         public string Pdf(string name, params object[][] pages)
         {
             string path = Path.Combine(Input, name);
-            using (PdfDocument doc = new PdfDocument())
-            {
-                PdfDictionary font = new PdfDictionary(doc);
-                font.Elements["/Type"] = new PdfName("/Font");
-                font.Elements["/Subtype"] = new PdfName("/Type1");
-                font.Elements["/BaseFont"] = new PdfName("/Helvetica");
-                font.Elements["/Encoding"] = new PdfName("/WinAnsiEncoding");
-                doc.Internals.AddObject(font);
-                foreach (object[] texts in pages)
-                {
-                    PdfPage p = doc.AddPage();
-                    int start = 0;
-                    p.Width = Mm(210);
-                    p.Height = Mm(297);
-                    if (texts.Length > 0 && "LETTER".Equals(texts[0]))
-                    {
-                        p.Width = Mm(215.9);
-                        p.Height = Mm(279.4);
-                        start = 1;
-                    }
-                    PdfDictionary fonts = new PdfDictionary(doc);
-                    fonts.Elements["/F1"] = font.Reference;
-                    p.Resources.Elements["/Font"] = fonts;
-                    StringBuilder sb = new StringBuilder();
-                    for (int i = start; i + 2 < texts.Length; i += 3)
-                    {
-                        if (texts[i] is Bitmap)
-                        {
-                            // (bitmap, x, y, width, height) in mm
-                            using (XGraphics g = XGraphics.FromPdfPage(p))
-                            {
-                                MemoryStream png = new MemoryStream();
-                                ((Bitmap)texts[i]).Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                                png.Position = 0;
-                                g.DrawImage(XImage.FromStream(png), Mm(Convert.ToDouble(texts[i + 1])).Point, Mm(Convert.ToDouble(texts[i + 2])).Point,
-                                    Mm(Convert.ToDouble(texts[i + 3])).Point, Mm(Convert.ToDouble(texts[i + 4])).Point);
-                            }
-                            i += 2;
-                            continue;
-                        }
-                        double x = Mm(Convert.ToDouble(texts[i + 1])).Point;
-                        double y = p.Height.Point - Mm(Convert.ToDouble(texts[i + 2])).Point - 10;
-                        sb.AppendFormat(CultureInfo.InvariantCulture, "BT /F1 12 Tf {0:0.##} {1:0.##} Td ({2}) Tj ET\n", x, y, texts[i]);
-                    }
-                    p.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(sb.ToString()));
-                }
-                doc.Save(path);
-            }
+            File.WriteAllBytes(path, VintaTestPdfs.TextPages(pages));
             return path;
         }
 

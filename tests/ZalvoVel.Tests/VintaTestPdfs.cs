@@ -23,6 +23,17 @@ namespace ZalvoVel.Tests
         /// Positions are the top-left corners of the text.</summary>
         public static byte[] TextPdf()
         {
+            return TextPages(
+                new object[] { "Invoice 4711", 20, 30, "Customer Meier", 120, 30, "Total: 99.50 EUR", 20, 60, "Invoice", 20, 200, "1 g", 0, 0, "Hidden note", 20, 90, "0 g", 0, 0, "Shown", 20, 100 },
+                new object[] { "Second page", 20, 30 });
+        }
+
+        /// <summary>A PDF of A4 pages, each given as (text, x mm, y mm) triples of 12 pt Helvetica, y the top of the text
+        /// (the baseline lies 10 pt below it). "1 g" and "0 g" set the fill colour to white and black (their x and y are
+        /// unused); an image is given as (bitmap, x, y, width, height) in mm; a page whose first item is "LETTER" is of
+        /// the Letter size.</summary>
+        public static byte[] TextPages(params object[][] pages)
+        {
             using (PdfDocument doc = new PdfDocument())
             {
                 PdfDictionary font = new PdfDictionary(doc);
@@ -31,34 +42,55 @@ namespace ZalvoVel.Tests
                 font.Elements["/BaseFont"] = new PdfName("/Helvetica");
                 font.Elements["/Encoding"] = new PdfName("/WinAnsiEncoding");
                 doc.Internals.AddObject(font);
-                AddTextPage(doc, font, "Invoice 4711", 20, 30, "Customer Meier", 120, 30, "Total: 99.50 EUR", 20, 60, "Invoice", 20, 200, "1 g", 0, 0, "Hidden note", 20, 90, "0 g", 0, 0, "Shown", 20, 100);
-                AddTextPage(doc, font, "Second page", 20, 30);
+                foreach (object[] texts in pages)
+                {
+                    PdfPage p = doc.AddPage();
+                    int start = 0;
+                    p.Width = Mm(210);
+                    p.Height = Mm(297);
+                    if (texts.Length > 0 && "LETTER".Equals(texts[0]))
+                    {
+                        p.Width = Mm(215.9);
+                        p.Height = Mm(279.4);
+                        start = 1;
+                    }
+                    PdfDictionary fonts = new PdfDictionary(doc);
+                    fonts.Elements["/F1"] = font.Reference;
+                    p.Resources.Elements["/Font"] = fonts;
+                    StringBuilder sb = new StringBuilder();
+                    for (int i = start; i + 2 < texts.Length; i += 3)
+                    {
+                        if (texts[i] is Bitmap)
+                        {
+                            using (XGraphics g = XGraphics.FromPdfPage(p))
+                            {
+                                g.DrawImage(ToXImage((Bitmap)texts[i]), Mm(Convert.ToDouble(texts[i + 1])).Point, Mm(Convert.ToDouble(texts[i + 2])).Point,
+                                    Mm(Convert.ToDouble(texts[i + 3])).Point, Mm(Convert.ToDouble(texts[i + 4])).Point);
+                            }
+                            i += 2;
+                            continue;
+                        }
+                        if (texts[i].ToString().EndsWith(" g"))
+                        {
+                            sb.AppendLine(texts[i].ToString());   // fill colour: 1 g white, 0 g black
+                            continue;
+                        }
+                        double x = Mm(Convert.ToDouble(texts[i + 1])).Point;
+                        double y = p.Height.Point - Mm(Convert.ToDouble(texts[i + 2])).Point - 10;
+                        sb.AppendFormat(CultureInfo.InvariantCulture, "BT /F1 12 Tf {0:0.##} {1:0.##} Td ({2}) Tj ET\n", x, y, texts[i]);
+                    }
+                    p.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(sb.ToString()));
+                }
                 return Save(doc);
             }
         }
 
-        // A4 page with texts given as (text, x mm, y mm) triples; the baseline lies 10 pt below y.
-        static void AddTextPage(PdfDocument doc, PdfDictionary font, params object[] texts)
+        static XImage ToXImage(Bitmap image)
         {
-            PdfPage p = doc.AddPage();
-            p.Width = Mm(210);
-            p.Height = Mm(297);
-            PdfDictionary fonts = new PdfDictionary(doc);
-            fonts.Elements["/F1"] = font.Reference;
-            p.Resources.Elements["/Font"] = fonts;
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < texts.Length; i += 3)
-            {
-                double x = Mm(Convert.ToDouble(texts[i + 1])).Point;
-                double y = p.Height.Point - Mm(Convert.ToDouble(texts[i + 2])).Point - 10;
-                if (texts[i].ToString().EndsWith(" g"))
-                {
-                    sb.AppendLine(texts[i].ToString());   // fill colour: 1 g white, 0 g black
-                    continue;
-                }
-                sb.AppendFormat(CultureInfo.InvariantCulture, "BT /F1 12 Tf {0:0.##} {1:0.##} Td ({2}) Tj ET\n", x, y, texts[i]);
-            }
-            p.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(sb.ToString()));
+            MemoryStream png = new MemoryStream();
+            image.Save(png, ImageFormat.Png);
+            png.Position = 0;
+            return XImage.FromStream(png);
         }
 
         /// <summary>A4 with a 300 dpi image of "SCANNED LETTER 2024" at (20 mm, 40 mm); a second page is blank.</summary>
@@ -102,11 +134,7 @@ namespace ZalvoVel.Tests
                 {
                     for (int i = 0; i < images.Length; i++)
                     {
-                        MemoryStream png = new MemoryStream();
-                        images[i].Save(png, ImageFormat.Png);
-                        png.Position = 0;
-                        XImage xi = XImage.FromStream(png);
-                        g.DrawImage(xi, Mm(rects[i].X).Point, Mm(rects[i].Y).Point, Mm(rects[i].Width).Point, Mm(rects[i].Height).Point);
+                        g.DrawImage(ToXImage(images[i]), Mm(rects[i].X).Point, Mm(rects[i].Y).Point, Mm(rects[i].Width).Point, Mm(rects[i].Height).Point);
                     }
                 }
                 if (blankPage)
