@@ -10,12 +10,16 @@ case "$program" in
     exe=009_VintasoftImagingAnnotationDicom/example/bin/Release/net48/DicomAnnotationExample.exe
     [ -f "$exe" ] || dotnet build 009_VintasoftImagingAnnotationDicom/example/DicomAnnotationExample.csproj -c Release -nologo -v q
     exec mono "$exe" "$@" ;;
+  dialogs-example)
+    exe=005_ZalvoVel/example/bin/Release/net48/DialogsExample.exe
+    [ -f "$exe" ] || dotnet build 005_ZalvoVel/example/DialogsExample.csproj -c Release -nologo -v q
+    if [ -n "${DISPLAY:-}" ]; then exec mono "$exe" "$@"; else exec xvfb-run -a mono "$exe" "$@"; fi ;;
   cl)
     exe=003_ZalvoVelCL/bin/Release/net48/ZalvoVel-CL.exe
     [ -f "$exe" ] || dotnet build 003_ZalvoVelCL/ZalvoVel-CL.csproj -c Release -nologo -v q
     if [ -n "${DISPLAY:-}" ]; then exec mono "$exe" "$@"; else exec xvfb-run -a mono "$exe" "$@"; fi ;;
   *)
     echo "usage: ./run.sh <program> [args...]" >&2
-    echo "programs: cl, dicom-example" >&2
+    echo "programs: cl, dialogs-example, dicom-example" >&2
     exit 2 ;;
 esac
