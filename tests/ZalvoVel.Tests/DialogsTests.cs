@@ -54,7 +54,7 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
-        public void MailServerAndErrorTemplateSavedByTheDialogsSendTheErrorMail()
+        public void MailSettingsAndErrorTemplateSavedByTheDialogsServeTheTemplateMailAndTheErrorMail()
         {
             using (OutputStepsFixture f = new OutputStepsFixture())
             using (SmtpSink smtp = new SmtpSink())
@@ -63,6 +63,10 @@ namespace ZalvoVel.Tests
                 f.Keep(Path.Combine(OutputStepsFixture.Shared, "error.erx"));
                 f.Keep(Path.Combine(OutputStepsFixture.Shared, ".ebx"));
                 File.Delete(Path.Combine(OutputStepsFixture.Shared, "error.erx"));
+                string replacements = Path.Combine(f.Work, "replace.txt");
+                File.WriteAllLines(replacements, new[] { "meier@example.com;office@example.com" });
+                string negatives = Path.Combine(f.Work, "negative.txt");
+                File.WriteAllLines(negatives, new[] { "office@example.com" });
 
                 // "Error e-mail..." opens the template editor with an empty name: the error mail.
                 using (EMailForm template = new EMailForm("", null))
@@ -84,20 +88,36 @@ namespace ZalvoVel.Tests
                     Field<TextBox>(dialog, "textBoxPassword").Text = "secret1";
                     Field<CheckBox>(dialog, "checkBoxSsl").Checked = false;
                     Field<CheckBox>(dialog, "checkBoxErrors").Checked = true;
+                    Field<CheckBox>(dialog, "checkBoxReplacement").Checked = true;
+                    Field<TextBox>(dialog, "textBoxReplacement").Text = replacements;
+                    Field<CheckBox>(dialog, "checkBoxNegative").Checked = true;
+                    Field<TextBox>(dialog, "textBoxNegative").Text = negatives;
                     Call(dialog, "buttonSave_Click", null, EventArgs.Empty);
                     Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 }
-                f.Template.Condition.AddCondition(new MdxCondition("D", "Condition", "Nothing like this", "1", "number", false, "L", false, 2));
+                Assert.Equal("secret1", ZalvoVelHelper.Decrypt(Settings.GetValue("email-password", "")));
 
-                string error = f.Run();
-
-                Assert.NotEqual("", error);
+                // A template's mail: its address replaced by the file's, which is on the negative list (no template attachments).
+                string notes = Path.Combine(f.Work, "notes.txt");
+                File.WriteAllText(notes, "internal");
+                f.Template.EmailSettings.EnableEmail = true;
+                f.Template.EmailSettings.To = new[] { "meier@example.com" };
+                f.Template.EmailSettings.Subject = "Invoice";
+                f.Template.EmailSettings.Attachments = new[] { notes };
+                Assert.Equal("", f.Run());
                 SmtpSink.Message m = Assert.Single(smtp.Messages);
-                Assert.Equal(new[] { "admin@example.com" }, m.Recipients.ToArray());
+                Assert.Equal(new[] { "office@example.com" }, m.Recipients.ToArray());
                 Assert.Contains("zalvovel@example.com", m.Header("From"));
+                Assert.DoesNotContain(m.Parts(), p => p.Key.Contains("notes.txt"));
+
+                // A failing document: the error mail from the template the editor saved.
+                f.Template.Condition.AddCondition(new MdxCondition("D", "Condition", "Nothing like this", "1", "number", false, "L", false, 2));
+                string error = f.Run();
+                Assert.NotEqual("", error);
+                m = smtp.Messages[1];
+                Assert.Equal(new[] { "admin@example.com" }, m.Recipients.ToArray());
                 Assert.Equal("Failed in", m.Header("Subject"));
                 Assert.Contains("Errors: " + error, m.Text("text/plain"));
-                Assert.Equal("secret1", ZalvoVelHelper.Decrypt(Settings.GetValue("email-password", "")));
             }
         }
 
