@@ -14,8 +14,12 @@ case "$program" in
     exe=003_ZalvoVelCL/bin/Release/net48/ZalvoVel-CL.exe
     [ -f "$exe" ] || dotnet build 003_ZalvoVelCL/ZalvoVel-CL.csproj -c Release -nologo -v q
     if [ -n "${DISPLAY:-}" ]; then exec mono "$exe" "$@"; else exec xvfb-run -a mono "$exe" "$@"; fi ;;
+  service)
+    exe=006_ZalvoVelWebService/bin/Release/net48/ZalvoVelWebService.exe
+    [ -f "$exe" ] || dotnet build 006_ZalvoVelWebService/ZalvoVelWebService.csproj -c Release -nologo -v q
+    exec mono "$exe" "$@" ;;
   *)
     echo "usage: ./run.sh <program> [args...]" >&2
-    echo "programs: cl, dicom-example" >&2
+    echo "programs: cl, dicom-example, service" >&2
     exit 2 ;;
 esac

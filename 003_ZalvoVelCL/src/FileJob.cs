@@ -58,7 +58,7 @@ namespace ZalvoVel_CL
 
         /// <summary>
         /// Starts the upload on the working thread. The file goes up under its GUID and name
-        /// without extension, so results and errors come back with the GUID prefix that
+        /// (the service processes it under that name), so results and errors come back with the GUID prefix that
         /// JobsManager.AddResult and GetForError match.
         /// </summary>
         public void Upload()
@@ -104,7 +104,7 @@ namespace ZalvoVel_CL
                 if (client == null)
                     throw new Exception(error);
 
-                string name = fileInfo.GUID + "_" + Path.GetFileNameWithoutExtension(fileInfo.FileNamePath);
+                string name = fileInfo.GUID + "_" + Path.GetFileName(fileInfo.FileNamePath);
                 bool ok = client.UploadJobFile(Program.jobID, name, File.ReadAllBytes(fileInfo.FileNamePath));
                 client.Close();
                 if (!ok)

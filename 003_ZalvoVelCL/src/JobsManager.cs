@@ -1436,8 +1436,8 @@ namespace ZalvoVel_CL
         }
 
         /// <summary>
-        /// The binding name is the same in both branches; https only decides whether credentials
-        /// are attached. Errors are logged with the stack trace and give a null client.
+        /// The binding name is the same in both branches, and the credentials are attached for http
+        /// too (the service checks them on both). Errors are logged with the stack trace and give a null client.
         /// </summary>
         private WCFServiceClient InitClient(string url, string userName, string password, bool https)
         {
@@ -1450,7 +1450,6 @@ namespace ZalvoVel_CL
                 if (!https)
                 {
                     binding = "basicHttpBindingSSL_IWCFService";
-                    useAuthentication = false;
                 }
 
                 wcfClient = new WCFServiceClient(binding);

@@ -51,7 +51,7 @@ namespace ZalvoVelWebService
 
         [OperationContract]
         [WebInvoke(Method = "GET",
-                UriTemplate = "/CreateJob?description={jobName}&jobName={description}&fromJobTemplateID={fromJobTemplateID}",
+                UriTemplate = "/CreateJob?description={description}&jobName={jobName}&fromJobTemplateID={fromJobTemplateID}",
                 RequestFormat = WebMessageFormat.Json,
                 ResponseFormat = WebMessageFormat.Json,
                 BodyStyle = WebMessageBodyStyle.Wrapped)]

@@ -72,7 +72,7 @@ namespace ZalvoVelWebService
             if (s[0] == "Pages" && s.Length > 1)
             {
                 SplitMode = splitMode.pages;
-                Pages = Int32.Parse(s[2]);
+                Pages = Int32.Parse(s[1]);
             }
             if (s[0] == "Change")
             {

@@ -22,6 +22,7 @@ namespace ZalvoVelWebService
             }
             catch
             {
+                return ZalvoVelWebHelper.GetTransportUser();
             }
             return "";
         }

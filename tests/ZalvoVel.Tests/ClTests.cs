@@ -18,14 +18,16 @@ namespace ZalvoVel.Tests
     /// here and put back afterwards.
     /// </summary>
     [Collection("ZalvoVel-CL settings")]
-    public class ClTests : IDisposable
+    public class ClTests : IClassFixture<ServiceHostFixture>, IDisposable
     {
+        private readonly ServiceHostFixture host;
         private readonly string settingsPath;
         private readonly string savedSettings;
         private readonly string folder;
 
-        public ClTests()
+        public ClTests(ServiceHostFixture host)
         {
+            this.host = host;
             settingsPath = new XmlAppConfig().GetAppSettingsFilePath();
             savedSettings = File.Exists(settingsPath) ? File.ReadAllText(settingsPath) : null;
             folder = Path.Combine(Path.GetTempPath(), "cltest-" + Guid.NewGuid().ToString("N"));
@@ -47,6 +49,7 @@ namespace ZalvoVel.Tests
             XmlAppConfig config = new XmlAppConfig();
             config.Url = url;
             config.UserName = "admin";
+            config.Password = "fileconverter";
             config.LOGpath = folder;
             config.LOGname = "log";
             config.WriteLogErrorLevel = 1;
@@ -225,6 +228,45 @@ namespace ZalvoVel.Tests
         {
             using (StreamWriter w = new StreamWriter(zip.CreateEntry(name).Open()))
                 w.Write(text);
+        }
+
+        /// <summary>A run of newjob on two invoices against the service started here; with the licence verdict set by
+        /// the test, the fields that the job's template reads come back with each file.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void NewJobUploadsStartsAndDownloadsWhatTheJobProduced(bool licensed)
+        {
+            ProcessingFixture fx = new ProcessingFixture();
+            string name = "cl" + fx.Id;
+            try
+            {
+                host.TemplateJob(fx, name);
+                fx.Pdf("a.pdf", ProcessingFixture.Page("Invoice 4711", 20, 30));
+                fx.Pdf("b.pdf", ProcessingFixture.Page("Invoice 4712", 20, 30));
+                WriteSettings(host.Url(false));
+                ZalvoVelWebService.WebHelper.zalvoVelWebHelper.Licensed = licensed;
+
+                Assert.Equal(0, RunCl("/process=newjob", "/template_name=" + name + "T", "/infolder=" + fx.Input, "/outfolder=" + fx.Output));
+                if (licensed)
+                {
+                    Assert.Equal(new[] { "a.pdf", "a.txt", "b.pdf", "b.txt" }, fx.OutputFiles("*.*"));
+                    Assert.Contains("number=4711", File.ReadAllText(Path.Combine(fx.Output, "a.txt")));
+                    Assert.Contains("number=4712", File.ReadAllText(Path.Combine(fx.Output, "b.txt")));
+                }
+                else
+                {
+                    Assert.Empty(fx.OutputFiles("*.*"));
+                    Assert.Contains("a.pdf >> " + ProcessingFixture.Res("lic"), LogText());
+                    Assert.Contains("b.pdf >> " + ProcessingFixture.Res("lic"), LogText());
+                }
+            }
+            finally
+            {
+                ZalvoVelWebService.WebHelper.zalvoVelWebHelper.Licensed = false;
+                File.Delete(ZalvoVel.MdxTemplate.GetFolder() + name + ".pmdx");
+                fx.Dispose();
+            }
         }
 
         private static T Field<T>(object o, string name)
