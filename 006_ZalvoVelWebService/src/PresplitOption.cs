@@ -48,21 +48,24 @@ namespace ZalvoVelWebService
         internal PresplitOption(string text)
         {
             Init();
-            String[] s = text.Split(';');
+            // ToString ends every part with ';'.
+            String[] s = text.TrimEnd(';').Split(';');
 
             if (s.Length == 0)
                 return;
 
             // Only the Active form checks the length of each part before reading it.
-            if (s[0] == "Active" && s.Length > 1)
+            if (s[0] == "Active" && s.Length > 3)
             {
-                if (s[1] == "Area" && s.Length > 2)
+                TemplateName = s[1];
+                LayoutName = s[2];
+                if (s[3] == "Area" && s.Length > 4)
                 {
                     SplitMode = splitMode.active;
                     ActiveMode = activeSplitMode.area;
-                    Area = s[2];
+                    Area = s[4];
                 }
-                if (s[1] == "Conditions")
+                if (s[3] == "Conditions")
                 {
                     SplitMode = splitMode.active;
                     ActiveMode = activeSplitMode.conditions;
@@ -79,7 +82,6 @@ namespace ZalvoVelWebService
                 SplitMode = splitMode.changed;
             }
 
-            // Text written by ToString ends in ';', so its last part is empty.
             if(s[s.Length - 1] == "Skip")
                 SkipConditions = true;
         }

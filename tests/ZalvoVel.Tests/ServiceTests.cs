@@ -113,7 +113,7 @@ namespace ZalvoVel.Tests
         {
             IWCFService s = host.Soap();
             int template = host.TemplateJob(fx, name);
-            s.SetJobPresplitOption(template, splitMode.pages, "", "", activeSplitMode.none, "", 3, false);
+            s.SetJobPresplitOption(template, splitMode.pages, "", "", activeSplitMode.none, "", 3, true);
             int job = s.CreateJob(s.GetUniqueJobName(name + "T"), "", template);
 
             JobInfo info = s.GetJobInfo(job);
@@ -124,6 +124,11 @@ namespace ZalvoVel.Tests
             PresplitOption split = s.GetJobPresplitOption(job);
             Assert.Equal(splitMode.pages, split.SplitMode);
             Assert.Equal(3, split.Pages);
+            Assert.True(split.SkipConditions);
+            s.SetJobPresplitOption(job, splitMode.active, name, "Main", activeSplitMode.area, "number", 0, false);
+            split = s.GetJobPresplitOption(job);
+            Assert.Equal(splitMode.active + "/" + activeSplitMode.area + "/" + name + "/Main/number/False",
+                string.Join("/", split.SplitMode, split.ActiveMode, split.TemplateName, split.LayoutName, split.Area, split.SkipConditions));
             Assert.Equal(new[] { template }, s.GetJobIDsFromName(name + "T"));
 
             s.ChangeJobName(job, name + "J");
