@@ -50,6 +50,7 @@ namespace ZalvoVel.Tests
             config.Url = url;
             config.UserName = "admin";
             config.Password = "fileconverter";
+            config.ErrorsFolder = Path.Combine(folder, "err");
             config.LOGpath = folder;
             config.LOGname = "log";
             config.WriteLogErrorLevel = 1;
