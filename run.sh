@@ -14,8 +14,12 @@ case "$program" in
     exe=003_ZalvoVelCL/bin/Release/net48/ZalvoVel-CL.exe
     [ -f "$exe" ] || dotnet build 003_ZalvoVelCL/ZalvoVel-CL.csproj -c Release -nologo -v q
     if [ -n "${DISPLAY:-}" ]; then exec mono "$exe" "$@"; else exec xvfb-run -a mono "$exe" "$@"; fi ;;
+  editor)
+    exe=002_ZalvoVel/bin/Release/net48/ZalvoVel.exe
+    [ -f "$exe" ] || dotnet build 002_ZalvoVel/ZalvoVel.csproj -c Release -nologo -v q
+    if [ -n "${DISPLAY:-}" ]; then exec env "$ZV_COMMONX86_VAR" mono "$exe" "$@"; else exec xvfb-run -a -s "-screen 0 1400x1000x24" env "$ZV_COMMONX86_VAR" mono "$exe" "$@"; fi ;;
   *)
     echo "usage: ./run.sh <program> [args...]" >&2
-    echo "programs: cl, dicom-example" >&2
+    echo "programs: cl, dicom-example, editor" >&2
     exit 2 ;;
 esac

@@ -11,6 +11,8 @@ namespace ZalvoVel
         alpha,
         alphanum,
         datetime,
-        barcode
+        barcode,
+        // A comment field (no value, no anchor options); not in the type combo.
+        comment
     }
 }

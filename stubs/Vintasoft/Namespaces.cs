@@ -4,8 +4,6 @@ namespace Vintasoft.Imaging.Utils { internal static class NamespaceMarker { } }
 namespace Vintasoft.Imaging.ImageSaveSettings { internal static class NamespaceMarker { } }
 namespace Vintasoft.Imaging.Codecs.Decoders { internal static class NamespaceMarker { } }
 namespace Vintasoft.Imaging.Codecs.Encoders { internal static class NamespaceMarker { } }
-namespace Vintasoft.Imaging.Pdf.Tree { internal static class NamespaceMarker { } }
-namespace Vintasoft.Imaging.Pdf.Tree.Annotations { internal static class NamespaceMarker { } }
 namespace Vintasoft.Imaging.Pdf.Tree.Security { internal static class NamespaceMarker { } }
 namespace Vintasoft.Imaging.Pdf.Tree.FileFormat { internal static class NamespaceMarker { } }
 namespace Vintasoft.Imaging.Pdf.Tree.InteractiveFeatures { internal static class NamespaceMarker { } }

@@ -31,6 +31,7 @@ namespace System.IO.Compression
         private readonly ZipArchive archive;
         private readonly Stream stream;
         private readonly bool ownsStream;
+        private string comment;
 
         private ZipStorer(Stream stream, ZipArchiveMode mode, bool ownsStream)
         {
@@ -41,7 +42,9 @@ namespace System.IO.Compression
 
         public static ZipStorer Create(string filename, string comment)
         {
-            return new ZipStorer(new FileStream(filename, FileMode.Create, FileAccess.ReadWrite), ZipArchiveMode.Create, true);
+            ZipStorer zip = new ZipStorer(new FileStream(filename, FileMode.Create, FileAccess.ReadWrite), ZipArchiveMode.Create, true);
+            zip.comment = comment;
+            return zip;
         }
 
         public static ZipStorer Open(string filename, FileAccess access)
@@ -113,6 +116,14 @@ namespace System.IO.Compression
         public void Close()
         {
             archive.Dispose();
+            if (!string.IsNullOrEmpty(comment))
+            {
+                // The archive comment ends the file: its length is the last field of the end record.
+                byte[] text = Text.Encoding.ASCII.GetBytes(comment);
+                stream.Position = stream.Length - 2;
+                stream.Write(BitConverter.GetBytes((ushort)text.Length), 0, 2);
+                stream.Write(text, 0, text.Length);
+            }
             if (ownsStream)
                 stream.Dispose();
         }

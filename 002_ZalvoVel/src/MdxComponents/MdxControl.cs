@@ -272,10 +272,13 @@ namespace MdxComponents
                     // File.Move fails if the target exists. The Name dialog receives the existing
                     // names, presumably to prevent that.
                     File.Move(folderPath + "\\" + currentTemplate.Name + ".pmdx", folderPath + "\\" + name.NewName + ".pmdx");
-                    toolStripComboBoxTemplates.Items.Remove(currentTemplate);
-                    currentTemplate.Name = name.NewName;
-                    toolStripComboBoxTemplates.Items.Add(currentTemplate);
-                    toolStripComboBoxTemplates.SelectedItem = currentTemplate;
+                    // Renamed before it is removed: removing the selected item can run the selection
+                    // handler, which saves the template and clears currentTemplate.
+                    MdxTemplate renamed = currentTemplate;
+                    renamed.Name = name.NewName;
+                    toolStripComboBoxTemplates.Items.Remove(renamed);
+                    toolStripComboBoxTemplates.Items.Add(renamed);
+                    toolStripComboBoxTemplates.SelectedItem = renamed;
                 }
             }
 
@@ -292,11 +295,13 @@ namespace MdxComponents
             {
                 if (name.ShowDialog() == DialogResult.OK)
                 {
-                    // Saves the current template under its old name first, then renames the same
-                    // object and saves it again, which writes a second file. The combo ends up
-                    // holding the same object twice, and both entries show the new name.
+                    // Saves the current template under its old name first, then loads that file as a
+                    // new object under the new name and saves it as a second file, so that the old
+                    // template stays in the combo beside the copy.
                     Save();
-                    currentTemplate.Name = name.NewName;
+                    string source = folderPath + "\\" + currentTemplate.Name + ".pmdx";
+                    currentTemplate = new MdxTemplate();
+                    currentTemplate.Load(name.NewName, source);
                     Save();
                     toolStripComboBoxTemplates.Items.Add(currentTemplate);
                     toolStripComboBoxTemplates.SelectedItem = currentTemplate;
@@ -312,8 +317,9 @@ namespace MdxComponents
             {
                 // Deletes the file immediately. With no templates left, the form stays disabled.
                 File.Delete(folderPath + "\\" + currentTemplate.Name + ".pmdx");
-                toolStripComboBoxTemplates.Items.Remove(currentTemplate);
+                // Cleared first, so that a selection handler run by the removal does not save it again.
                 currentTemplate = null;
+                toolStripComboBoxTemplates.Items.RemoveAt(toolStripComboBoxTemplates.SelectedIndex);
 
                 if (toolStripComboBoxTemplates.Items.Count > 0)
                     toolStripComboBoxTemplates.SelectedIndex = 0;

@@ -172,7 +172,7 @@ namespace ZalvoVel {
             MdxField selectedArea = this.GetSelectedArea();
             // Comment fields never get anchor options, so they fall through to the disabled state
             // like having no selection.
-            if (selectedArea != null && selectedArea.Type != MdxFieldType.vtComment) {
+            if (selectedArea != null && selectedArea.Type != MdxFieldType.comment) {
                 bool flag = true;
                 MdxFieldLayout area = this.layout.GetArea(selectedArea.Name);
                 // The page anchor box is enabled only for the field that already holds the page

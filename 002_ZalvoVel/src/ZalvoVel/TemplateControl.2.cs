@@ -23,7 +23,7 @@ namespace ZalvoVel
             foreach (MdxField fld in this.listBoxFields.Items)
             {
                 names.Add(fld.ToString());
-                if (fld.Type == MdxFieldType.Data)
+                if (fld.Type == MdxFieldType.barcode)
                 {
                     ocrNames.Add(fld.ToString());
                 }

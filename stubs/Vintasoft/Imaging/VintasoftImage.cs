@@ -1,5 +1,5 @@
 // Stand-in for the imaging SDK's image types (the SDK can't be had): VintasoftImage holds a
-// System.Drawing bitmap (a rendered PDF page); RegionOfInterest and AffineMatrix are plain values.
+// System.Drawing bitmap (a rendered PDF page); Resolution, RegionOfInterest and AffineMatrix are plain values.
 using System;
 using System.Drawing;
 
@@ -9,15 +9,17 @@ namespace Vintasoft.Imaging
     public partial class VintasoftImage : IDisposable
     {
         internal Bitmap Bitmap;
-        internal float Resolution;
 
         internal VintasoftImage(Bitmap bitmap, float resolution)
         {
             Bitmap = bitmap;
-            Resolution = resolution;
+            Resolution = new Resolution(resolution, resolution);
             Width = bitmap.Width;
             Height = bitmap.Height;
         }
+
+        /// <summary>The resolution in dots per inch.</summary>
+        public Resolution Resolution { get; private set; }
 
         /// <summary>Draws the src part of the image into dest on g.</summary>
         public void Draw(Graphics g, Rectangle dest, Rectangle src)
@@ -33,6 +35,19 @@ namespace Vintasoft.Imaging
                 Bitmap = null;
             }
         }
+    }
+
+    /// <summary>A resolution in dots per inch, across and down.</summary>
+    public struct Resolution
+    {
+        public Resolution(float horizontal, float vertical)
+        {
+            Horizontal = horizontal;
+            Vertical = vertical;
+        }
+
+        public float Horizontal { get; private set; }
+        public float Vertical { get; private set; }
     }
 
     /// <summary>A rectangular region of an image, in pixels.</summary>

@@ -74,10 +74,10 @@ namespace Vintasoft.Imaging.Ocr.Tesseract
             {
                 using (Bitmap part = image.Bitmap.Clone(roi, PixelFormat.Format24bppRgb))
                 {
-                    part.SetResolution(image.Resolution, image.Resolution);
+                    part.SetResolution(image.Resolution.Horizontal, image.Resolution.Vertical);
                     part.Save(png, ImageFormat.Png);
                 }
-                string tsv = Run(png, Math.Max(70, (int)image.Resolution));
+                string tsv = Run(png, Math.Max(70, (int)image.Resolution.Horizontal));
                 Parse(tsv, roi.Location, doc);
             }
             finally

@@ -1,6 +1,7 @@
 // Stand-in for the PDF SDK's document, page collection and page (the SDK can't be had).
 // PDFsharp holds and writes the document (open, save, delete/clone/add pages); PdfPig reads the
-// text layer of the saved bytes; Debian's pdftoppm renders page images.
+// text layer of the saved bytes; Debian's pdftoppm renders page images. A page also holds the
+// annotations that the editor's viewer (002) shows; they live in memory and are not written.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,6 +11,8 @@ using System.IO;
 using PdfSharp.Pdf.IO;
 using Vintasoft.Imaging.Pdf.Content.TextExtraction;
 using Vintasoft.Imaging.Pdf.Drawing;
+using Vintasoft.Imaging.Pdf.Tree;
+using Vintasoft.Imaging.Pdf.Tree.Annotations;
 using Vintasoft.Imaging.Pdf.Tree.Fonts;
 using Sharp = PdfSharp.Pdf;
 
@@ -189,6 +192,17 @@ namespace Vintasoft.Imaging.Pdf
             }
         }
 
+        /// <summary>Raised when an annotation of a page is added, removed or changed, so that viewers redraw.</summary>
+        internal event EventHandler AnnotationsChanged;
+
+        internal void OnAnnotationsChanged()
+        {
+            if (AnnotationsChanged != null)
+            {
+                AnnotationsChanged(this, EventArgs.Empty);
+            }
+        }
+
         public void Dispose()
         {
             Changed();
@@ -264,9 +278,15 @@ namespace Vintasoft.Imaging.Pdf
             return GetEnumerator();
         }
     }
+}
 
+namespace Vintasoft.Imaging.Pdf.Tree
+{
     public class PdfPage
     {
+        /// <summary>The resolution, in dots per inch, that a page is shown at in a viewer at 100 %.</summary>
+        internal const float ScreenResolution = 96;
+
         readonly PdfDocument owner;
         internal int index;
         // Set on a clone: the page, from an import copy of its document, to be added elsewhere.
@@ -284,6 +304,58 @@ namespace Vintasoft.Imaging.Pdf
         }
 
         Sharp.PdfPage Page { get { return owner.doc.Pages[index]; } }
+
+        /// <summary>The document the page belongs to (null for a clone not yet added).</summary>
+        public PdfDocument Document { get { return owner; } }
+
+        PdfAnnotationList annotations;
+
+        /// <summary>The page's annotations, or null when it has none.</summary>
+        public PdfAnnotationList Annotations
+        {
+            get { return annotations; }
+            set
+            {
+                annotations = value;
+                if (owner != null)
+                {
+                    owner.OnAnnotationsChanged();
+                }
+            }
+        }
+
+        /// <summary>The resolution the page is rendered at as an image in a viewer (at 100 %).</summary>
+        public Resolution DefaultResolution { get { return new Resolution(ScreenResolution, ScreenResolution); } }
+
+        /// <summary>Turns a point in points (origin bottom-left) into pixels of the page's image at the given resolution (origin top-left).</summary>
+        public void UnitsToPixels(ref PointF point, Resolution resolution)
+        {
+            point = new PointF(point.X * resolution.Horizontal / 72f, (Size.Height - point.Y) * resolution.Vertical / 72f);
+        }
+
+        /// <summary>The inverse of UnitsToPixels.</summary>
+        internal PointF PixelsToUnits(PointF pixel, Resolution resolution)
+        {
+            return new PointF(pixel.X * 72f / resolution.Horizontal, Size.Height - pixel.Y * 72f / resolution.Vertical);
+        }
+
+        /// <summary>A rectangle in points (Y its bottom edge) as a rectangle of image pixels (Y its top edge).</summary>
+        internal RectangleF UnitsToPixels(RectangleF rect, Resolution resolution)
+        {
+            PointF topLeft = new PointF(rect.Left, rect.Bottom);
+            PointF bottomRight = new PointF(rect.Right, rect.Top);
+            UnitsToPixels(ref topLeft, resolution);
+            UnitsToPixels(ref bottomRight, resolution);
+            return RectangleF.FromLTRB(topLeft.X, topLeft.Y, bottomRight.X, bottomRight.Y);
+        }
+
+        /// <summary>The inverse of UnitsToPixels for a rectangle.</summary>
+        internal RectangleF PixelsToUnits(RectangleF rect, Resolution resolution)
+        {
+            PointF bottomLeft = PixelsToUnits(new PointF(rect.Left, rect.Bottom), resolution);
+            PointF topRight = PixelsToUnits(new PointF(rect.Right, rect.Top), resolution);
+            return RectangleF.FromLTRB(bottomLeft.X, bottomLeft.Y, topRight.X, topRight.Y);
+        }
 
         /// <summary>The media box size in points.</summary>
         public SizeF Size
@@ -310,7 +382,7 @@ namespace Vintasoft.Imaging.Pdf
         /// <summary>Renders the page at scale times the screen resolution of 96 dpi.</summary>
         public VintasoftImage Render(float scale)
         {
-            int dpi = Math.Max(1, (int)Math.Round(96 * scale));
+            int dpi = Math.Max(1, (int)Math.Round(ScreenResolution * scale));
             return new VintasoftImage(owner.Render(index, "-r " + dpi), dpi);
         }
 

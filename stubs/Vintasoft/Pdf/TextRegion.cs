@@ -14,7 +14,7 @@ namespace Vintasoft.Imaging.Pdf.Content.TextExtraction
     {
         readonly List<TextRegionSymbol> symbols;
 
-        TextRegion(List<TextRegionSymbol> symbols)
+        internal TextRegion(List<TextRegionSymbol> symbols)
         {
             this.symbols = symbols;
             StringBuilder sb = new StringBuilder();
@@ -38,6 +38,30 @@ namespace Vintasoft.Imaging.Pdf.Content.TextExtraction
         public RectangleF Rectangle { get; private set; }
 
         public TextRegionSymbol[] Symbols { get { return symbols.ToArray(); } }
+
+        /// <summary>True when the region holds no symbol.</summary>
+        public bool IsEmpty { get { return symbols.Count == 0; } }
+
+        /// <summary>The length symbols from start on, as a region of their own.</summary>
+        internal TextRegion GetRegion(int start, int length)
+        {
+            return new TextRegion(symbols.GetRange(start, length));
+        }
+
+        /// <summary>Regions (words) joined in their order into one, parted by spaces.</summary>
+        internal static TextRegion Join(IEnumerable<TextRegion> regions)
+        {
+            List<TextRegionSymbol> list = new List<TextRegionSymbol>();
+            foreach (TextRegion r in regions)
+            {
+                if (list.Count > 0)
+                {
+                    list.Add(new TextRegionSymbol(' ', RectangleF.Empty, Color.Empty));
+                }
+                list.AddRange(r.symbols);
+            }
+            return new TextRegion(list);
+        }
 
         /// <summary>The words: runs of symbols between white space.</summary>
         public TextRegion[] GetWords()

@@ -1,0 +1,11 @@
+using System;
+
+namespace ZalvoVel
+{
+    /// <summary>
+    /// The arguments of ZalvoVelEditor.PrototypeSelectedDelegate.
+    /// </summary>
+    public class PrototypeEventArgs : EventArgs
+    {
+    }
+}
