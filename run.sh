@@ -22,8 +22,12 @@ case "$program" in
     exe=006_ZalvoVelWebService/bin/Release/net48/ZalvoVelWebService.exe
     [ -f "$exe" ] || dotnet build 006_ZalvoVelWebService/ZalvoVelWebService.csproj -c Release -nologo -v q
     exec mono "$exe" "$@" ;;
+  editor)
+    exe=002_ZalvoVel/bin/Release/net48/ZalvoVel.exe
+    [ -f "$exe" ] || dotnet build 002_ZalvoVel/ZalvoVel.csproj -c Release -nologo -v q
+    if [ -n "${DISPLAY:-}" ]; then exec env "$ZV_COMMONX86_VAR" mono "$exe" "$@"; else exec xvfb-run -a -s "-screen 0 1400x1000x24" env "$ZV_COMMONX86_VAR" mono "$exe" "$@"; fi ;;
   *)
     echo "usage: ./run.sh <program> [args...]" >&2
-    echo "programs: cl, dialogs-example, dicom-example, service" >&2
+    echo "programs: cl, dialogs-example, dicom-example, editor, service" >&2
     exit 2 ;;
 esac
