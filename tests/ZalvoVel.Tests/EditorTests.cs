@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,22 +12,24 @@ namespace ZalvoVel.Tests
 {
     /// <summary>
     /// The editor (002): an MdxControl docked on a shown form, as ZalvoVel.exe starts it, over a templates folder of
-    /// the test's own. Modal dialogs (Name, message boxes, file dialogs) are answered by a timer on the UI thread.
-    /// Template saves write the date format into the registry that other tests read, so these run apart.
+    /// the test's own, with the stationeries Main and Second. Modal dialogs (Name, message boxes, file dialogs) are
+    /// answered by a timer on the UI thread. The registry values that MdxControl keeps are put back afterwards.
     /// </summary>
-    [Collection("ZalvoVel shared folder")]
-    public class EditorTests : IDisposable
+    class EditorHost : IDisposable
     {
         private const string StateKey = "Software\\GalviVel\\MdxControl";
-        private readonly string folder;
+        public readonly string Folder;
         private readonly string[] savedState;
-        private Form form;
-        private MdxControl mdx;
+        public Form Form;
+        public MdxControl Mdx;
 
-        public EditorTests()
+        public EditorHost()
         {
-            folder = Path.Combine(Path.GetTempPath(), "zved-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
+            Folder = Path.Combine(Path.GetTempPath(), "zved-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            // Mono's file dialogs open in the folder they showed last, else in the desktop folder, and take no file
+            // name while that folder is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(StateKey))
                 savedState = new[] { (string)key.GetValue("template", ""), (string)key.GetValue("layout", "") };
             Start();
@@ -41,48 +44,58 @@ namespace ZalvoVel.Tests
                 key.SetValue("layout", savedState[1]);
                 key.SetValue("selection", 0);
             }
-            Directory.Delete(folder, true);
+            Directory.Delete(Folder, true);
         }
 
-        private void Start()
+        public void Start()
         {
-            form = new Form();
-            mdx = new MdxControl();
-            mdx.Dock = DockStyle.Fill;
-            form.Controls.Add(mdx);
-            mdx.Load += delegate { mdx.SetNames(folder, new[] { "Main", "Second" }); };
-            form.Show();
+            Form = new Form();
+            Mdx = new MdxControl();
+            Mdx.Dock = DockStyle.Fill;
+            Form.Controls.Add(Mdx);
+            Mdx.Load += delegate { Mdx.SetNames(Folder, new[] { "Main", "Second" }); };
+            Form.Show();
             Application.DoEvents();
         }
 
-        private void Close()
+        public void Close()
         {
-            if (form != null)
-                form.Close();
-            form = null;
+            if (Form != null)
+                Form.Close();
+            Form = null;
         }
 
-        private T Field<T>(string name)
+        /// <summary>A private field of the MdxControl.</summary>
+        public T Field<T>(string name)
         {
-            return (T)typeof(MdxControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mdx);
+            return Get<T>(Mdx, name);
         }
 
-        private ToolStripComboBox Templates { get { return Field<ToolStripComboBox>("toolStripComboBoxTemplates"); } }
+        /// <summary>A private field of o, declared in its class or a base class.</summary>
+        public static T Get<T>(object o, string name)
+        {
+            Type t = o.GetType();
+            while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+                t = t.BaseType;
+            return (T)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
 
-        private ToolStripComboBox Layouts { get { return Field<ToolStripComboBox>("toolStripComboBoxLayouts"); } }
+        public ToolStripComboBox Templates { get { return Field<ToolStripComboBox>("toolStripComboBoxTemplates"); } }
 
-        private string[] Names(ToolStripComboBox combo)
+        public ToolStripComboBox Layouts { get { return Field<ToolStripComboBox>("toolStripComboBoxLayouts"); } }
+
+        public static string[] Names(ToolStripComboBox combo)
         {
             return combo.Items.Cast<object>().Select(o => o.ToString()).ToArray();
         }
 
-        private string[] Files()
+        public string[] Files()
         {
-            return Directory.GetFiles(folder, "*.pmdx").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray();
+            return Directory.GetFiles(Folder, "*.pmdx").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray();
         }
 
         /// <summary>Answers the next modal form of type T that opens while click runs.</summary>
-        private static void Answer<T>(Action click, Action<T> answer) where T : Form
+        public static void Answer<T>(Action click, Action<T> answer) where T : Form
         {
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -99,37 +112,32 @@ namespace ZalvoVel.Tests
             timer.Dispose();
         }
 
-        private static T Control<T>(Form dialog, string name)
-        {
-            return (T)dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-        }
-
         /// <summary>Creates a template through the New button and the Name dialog.</summary>
-        private void NewTemplate(string name)
+        public void NewTemplate(string name)
         {
             Answer<Name>(Field<ToolStripButton>("toolStripButtonNewTemplate").PerformClick, dialog =>
             {
-                Control<TextBox>(dialog, "textBoxName").Text = name;
-                Control<Button>(dialog, "buttonOK").PerformClick();
+                Get<TextBox>(dialog, "textBoxName").Text = name;
+                Get<Button>(dialog, "buttonOK").PerformClick();
             });
+        }
+
+        /// <summary>Adds the layout of the given stationery through the Add layout menu.</summary>
+        public void AddLayout(string stationery)
+        {
+            ToolStripDropDownButton add = Field<ToolStripDropDownButton>("toolStripDropDownButtonAddLayout");
+            add.ShowDropDown();
+            add.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == stationery).PerformClick();
+            add.HideDropDown();
         }
 
         /// <summary>Clicks the button of the given result in the message box that click opens.</summary>
-        private static void Confirm(Action click, DialogResult result)
+        public static void Confirm(Action click, DialogResult result)
         {
-            Answer<Form>(click, box =>
-            {
-                foreach (Button b in AllControls(box).OfType<Button>())
-                    if (b.Text == result.ToString())
-                    {
-                        b.PerformClick();
-                        return;
-                    }
-                throw new InvalidOperationException("no button for " + result + " in " + box.GetType() + string.Join(",", AllControls(box).Select(c => c.GetType().Name + ":" + c.Text + ":" + ((c as Button) != null ? ((Button)c).DialogResult.ToString() : ""))));
-            });
+            Answer<Form>(click, box => AllControls(box).OfType<Button>().First(b => b.Text == result.ToString()).PerformClick());
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        public static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control c in parent.Controls)
             {
@@ -140,7 +148,7 @@ namespace ZalvoVel.Tests
         }
 
         /// <summary>Gives the file dialog that click opens the path and confirms it.</summary>
-        private static void ChooseFile(Action click, string path)
+        public static void ChooseFile(Action click, string path)
         {
             Answer<Form>(click, dialogForm =>
             {
@@ -148,20 +156,35 @@ namespace ZalvoVel.Tests
                 for (Type t = dialogForm.GetType(); owner == null; t = t.BaseType)
                     owner = t.GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
                         .Select(f => f.GetValue(dialogForm)).OfType<FileDialog>().FirstOrDefault();
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner)).Text = path;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner)).PerformClick();
+                Get<ComboBox>(owner, "fileNameComboBox").Text = path;
+                Get<Button>(owner, "openSaveButton").PerformClick();
             });
+        }
+    }
+
+    /// <summary>
+    /// Template and layout management through MdxControl's toolbar. Template saves write the date format into the
+    /// registry that other tests read, so these run apart.
+    /// </summary>
+    [Collection("ZalvoVel shared folder")]
+    public class EditorTests : IDisposable
+    {
+        private readonly EditorHost host = new EditorHost();
+
+        public void Dispose()
+        {
+            host.Dispose();
         }
 
         [Fact]
         public void NewTemplateIsNamedInTheDialogWhichRefusesEmptyAndTakenNames()
         {
-            NewTemplate("Invoice");
+            host.NewTemplate("Invoice");
             bool[] okEnabled = null;
-            Answer<Name>(Field<ToolStripButton>("toolStripButtonNewTemplate").PerformClick, dialog =>
+            EditorHost.Answer<Name>(host.Field<ToolStripButton>("toolStripButtonNewTemplate").PerformClick, dialog =>
             {
-                TextBox box = Control<TextBox>(dialog, "textBoxName");
-                Button ok = Control<Button>(dialog, "buttonOK");
+                TextBox box = EditorHost.Get<TextBox>(dialog, "textBoxName");
+                Button ok = EditorHost.Get<Button>(dialog, "buttonOK");
                 box.Text = "";
                 bool empty = ok.Enabled;
                 box.Text = "invoice";
@@ -172,95 +195,92 @@ namespace ZalvoVel.Tests
             });
 
             Assert.Equal(new[] { false, false, true }, okEnabled);
-            Assert.Equal(new[] { "Invoice", "Order" }, Files());
-            Assert.Equal(new[] { "Invoice", "Order" }, Names(Templates));
-            Assert.Equal("Order", Templates.Text);
+            Assert.Equal(new[] { "Invoice", "Order" }, host.Files());
+            Assert.Equal(new[] { "Invoice", "Order" }, EditorHost.Names(host.Templates));
+            Assert.Equal("Order", host.Templates.Text);
         }
 
         [Fact]
         public void TemplateIsRenamedCopiedAndDeleted()
         {
-            NewTemplate("Invoice");
-            Answer<Name>(Field<ToolStripButton>("toolStripButtonRenameTemplate").PerformClick, dialog =>
+            host.NewTemplate("Invoice");
+            EditorHost.Answer<Name>(host.Field<ToolStripButton>("toolStripButtonRenameTemplate").PerformClick, dialog =>
             {
-                Control<TextBox>(dialog, "textBoxName").Text = "Bill";
-                Control<Button>(dialog, "buttonOK").PerformClick();
+                EditorHost.Get<TextBox>(dialog, "textBoxName").Text = "Bill";
+                EditorHost.Get<Button>(dialog, "buttonOK").PerformClick();
             });
-            Assert.Equal(new[] { "Bill" }, Files());
-            Assert.Equal(new[] { "Bill" }, Names(Templates));
+            Assert.Equal(new[] { "Bill" }, host.Files());
+            Assert.Equal(new[] { "Bill" }, EditorHost.Names(host.Templates));
 
-            Answer<Name>(Field<ToolStripButton>("toolStripButtonCopyTemplate").PerformClick, dialog =>
+            EditorHost.Answer<Name>(host.Field<ToolStripButton>("toolStripButtonCopyTemplate").PerformClick, dialog =>
             {
-                Control<TextBox>(dialog, "textBoxName").Text = "Copy";
-                Control<Button>(dialog, "buttonOK").PerformClick();
+                EditorHost.Get<TextBox>(dialog, "textBoxName").Text = "Copy";
+                EditorHost.Get<Button>(dialog, "buttonOK").PerformClick();
             });
-            Assert.Equal(new[] { "Bill", "Copy" }, Files());
-            Assert.Equal(new[] { "Bill", "Copy" }, Names(Templates).OrderBy(n => n).ToArray());
-            Assert.Equal("Copy", Templates.Text);
+            Assert.Equal(new[] { "Bill", "Copy" }, host.Files());
+            Assert.Equal(new[] { "Bill", "Copy" }, EditorHost.Names(host.Templates).OrderBy(n => n).ToArray());
+            Assert.Equal("Copy", host.Templates.Text);
 
-            Confirm(Field<ToolStripButton>("toolStripButtonDeleteTemplate").PerformClick, DialogResult.Yes);
-            Assert.Equal(new[] { "Bill" }, Files());
-            Assert.Equal(new[] { "Bill" }, Names(Templates));
+            EditorHost.Confirm(host.Field<ToolStripButton>("toolStripButtonDeleteTemplate").PerformClick, DialogResult.Yes);
+            Assert.Equal(new[] { "Bill" }, host.Files());
+            Assert.Equal(new[] { "Bill" }, EditorHost.Names(host.Templates));
         }
 
         [Fact]
         public void LayoutsAreAddedFromTheStationeriesAndDeleted()
         {
-            NewTemplate("Invoice");
-            ToolStripDropDownButton add = Field<ToolStripDropDownButton>("toolStripDropDownButtonAddLayout");
+            host.NewTemplate("Invoice");
+            ToolStripDropDownButton add = host.Field<ToolStripDropDownButton>("toolStripDropDownButtonAddLayout");
             add.ShowDropDown();
             Assert.Equal(new[] { "Main", "Second" }, add.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
             add.DropDownItems[1].PerformClick();
             add.HideDropDown();
-            Assert.Equal("Second", Layouts.Text);
-            Assert.Equal(1, Field<TabControl>("tabControl1").SelectedIndex);
+            Assert.Equal("Second", host.Layouts.Text);
+            Assert.Equal(1, host.Field<TabControl>("tabControl1").SelectedIndex);
 
-            Confirm(Field<ToolStripButton>("toolStripButtonDeleteLayout").PerformClick, DialogResult.Yes);
-            mdx.Save();
+            EditorHost.Confirm(host.Field<ToolStripButton>("toolStripButtonDeleteLayout").PerformClick, DialogResult.Yes);
+            host.Mdx.Save();
             MdxTemplate saved = new MdxTemplate();
-            saved.Load("Invoice", Path.Combine(folder, "Invoice.pmdx"));
+            saved.Load("Invoice", Path.Combine(host.Folder, "Invoice.pmdx"));
             Assert.Empty(saved.Layouts);
-            Assert.Equal(new[] { "<DEFAULT>" }, Names(Layouts));
+            Assert.Equal(new[] { "<DEFAULT>" }, EditorHost.Names(host.Layouts));
         }
 
         [Fact]
         public void TemplatesAreExportedAndImportedOneByOneAndAllInOneZip()
         {
-            NewTemplate("Invoice");
-            NewTemplate("Order");
-            string exported = Path.Combine(folder, "out", "Order.pmdx");
-            string all = Path.Combine(folder, "out", "all.zip");
+            host.NewTemplate("Invoice");
+            host.NewTemplate("Order");
+            string exported = Path.Combine(host.Folder, "out", "Order.pmdx");
+            string all = Path.Combine(host.Folder, "out", "all.zip");
             Directory.CreateDirectory(Path.GetDirectoryName(exported));
-            ChooseFile(Field<ToolStripButton>("toolStripButtonExport").PerformClick, exported);
-            ChooseFile(Field<ToolStripButton>("toolStripButtonExportAll").PerformClick, all);
+            EditorHost.ChooseFile(host.Field<ToolStripButton>("toolStripButtonExport").PerformClick, exported);
+            EditorHost.ChooseFile(host.Field<ToolStripButton>("toolStripButtonExportAll").PerformClick, all);
             Assert.True(File.Exists(exported));
 
-            ChooseFile(Field<ToolStripButton>("toolStripButtonImport").PerformClick, exported);
-            Assert.Equal(new[] { "Invoice", "Order", "Order1" }, Files());
-            Assert.Equal("Order1", Templates.Text);
+            EditorHost.ChooseFile(host.Field<ToolStripButton>("toolStripButtonImport").PerformClick, exported);
+            Assert.Equal(new[] { "Invoice", "Order", "Order1" }, host.Files());
+            Assert.Equal("Order1", host.Templates.Text);
 
-            ChooseFile(Field<ToolStripButton>("toolStripButtonImport").PerformClick, all);
-            Assert.Equal(new[] { "Invoice", "Invoice1", "Order", "Order1", "Order2" }, Files());
-            Assert.Equal(5, Templates.Items.Count);
+            EditorHost.ChooseFile(host.Field<ToolStripButton>("toolStripButtonImport").PerformClick, all);
+            Assert.Equal(new[] { "Invoice", "Invoice1", "Order", "Order1", "Order2" }, host.Files());
+            Assert.Equal(5, host.Templates.Items.Count);
         }
 
         [Fact]
         public void TheLastTemplateAndLayoutComeBackAtTheNextStart()
         {
-            NewTemplate("Invoice");
-            NewTemplate("Order");
-            ToolStripDropDownButton add = Field<ToolStripDropDownButton>("toolStripDropDownButtonAddLayout");
-            add.ShowDropDown();
-            add.DropDownItems[0].PerformClick();
-            add.HideDropDown();
-            Templates.SelectedIndex = 0;
-            Templates.SelectedIndex = 1;
-            Layouts.SelectedIndex = 1;
-            Close();
+            host.NewTemplate("Invoice");
+            host.NewTemplate("Order");
+            host.AddLayout("Main");
+            host.Templates.SelectedIndex = 0;
+            host.Templates.SelectedIndex = 1;
+            host.Layouts.SelectedIndex = 1;
+            host.Close();
 
-            Start();
-            Assert.Equal("Order", Templates.Text);
-            Assert.Equal("Main", Layouts.Text);
+            host.Start();
+            Assert.Equal("Order", host.Templates.Text);
+            Assert.Equal("Main", host.Layouts.Text);
         }
     }
 }
