@@ -851,6 +851,7 @@ namespace ZalvoVel
 			if (pages > 0)
 			{
 				toolStripTextBoxZoom.Text = zoom.ToString() + "%";
+				toolStripLabelPage.Enabled = toolStripLabelZoom.Enabled = true;
 				menuBestFit.Checked = toolStripButtonBestFit.Checked = imageViewer1.SizeMode == Vintasoft.Imaging.UI.ImageSizeMode.BestFit;
 				menuFitWidth.Checked = toolStripButtonFitWidth.Checked = imageViewer1.SizeMode == Vintasoft.Imaging.UI.ImageSizeMode.FitToWidth;
 				menuFitHeight.Checked = toolStripButtonFitHeight.Checked = imageViewer1.SizeMode == Vintasoft.Imaging.UI.ImageSizeMode.FitToHeight;
@@ -938,6 +939,7 @@ namespace ZalvoVel
 			if (int.TryParse(toolStripTextBoxPage.Text, out res))
 			{
 				SelectPage(res);
+				UpdateUI();
 				ClearSelection();
 			}
 		}
@@ -2166,7 +2168,8 @@ namespace ZalvoVel
 				while (r.IndexOf("  ") >= 0)
 					r = r.Replace("  ", " ");
 				r = r.Trim();
-				Clipboard.SetText(r);
+				if (r.Length > 0)
+					Clipboard.SetText(r);
 			}
 		}
 

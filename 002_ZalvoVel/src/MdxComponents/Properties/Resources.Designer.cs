@@ -276,7 +276,7 @@ namespace MdxComponents.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Up.
+        ///   Looks up a localized string similar to Text not found.
         /// </summary>
         internal static string up {
             get {
