@@ -86,6 +86,10 @@ namespace ZalvoVel.Tests
             Assert.Equal("Main", host.Layouts.Text);
             Assert.Equal(2, Viewer.Images.Count);
             Assert.Equal("proto", Item<ToolStripTextBox>("toolStripTextBoxPdf").Text);
+
+            host.Layouts.SelectedIndex = EditorHost.Names(host.Layouts).ToList().IndexOf("<DEFAULT>");
+            Assert.Equal(0, Viewer.Images.Count);
+            Assert.Equal("/0", Item<ToolStripLabel>("toolStripLabelPages").Text);
         }
 
         [Fact]

@@ -462,6 +462,7 @@ namespace ZalvoVel
 		public void ClearPrototype()
 		{
 			toolStripTextBoxPdf.Text = toolStripTextBoxPdf.ToolTipText = "";
+			toolStripLabelPages.Text = "/0";
 			try
 			{
 				imageViewer1.Images.ClearAndDisposeItems();
