@@ -462,6 +462,7 @@ namespace ZalvoVel
 		public void ClearPrototype()
 		{
 			toolStripTextBoxPdf.Text = toolStripTextBoxPdf.ToolTipText = "";
+			toolStripLabelPages.Text = "/0";
 			try
 			{
 				imageViewer1.Images.ClearAndDisposeItems();
@@ -851,6 +852,7 @@ namespace ZalvoVel
 			if (pages > 0)
 			{
 				toolStripTextBoxZoom.Text = zoom.ToString() + "%";
+				toolStripLabelPage.Enabled = toolStripLabelZoom.Enabled = true;
 				menuBestFit.Checked = toolStripButtonBestFit.Checked = imageViewer1.SizeMode == Vintasoft.Imaging.UI.ImageSizeMode.BestFit;
 				menuFitWidth.Checked = toolStripButtonFitWidth.Checked = imageViewer1.SizeMode == Vintasoft.Imaging.UI.ImageSizeMode.FitToWidth;
 				menuFitHeight.Checked = toolStripButtonFitHeight.Checked = imageViewer1.SizeMode == Vintasoft.Imaging.UI.ImageSizeMode.FitToHeight;
@@ -938,6 +940,7 @@ namespace ZalvoVel
 			if (int.TryParse(toolStripTextBoxPage.Text, out res))
 			{
 				SelectPage(res);
+				UpdateUI();
 				ClearSelection();
 			}
 		}
@@ -2166,7 +2169,8 @@ namespace ZalvoVel
 				while (r.IndexOf("  ") >= 0)
 					r = r.Replace("  ", " ");
 				r = r.Trim();
-				Clipboard.SetText(r);
+				if (r.Length > 0)
+					Clipboard.SetText(r);
 			}
 		}
 
