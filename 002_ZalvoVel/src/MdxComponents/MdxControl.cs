@@ -505,6 +505,9 @@ namespace MdxComponents
             {
                 if (currentTemplate != null)
                 {
+                    zalvoVelEditor1.OcrSettings = currentTemplate.OcrSettings;
+                    zalvoVelEditor1.OcrResolution = currentTemplate.OcrResolution;
+                    zalvoVelEditor1.OcrLanguage = currentTemplate.OcrLanguage;
                     zalvoVelEditor1.SetContext(currentTemplate, (MdxLayout)toolStripComboBoxLayouts.SelectedItem, currentTemplate.GetFields(true, true), textEngine);
 
                     List<string> list = new List<string>();

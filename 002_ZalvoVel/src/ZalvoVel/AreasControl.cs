@@ -379,12 +379,12 @@ namespace ZalvoVel {
                         label.BringToFront();
                         this.currentPoint = Cursor.Position;
                     }
-                    // allowEvent is turned off so that filling the pages box does not write the
-                    // same text back into the layout through textBoxPages_TextChanged.
+                    // allowEvent is turned off so that filling the pages and default boxes does not
+                    // write into the previously selected field's layout through their handlers.
                     this.allowEvent = false;
                     this.textBoxPages.Text = area.Pages;
-                    this.allowEvent = true;
                     textBoxDefault.Text = "";
+                    this.allowEvent = true;
                     this.panelValue.Enabled = false;
                     foreach (MdxLabel label2 in this.panel1.Controls) {
                         bool selected = label2.Selected;

@@ -1503,8 +1503,16 @@ namespace ZalvoVel
 						// placed zone. cursorChange=3 then lets the next three resize or cross
 						// cursors be forced to SizeAll.
 						Cursor.Position = pt;
-						mouse_event(0x0004, 0, 0, 0, System.UIntPtr.Zero);
-						mouse_event(0x0002, 0, 0, 0, System.UIntPtr.Zero);
+						try
+						{
+							mouse_event(0x0004, 0, 0, 0, System.UIntPtr.Zero);
+							mouse_event(0x0002, 0, 0, 0, System.UIntPtr.Zero);
+						}
+						catch (EntryPointNotFoundException)
+						{
+							// No user32 under Mono: the zone is stored and selected as the simulated click would end.
+							NewValue_InteractionFinished(this, null);
+						}
 						cursorChange = 3;
 						Vintasoft.Imaging.Pdf.UI.GraphicsFigureView gfView = (Vintasoft.Imaging.Pdf.UI.GraphicsFigureView)annotationTool.FocusedAnnotationView;
 						if (gfView.PointsEditor != null)
