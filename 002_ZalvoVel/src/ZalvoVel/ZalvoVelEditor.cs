@@ -1512,6 +1512,7 @@ namespace ZalvoVel
 						{
 							// No user32 under Mono: the zone is stored and selected as the simulated click would end.
 							NewValue_InteractionFinished(this, null);
+							imageViewer1.Focus();
 						}
 						cursorChange = 3;
 						Vintasoft.Imaging.Pdf.UI.GraphicsFigureView gfView = (Vintasoft.Imaging.Pdf.UI.GraphicsFigureView)annotationTool.FocusedAnnotationView;
