@@ -241,6 +241,7 @@ namespace MdxComponents
                 {
                     currentTemplate = new MdxTemplate();
                     currentTemplate.Name = name.NewName;
+                    templateControl1.FromTemplate(currentTemplate);
                     // The first Save writes an empty template file. FromTemplate then loads it
                     // into the editor, and the second Save writes whatever the editor adds back to
                     // the template.

@@ -443,7 +443,7 @@ namespace ZalvoVel
         private void buttonFolderPerc_Click(object sender, EventArgs e)
         {
             // folder
-            while (this.contextMenuStripDest.Items.Count > 7)
+            while (this.contextMenuStripDest.Items.Count > 9)
             {
                 this.contextMenuStripDest.Items.RemoveAt(this.contextMenuStripDest.Items.Count - 1);
             }
@@ -466,22 +466,22 @@ namespace ZalvoVel
         {
             // file
             this.contextMenuStripFile.Tag = this.textBoxFile;
-            // The file menu keeps 13 fixed items. Items 9 to 11 are shown only for the index
+            // The file menu keeps 15 fixed items. Items 11 to 13 are shown only for the index
             // syntax and are hidden for the file name.
-            while (this.contextMenuStripFile.Items.Count > 13)
+            while (this.contextMenuStripFile.Items.Count > 15)
             {
                 this.contextMenuStripFile.Items.RemoveAt(this.contextMenuStripFile.Items.Count - 1);
             }
-            this.contextMenuStripFile.Items[9].Visible = false;
-            this.contextMenuStripFile.Items[10].Visible = false;
             this.contextMenuStripFile.Items[11].Visible = false;
+            this.contextMenuStripFile.Items[12].Visible = false;
+            this.contextMenuStripFile.Items[13].Visible = false;
             foreach (var item in this.listBoxFields.Items)
             {
                 this.contextMenuStripFile.Items.Add("%AREA-"
                     + item.ToString() + "%");
             }
             this.contextMenuStripFile.Items.Add("-");
-            // Only the file name menu gets the counter entry. The next trim back to 13 items
+            // Only the file name menu gets the counter entry. The next trim back to 15 items
             // removes it again.
             this.contextMenuStripFile.Items.Add("%COUNTER%");
             // pokazi context meni
@@ -491,7 +491,7 @@ namespace ZalvoVel
         private void buttonDataPerc_Click(object sender, EventArgs e)
         {
             // data
-            while (this.contextMenuStripDest.Items.Count > 7)
+            while (this.contextMenuStripDest.Items.Count > 9)
             {
                 this.contextMenuStripDest.Items.RemoveAt(this.contextMenuStripDest.Items.Count - 1);
             }
@@ -536,13 +536,13 @@ namespace ZalvoVel
             this.contextMenuStripFile.Tag = this.textBoxIdx; // tag = control to populate after
             // The menu is shared with the file name button, so the same trim runs here before the
             // fields are added.
-            while (this.contextMenuStripFile.Items.Count > 13)
+            while (this.contextMenuStripFile.Items.Count > 15)
             {
                 this.contextMenuStripFile.Items.RemoveAt(this.contextMenuStripFile.Items.Count - 1);
             }
-            this.contextMenuStripFile.Items[9].Visible = true;
-            this.contextMenuStripFile.Items[10].Visible = true;
             this.contextMenuStripFile.Items[11].Visible = true;
+            this.contextMenuStripFile.Items[12].Visible = true;
+            this.contextMenuStripFile.Items[13].Visible = true;
             foreach (var item in this.listBoxFields.Items)
             {
                 this.contextMenuStripFile.Items.Add("%AREA-"

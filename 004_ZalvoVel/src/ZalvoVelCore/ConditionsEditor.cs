@@ -24,6 +24,8 @@ namespace ZalvoVelCore
         public ConditionsEditor()
         {
             InitializeComponent();
+            // Mono drops the serialized node's Name; the handlers recognise the root by it.
+            treeViewConditions.Nodes[0].Name = "Root";
         }
 
         #endregion

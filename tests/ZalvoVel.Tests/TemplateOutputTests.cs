@@ -1,0 +1,137 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalvoVelCore;
+
+namespace ZalvoVel.Tests
+{
+    /// <summary>
+    /// The template tab's conditions and output settings, edited in the editor (MdxControl), saved with the template
+    /// and loaded back.
+    /// </summary>
+    [Collection("ZalvoVel shared folder")]
+    public class TemplateOutputTests : System.IDisposable
+    {
+        private readonly EditorHost host = new EditorHost();
+
+        public void Dispose()
+        {
+            host.Dispose();
+        }
+
+        private TemplateControl Control { get { return host.Field<TemplateControl>("templateControl1"); } }
+
+        private T Get<T>(string name)
+        {
+            return EditorHost.Get<T>(Control, name);
+        }
+
+        private MdxTemplate Saved(string name)
+        {
+            host.Mdx.Save();
+            MdxTemplate saved = new MdxTemplate();
+            saved.Load(name, Path.Combine(host.Folder, name + ".pmdx"));
+            return saved;
+        }
+
+        /// <summary>Opens a placeholder menu with its button and clicks the entry of the given text.</summary>
+        private void Insert(string box, string button, string menu, string text)
+        {
+            Get<TextBox>(box).SelectionStart = Get<TextBox>(box).Text.Length;
+            Get<Button>(button).PerformClick();
+            ContextMenuStrip strip = Get<ContextMenuStrip>(menu);
+            ToolStripItem item = strip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
+            // What a click on the item raises.
+            typeof(ToolStrip).GetMethod("OnItemClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(strip, new object[] { new ToolStripItemClickedEventArgs(item) });
+            strip.Close();
+        }
+
+        [Fact]
+        public void ConditionsAreEditedAndSaved()
+        {
+            host.NewTemplate("wt14bCond");
+            Get<TabControl>("tabControl1").SelectedIndex = 1;
+            Application.DoEvents();
+            ConditionsEditor editor = Control.conditionsEditor1;
+            TreeView tree = EditorHost.Get<TreeView>(editor, "treeViewConditions");
+            tree.SelectedNode = tree.Nodes[0];
+            EditorHost.Get<Button>(editor, "buttonCond").PerformClick();
+            Assert.Single(tree.Nodes[0].Nodes);
+            EditorHost.Get<TextBox>(editor, "textBoxText").Text = "Invoice";
+            EditorHost.Get<CheckBox>(editor, "checkBoxSplit").Checked = true;
+            // OR on the root wraps the existing condition.
+            tree.SelectedNode = tree.Nodes[0];
+            EditorHost.Get<Button>(editor, "buttonOr").PerformClick();
+            editor.SplitDocument = true;
+            editor.SplitOnCondition = true;
+
+            MdxTemplate saved = Saved("wt14bCond");
+            MdxCondition or = saved.Condition.Conditions.Single();
+            Assert.Equal("OR", or.Name);
+            MdxCondition leaf = or.Conditions.Single();
+            Assert.Equal("DS", leaf.Type);
+            Assert.Equal("Invoice", leaf.Text);
+            Assert.True(saved.SplitDocument && saved.SplitOnCondition);
+
+            host.Close();
+            host.Start();
+            Assert.StartsWith("TYPE=DS;TEXT=Invoice;PAGES=1-$;", EditorHost.Get<TreeView>(Control.conditionsEditor1, "treeViewConditions").Nodes[0].Nodes[0].Nodes[0].Text);
+        }
+
+        [Fact]
+        public void OutputSettingsWithPlaceholdersAreSavedAndLoadBack()
+        {
+            host.NewTemplate("wt14bOut");
+            Get<TabControl>("tabControl1").SelectedIndex = 2;
+            Get<TextBox>("textBoxFolder").Text = "/tmp/out/";
+            Insert("textBoxFolder", "buttonFolderPerc", "contextMenuStripDest", "%TEMPLATE%");
+            Get<TextBox>("textBoxFile").Text = "doc-";
+            Insert("textBoxFile", "buttonFilePerc", "contextMenuStripFile", "%COUNTER%");
+            Get<RadioButton>("radioButtonCsv").Checked = true;
+            Insert("textBoxIdx", "buttonIdx", "contextMenuStripFile", "%OUTPATH%");
+            Get<TextBox>("textBoxSep").Text = "|";
+            Get<CheckBox>("checkBoxXml").Checked = true;
+            Get<ComboBox>("comboBoxOCRLanguage").SelectedIndex = 1;
+            Get<ComboBox>("comboBoxOcr").SelectedIndex = 1;
+            Get<ComboBox>("comboBoxDecimal").SelectedIndex = 1;
+            Get<CheckBox>("checkBoxToler").Checked = false;
+            Get<NumericUpDown>("numericUpDownMinHeight").Value = 3;
+            Get<CheckBox>("checkBoxRemove").Checked = true;
+
+            MdxTemplate saved = Saved("wt14bOut");
+            Assert.Equal("/tmp/out/%TEMPLATE%", saved.OutputFolder);
+            Assert.Equal("doc-%COUNTER%", saved.FileName);
+            Assert.Equal("CSV", saved.OutputLink);
+            Assert.Equal("%OUTPATH%", saved.IdxSyntax);
+            Assert.Equal("|", saved.IdxSep);
+            Assert.True(saved.OutputXml && saved.White);
+            Assert.Equal(Tesseract.GetId(Get<ComboBox>("comboBoxOCRLanguage").Items[1].ToString()), saved.OcrLanguage);
+            Assert.Equal(1, saved.OcrSettings);
+            Assert.Equal(1, saved.DecimalSeparator);
+            Assert.Equal(1000f, saved.Tolerance);
+            Assert.Equal(3f, saved.MinHeight);
+
+            host.Close();
+            host.Start();
+            Assert.Equal("/tmp/out/%TEMPLATE%", Get<TextBox>("textBoxFolder").Text);
+            Assert.Equal("%OUTPATH%", Get<TextBox>("textBoxIdx").Text);
+            Assert.True(Get<RadioButton>("radioButtonCsv").Checked);
+            Assert.Equal(1, Get<ComboBox>("comboBoxOCRLanguage").SelectedIndex);
+            Assert.False(Get<CheckBox>("checkBoxToler").Checked);
+        }
+
+        [Fact]
+        public void NewTemplateGetsTheModelsSettings()
+        {
+            host.NewTemplate("wt14bNew");
+            MdxTemplate saved = Saved("wt14bNew");
+            MdxTemplate model = new MdxTemplate();
+            Assert.Equal(model.OcrSettings, saved.OcrSettings);
+            Assert.Equal(model.DecimalSeparator, saved.DecimalSeparator);
+            Assert.Equal(model.ThousandsSeparator, saved.ThousandsSeparator);
+            Assert.Equal(model.OcrResolution, saved.OcrResolution);
+        }
+    }
+}
