@@ -361,7 +361,7 @@ namespace ZalvoVel
             parent.Save();
             string path = textBoxPdf.Text;
             string fn = "";
-            if (!path.Contains("\\"))
+            if (!Path.IsPathRooted(path))
             {
                 fn = Path.GetTempPath() + textBoxPdf.Text + ".pdf";
                 if (File.Exists(fn))
@@ -369,7 +369,7 @@ namespace ZalvoVel
                 File.WriteAllBytes(fn, pdfStream.ToArray());
             }
             FileContent fc = new FileContent((pdfStream == null)?fn:textBoxPdf.Text, pdfStream);
-            if (textBoxPdf.Text.Contains("\\"))
+            if (Path.IsPathRooted(textBoxPdf.Text))
                 fc.fileData = null;
             string layout = "";
             if (checkBoxLayout.Checked)
@@ -504,7 +504,7 @@ namespace ZalvoVel
             buttonCoverage.Enabled = false;
             string path = textBoxPdf.Text;
             string fn = "";
-            if (!path.Contains("\\"))
+            if (!Path.IsPathRooted(path))
             {
                 fn = Path.GetTempPath() + textBoxPdf.Text + ".pdf";
                 if (File.Exists(fn))
@@ -512,7 +512,7 @@ namespace ZalvoVel
                 File.WriteAllBytes(fn, pdfStream.ToArray());
             }
             FileContent fc = new FileContent((pdfStream == null) ? fn : textBoxPdf.Text, pdfStream);
-            if (textBoxPdf.Text.Contains("\\"))
+            if (Path.IsPathRooted(textBoxPdf.Text))
                 fc.fileData = null;
             VintaEngine engine = new VintaEngine();
             if (fc.fileData != null)
