@@ -133,5 +133,49 @@ namespace ZalvoVel.Tests
             Assert.Equal(model.ThousandsSeparator, saved.ThousandsSeparator);
             Assert.Equal(model.OcrResolution, saved.OcrResolution);
         }
+
+        [Fact]
+        public void MergeAndEmailExtractionDialogsStoreWhatTheEngineReads()
+        {
+            MdxTemplate t = new MdxTemplate();
+            t.Name = "wt14bMerge";
+            t.AddField(t.CreateField("customer"));
+            t.AddField(t.CreateField("number"));
+            t.Save(Path.Combine(host.Folder, "wt14bMerge.pmdx"));
+            host.Close();
+            host.Start();
+
+            // Checking merge opens the dialog (its button is hidden in this program).
+            EditorHost.Answer<MergeDefinition>(() => Get<CheckBox>("checkBoxMerge").Checked = true, dialog =>
+            {
+                EditorHost.Get<ComboBox>(dialog, "comboBoxSplit").SelectedItem = "customer";
+                EditorHost.Get<ListView>(dialog, "listViewFields").Items.Clear();
+                EditorHost.Get<ComboBox>(dialog, "comboBoxField").SelectedItem = "number";
+                EditorHost.Get<ComboBox>(dialog, "comboBoxSort").SelectedIndex = 3;
+                EditorHost.Get<Button>(dialog, "buttonAdd").PerformClick();
+                EditorHost.Get<Button>(dialog, "buttonOK").PerformClick();
+            });
+            EditorHost.Answer<EMailExtraction>(() => typeof(TemplateControl).GetMethod("buttonDoc_Click",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Control, new object[] { null, null }), dialog =>
+            {
+                EditorHost.Get<CheckBox>(dialog, "checkBoxEnable").Checked = true;
+                EditorHost.Get<RadioButton>(dialog, "radioButtonPages").Checked = true;
+                EditorHost.Get<TextBox>(dialog, "textBoxPages").Text = "1-$";
+                EditorHost.Get<TextBox>(dialog, "textBoxExcluded").Text = "a@example.org\r\nb@example.org";
+                EditorHost.Get<TextBox>(dialog, "textBoxPath").Text = "/tmp/addresses.xls";
+                EditorHost.Get<TextBox>(dialog, "textBoxKeyCol").Text = "Key";
+                EditorHost.Get<TextBox>(dialog, "textBoxEmailCol").Text = "Mail";
+                EditorHost.Get<Button>(dialog, "buttonOK").PerformClick();
+            });
+
+            MdxTemplate saved = Saved("wt14bMerge");
+            Assert.Equal("customer", saved.MergeResult.Split);
+            Assert.Equal(new[] { new System.Collections.Generic.KeyValuePair<string, int>("number", 3) }, saved.MergeResult.Fields);
+            EmailSettings mail = saved.EmailSettings;
+            Assert.True(mail.EmailExtraction && mail.PageMode);
+            Assert.Equal("1-$", mail.PagesList);
+            Assert.Equal(new[] { "a@example.org", "b@example.org" }, mail.ExcludeList);
+            Assert.Equal(new[] { "/tmp/addresses.xls", "Key", "Mail" }, new[] { mail.EmailPath, mail.KeyCol, mail.EmailCol });
+        }
     }
 }
