@@ -257,6 +257,8 @@ namespace MdxComponents
 				if( field != null )
 				{
 					field.Type = ( ZalvoVel.MdxFieldType )comboBoxType.SelectedIndex;
+					// A barcode field gets its entry in the barcode tab.
+					parent.UpdateFields();
 
 					parent.SetDirty();
 				}

@@ -15,7 +15,7 @@ namespace ZalvoVel
         /// Obezbjeduje da se ne unesu 2 polja sa istim imenima i da ocr / bc / stamp podtaci
         /// uvijek budu kompatibilni sa datim poljima
         /// </summary>
-        private void UpdateFields()
+        internal void UpdateFields()
         {
             //sakupi sva polja u naizmjenicne liste, zbog pretrage
             var names = new List<string>();
@@ -977,7 +977,10 @@ namespace ZalvoVel
 
                     this.conditionsEditor1.UpdateConditions(from, fld.Name);
 
-                    this.crtTemplate.RenameField(from, fld.Name);
+                    // The template finds the field by its old name, and renames its areas with it.
+                    fld.Name = from;
+                    this.crtTemplate.RenameField(from, txt);
+                    fld.Name = txt;
                     this.keyPressed = false; //reset flag
                 }
             }
