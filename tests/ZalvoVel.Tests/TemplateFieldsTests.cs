@@ -137,6 +137,44 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void StampPropertiesAreSavedAndShownAgainWithTheFilteredBarcodeList()
+        {
+            host.NewTemplate("Stamp");
+            AddField();
+            AddField();
+            Tc<CheckBox>("checkBoxStamp").Checked = true;
+            TextBox text = Props<TextBox>("stampProps1", "textBoxText");
+            text.Text = "Sum ";
+            text.SelectionStart = 4;
+            ContextMenuStrip perc = Props<ContextMenuStrip>("stampProps1", "contextMenuStripPerc");
+            perc.Show(Point.Empty);
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(perc, new object[] { new ToolStripItemClickedEventArgs(perc.Items[perc.Items.Count - 1]) });
+            perc.Close();
+            ComboBox font = Props<ComboBox>("stampProps1", "comboBoxStampFont");
+            font.SelectedIndex = font.Items.Count - 1;
+            Props<NumericUpDown>("stampProps1", "numericUpDownStampSize").Value = 20;
+            Props<CheckBox>("stampProps1", "checkBoxStampBold").Checked = true;
+            Props<ComboBox>("stampProps1", "colorComboBoxStampColor").SelectedItem = Color.Red;
+            Props<ComboBox>("stampProps1", "comboBoxHorzAlign").SelectedIndex = 2;
+            Props<NumericUpDown>("stampProps1", "numericUpDownAngle").Value = 90;
+            Props<TextBox>("stampProps1", "textBoxPages").Text = "1-2";
+            Props<CheckBox>("stampProps1", "checkBoxBarcode").Checked = true;
+            Props<ComboBox>("stampProps1", "comboBoxFilter").SelectedIndex = 1;
+            Props<ComboBox>("stampProps1", "comboBoxFilter").SelectedIndex = 2;
+
+            MdxField f = Saved("Stamp").GetFields(true, true)[1];
+            Assert.Equal(new object[] { "Sum %AREA-new field%", font.Text, 20f, true, Color.Red.ToArgb(), 2, 90, "1-2", "QR", 2 },
+                new object[] { f.StampText, f.StampFont, f.StampFontSize, f.StampBold, f.StampForeColor.ToArgb(), f.StampAlign, f.StampAngle, f.StampPages, f.StampBarCode, f.StampBarcodeFilter });
+
+            Reload(1);
+            ComboBox codes = Props<ComboBox>("stampProps1", "comboBoxBarcodes");
+            Assert.Equal("QR", codes.Text);
+            Assert.Equal(VintaPlugin.VintaEngine.GetBarcodes(false, true).Select(b => b.ToString()), codes.Items.Cast<object>().Select(b => b.ToString()));
+            Assert.Equal("Sum %AREA-new field%", Props<TextBox>("stampProps1", "textBoxText").Text);
+        }
+
+        [Fact]
         public void BarcodeTypesOfABarcodeFieldAreSavedAndShownAgain()
         {
             host.NewTemplate("Codes");

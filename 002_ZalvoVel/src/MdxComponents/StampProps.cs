@@ -125,6 +125,8 @@ namespace MdxComponents
             // The index must be 0, 1 or 2, the filter combo's three items, or the assignment
             // throws.
             comboBoxFilter.SelectedIndex = mdx.StampBarcodeFilter;
+            // The list offers the types of the field's filter, as its handler would load them.
+            LoadBarcodes();
             // maskAngle is a further guard on the angle handler alone. The angle must lie between
             // 0 and 359, or the assignment throws.
             maskAngle = true;
@@ -167,7 +169,9 @@ namespace MdxComponents
                  VintaEngine.GetBarcodes(comboBoxFilter.SelectedIndex < 2,
                                              comboBoxFilter.SelectedIndex != 1))
             {
-                comboBoxBarcodes.Items.Add(b);
+                // None is no type to stamp, and stays free to mean no earlier selection.
+                if (b != Vintasoft.Barcode.BarcodeType.None)
+                    comboBoxBarcodes.Items.Add(b);
             }
             // Keeps the user's type if the new filter still offers it, which avoids a needless
             // change to the field.
@@ -191,7 +195,7 @@ namespace MdxComponents
                 else
                 {
                     for (int i = 0; i < comboBoxBarcodes.Items.Count; i++)
-                        if (comboBoxBarcodes.Items[i].ToString().ToLower() == "qr-code")
+                        if (comboBoxBarcodes.Items[i].ToString().ToLower() == "qr")
                         {
                             comboBoxBarcodes.SelectedIndex = i;
                             return;

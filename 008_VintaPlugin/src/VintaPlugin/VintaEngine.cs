@@ -1783,6 +1783,7 @@ namespace VintaPlugin
             return
                 (type == BarcodeType.TwoDimensional) ||
                 (type == BarcodeType.AztecCode) ||
+                (type == BarcodeType.QR) ||
                 (type == BarcodeType.DataMatrix) ||
                 (type == BarcodeType.MaxiCode) ||
                 (type == BarcodeType.PDF417) ||
