@@ -58,6 +58,14 @@ namespace ZalvoVel.Tests
             Tc<ListBox>("listBoxFields").SelectedIndex = field;
         }
 
+        /// <summary>Types a new name for the selected field: the key press comes before the text changes.</summary>
+        private void TypeName(string name)
+        {
+            TextBox box = Tc<TextBox>("textBoxField");
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyPressEventArgs('x') });
+            box.Text = name;
+        }
+
         [Fact]
         public void FieldsAreAddedRenamedMovedMarkedAndDeletedWithTheirMarkersAndConditions()
         {
@@ -69,10 +77,7 @@ namespace ZalvoVel.Tests
             t.Condition.AddCondition(new MdxCondition("S", "Condition", "x", "1", "new field 1", false, "", false, 2));
             Template.conditionsEditor1.SetCondition(t.Condition, null);
 
-            // A typed name: the key press comes before the text changes.
-            TextBox name = Tc<TextBox>("textBoxField");
-            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(name, new object[] { new KeyPressEventArgs('l') });
-            name.Text = "Total";
+            TypeName("Total");
             Tc<Button>("buttonMoveFieldUp").PerformClick();
             Tc<CheckBox>("checkBoxStamp").Checked = true;
             Tc<ListBox>("listBoxFields").SelectedIndex = 1;
@@ -183,11 +188,13 @@ namespace ZalvoVel.Tests
             ComboBox fields = Tc<ComboBox>("comboBoxBc");
             CheckedListBox types = Tc<CheckedListBox>("checkedListBoxTypes");
             Assert.Equal(new[] { "new field" }, fields.Items.Cast<object>().Select(o => o.ToString()));
+            TypeName("Code");
+            Assert.Equal(new[] { "Code" }, fields.Items.Cast<object>().Select(o => o.ToString()));
             ((TabControl)Tc<TabPage>("tabPage3").Parent).SelectedTab = Tc<TabPage>("tabPage3");
             Tc<Button>("buttonClear").PerformClick();
             types.SetItemChecked(types.Items.IndexOf(BarcodeType.QR), true);
 
-            Assert.Equal(new[] { "Code39", "QR" }, Saved("Codes").GetBarcodeData().Barcodes["new field"].Select(b => b.ToString()).OrderBy(b => b));
+            Assert.Equal(new[] { "Code39", "QR" }, Saved("Codes").GetBarcodeData().Barcodes["Code"].Select(b => b.ToString()).OrderBy(b => b));
             Reload(0);
             types = Tc<CheckedListBox>("checkedListBoxTypes");
             Assert.Equal(new[] { "Code39", "QR" }, types.CheckedItems.Cast<object>().Select(b => b.ToString()).OrderBy(b => b));

@@ -1035,17 +1035,16 @@ namespace ZalvoVel
         /// </summary>
         private void ShowBarcodes()
         {
-            // With no zones the list is reset to Code39 only. ClearBarcodes also calls SetDirty,
-            // so an empty zone list marks the template changed.
+            // With no zone selected (none left, or the selected one being removed) the list is
+            // reset to Code39 only. ClearBarcodes also calls SetDirty, so this marks the template
+            // changed.
             skipCheckEvent = true;
-            if (comboBoxBc.Items.Count == 0)
+            if (comboBoxBc.SelectedItem == null)
             {
                 ClearBarcodes();
             }
             else
             {
-                // A selected item is needed here. If zones exist but none is selected, bi is null
-                // and the loop throws.
                 BcItem bi = (BcItem)comboBoxBc.SelectedItem;
                 for (int i = 0; i < checkedListBoxTypes.Items.Count; i++)
                 {
