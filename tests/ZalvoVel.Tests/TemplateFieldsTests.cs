@@ -136,6 +136,7 @@ namespace ZalvoVel.Tests
             Reload(0);
             Assert.Equal("Date", Props<ComboBox>("fieldProps1", "comboBoxType").Text);
             Assert.Equal(@"\d+", Props<TextBox>("fieldProps1", "textBoxRex").Text);
+            Assert.True(Props<CheckBox>("fieldProps1", "checkBoxMatch").Checked);
             Assert.Equal(2, Props<NumericUpDown>("fieldProps1", "numericUpDownMatch").Value);
             Assert.Equal("yyyy-mm-dd", Props<TextBox>("fieldProps1", "textBoxDateOut").Text);
             Assert.Equal("01", Props<DataGridView>("fieldProps1", "dataGridViewRep").Rows[0].Cells[1].Value);

@@ -98,7 +98,7 @@ namespace MdxComponents
 			{
 				textBoxRex.Text = field.Regex;
 				checkBoxRex.Checked = true;
-				checkBoxMatch.Enabled = ( field.Match > 0 );
+				checkBoxMatch.Checked = ( field.Match > 0 );
 				// The stored Match of 0 means "no match number"; the spinner cannot show 0
 				// (minimum 1), so it shows 1 and the checkbox state carries the meaning.
 				numericUpDownMatch.Value = ( decimal )( field.Match == 0 ? 1 : field.Match );
