@@ -1,5 +1,6 @@
 // Stand-in for the barcode SDK's barcode kinds (the SDK can't be had): a flags enum with the
-// names the suite uses and stores, plus the kinds ZXing.Net reads and writes.
+// names the suite uses and stores, plus the kinds ZXing.Net reads and writes. Code39 is the value 32, the default
+// type that the editor gives a new barcode field (BcItem) as everything else defaults to Code39.
 using System;
 
 namespace Vintasoft.Barcode
@@ -8,12 +9,12 @@ namespace Vintasoft.Barcode
     public enum BarcodeType
     {
         None = 0,
-        Code39 = 1 << 0,
+        Code39 = 1 << 5,
         Code93 = 1 << 1,
         Code128 = 1 << 2,
         Codabar = 1 << 3,
         EAN8 = 1 << 4,
-        EAN13 = 1 << 5,
+        EAN13 = 1 << 0,
         UPCA = 1 << 6,
         UPCE = 1 << 7,
         Interleaved2of5 = 1 << 8,
