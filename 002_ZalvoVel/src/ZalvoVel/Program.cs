@@ -19,7 +19,7 @@ namespace ZalvoVel
 
             Form form = new Form();
             form.Text = "ZalvoVel";
-            form.ClientSize = new System.Drawing.Size(1200, 800);
+            form.ClientSize = new System.Drawing.Size(1360, 900);
             MdxControl mdxControl = new MdxControl();
             mdxControl.Dock = DockStyle.Fill;
             form.Controls.Add(mdxControl);
