@@ -89,6 +89,15 @@ namespace ZalvoVel.Tests
             return combo.Items.Cast<object>().Select(o => o.ToString()).ToArray();
         }
 
+        /// <summary>Saves the current template as the editor does and loads its file back.</summary>
+        public MdxTemplate Saved(string name)
+        {
+            Mdx.Save();
+            MdxTemplate saved = new MdxTemplate();
+            saved.Load(name, Path.Combine(Folder, name + ".pmdx"));
+            return saved;
+        }
+
         public string[] Files()
         {
             return Directory.GetFiles(Folder, "*.pmdx").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray();
@@ -239,10 +248,7 @@ namespace ZalvoVel.Tests
             Assert.Equal(1, host.Field<TabControl>("tabControl1").SelectedIndex);
 
             EditorHost.Confirm(host.Field<ToolStripButton>("toolStripButtonDeleteLayout").PerformClick, DialogResult.Yes);
-            host.Mdx.Save();
-            MdxTemplate saved = new MdxTemplate();
-            saved.Load("Invoice", Path.Combine(host.Folder, "Invoice.pmdx"));
-            Assert.Empty(saved.Layouts);
+            Assert.Empty(host.Saved("Invoice").Layouts);
             Assert.Equal(new[] { "<DEFAULT>" }, EditorHost.Names(host.Layouts));
         }
 

@@ -115,14 +115,6 @@ namespace ZalvoVel.Tests
             Call(Viewer, "OnMouseUp", Left(to));
         }
 
-        MdxTemplate Saved()
-        {
-            host.Mdx.Save();
-            MdxTemplate t = new MdxTemplate();
-            t.Load("Zones", Path.Combine(host.Folder, "Zones.pmdx"));
-            return t;
-        }
-
         [Fact]
         public void DroppingALabelOnThePageCreatesTheZoneWithItsTextAndRectangle()
         {
@@ -131,7 +123,7 @@ namespace ZalvoVel.Tests
             Assert.Equal("new field", Tool.FocusedAnnotationView.Annotation.Name);
             Assert.Contains("Invoice 4711", Get<TextBox>("textBoxRes").Text);
             Assert.Contains("=", Get<TextBox>("textBoxCoords").Text);
-            MdxFieldLayout fl = Saved().Layouts[0].GetArea("new field");
+            MdxFieldLayout fl = host.Saved("Zones").Layouts[0].GetArea("new field");
             Assert.Equal(1, fl.Page);
             Assert.Equal(32 / 25.4f - 50 / 72f, fl.Rect.X, 1);
             Assert.Equal(100 / 72f, fl.Rect.Width, 2);
@@ -188,7 +180,7 @@ namespace ZalvoVel.Tests
             Call(Viewer, "OnMouseUp", Left(Client(50, 50)));
             Assert.Equal(0, Layout.GetArea("new field").Page);
             Assert.Empty(Tool.FocusedPage.Annotations.Cast<Vintasoft.Imaging.Pdf.Tree.Annotations.PdfAnnotation>());
-            Assert.Equal(0, Saved().Layouts[0].GetArea("new field").Page);
+            Assert.Equal(0, host.Saved("Zones").Layouts[0].GetArea("new field").Page);
         }
 
         [Fact]
@@ -213,7 +205,7 @@ namespace ZalvoVel.Tests
             Call(Areas, "anchorToToolStripMenuItem_DropDownItemClicked", anchorTo, new ToolStripItemClickedEventArgs(anchorTo.DropDownItems[0]));
             Restart(true);
 
-            MdxTemplate t = Saved();
+            MdxTemplate t = host.Saved("Zones");
             MdxFieldLayout page = t.Layouts[0].GetArea("new field"), search = t.Layouts[0].GetArea("new field 1");
             Assert.True(page.PageAnchor);
             Assert.Equal("Invoice*", page.AnchorText);
@@ -237,7 +229,7 @@ namespace ZalvoVel.Tests
             Mouse(Client(100, 23.5f), Client(100, 43.5f));
             Mouse(Client(100, 125.5f), Client(100, 115.5f));
 
-            MdxLayout saved = Saved().Layouts[0];
+            MdxLayout saved = host.Saved("Zones").Layouts[0];
             Assert.Equal(1 + 20 / 25.4f, saved.SlidingTop, 1);
             Assert.Equal(5 - 10 / 25.4f, saved.SlidingBottom, 1);
         }
@@ -250,7 +242,7 @@ namespace ZalvoVel.Tests
             Get<ToolStripMenuItem>("toolStripMenuItem4").PerformClick();
             Get<ContextMenuStrip>("contextMenuStripArea").Close();
 
-            MdxCondition c = Saved().Condition.Conditions[0];
+            MdxCondition c = host.Saved("Zones").Condition.Conditions[0];
             Assert.Equal(new[] { "D", "new field", "Main" }, new[] { c.Type, c.Field, c.Layout });
             Assert.Contains("Invoice 4711", c.Text);
         }
@@ -269,7 +261,7 @@ namespace ZalvoVel.Tests
 
             Assert.Equal("1", shown[0]);
             Assert.Contains("Invoice 4711", shown[1]);
-            Assert.Equal("n/a", Saved().GetFields(true, true)[0].DefValue);
+            Assert.Equal("n/a", host.Saved("Zones").GetFields(true, true)[0].DefValue);
         }
     }
 }

@@ -36,14 +36,6 @@ namespace ZalvoVel.Tests
             return EditorHost.Get<T>(Tc<UserControl>(props), name);
         }
 
-        private MdxTemplate Saved(string name)
-        {
-            host.Mdx.Save();
-            MdxTemplate saved = new MdxTemplate();
-            saved.Load(name, Path.Combine(host.Folder, name + ".pmdx"));
-            return saved;
-        }
-
         /// <summary>Adds a field through the Add button and selects it.</summary>
         private void AddField()
         {
@@ -83,7 +75,7 @@ namespace ZalvoVel.Tests
             Tc<ListBox>("listBoxFields").SelectedIndex = 1;
             Tc<CheckBox>("checkBoxMap").Checked = true;
 
-            MdxTemplate saved = Saved("Fields");
+            MdxTemplate saved = host.Saved("Fields");
             Assert.Equal(new[] { "Total", "new field" }, saved.GetFields(true, true).Select(f => f.Name));
             Assert.Equal(new[] { true, false }, saved.GetFields(true, true).Select(f => f.StampType));
             Assert.Equal(new[] { false, true }, saved.GetFields(true, true).Select(f => f.MapType));
@@ -93,7 +85,7 @@ namespace ZalvoVel.Tests
 
             Tc<ListBox>("listBoxFields").SelectedIndex = 0;
             Tc<Button>("buttonDeleteField").PerformClick();
-            saved = Saved("Fields");
+            saved = host.Saved("Fields");
             Assert.Equal(new[] { "new field" }, saved.GetFields(true, true).Select(f => f.Name));
             Assert.Equal(new[] { "new field" }, saved.DefaultLayout.Areas.Select(a => a.Name));
             Assert.Equal(@"out\", saved.OutputFolder);
@@ -129,7 +121,7 @@ namespace ZalvoVel.Tests
             rep.EditingControl.Text = "01";
             rep.EndEdit();
 
-            MdxField f = Saved("Props").GetFields(true, true)[0];
+            MdxField f = host.Saved("Props").GetFields(true, true)[0];
             Assert.Equal(new object[] { MdxFieldType.datetime, "none", true, @"\d+", 2, true, 4, "Date:", true, true, true, true, "/", "dd/mm/yyyy", "yyyy-mm-dd", "01" },
                 new object[] { f.Type, f.DefValue, f.Sliding, f.Regex, f.Match, f.Substring, f.SubstringTo, f.TrimStart, f.BlockStart, f.IgnoreCase, f.RemoveZero, f.RemoveSpaces, f.Additional, f.DateIn, f.DateOut, f.Replace["Jan"] });
 
@@ -169,7 +161,7 @@ namespace ZalvoVel.Tests
             Props<ComboBox>("stampProps1", "comboBoxFilter").SelectedIndex = 1;
             Props<ComboBox>("stampProps1", "comboBoxFilter").SelectedIndex = 2;
 
-            MdxField f = Saved("Stamp").GetFields(true, true)[1];
+            MdxField f = host.Saved("Stamp").GetFields(true, true)[1];
             Assert.Equal(new object[] { "Sum %AREA-new field%", font.Text, 20f, true, Color.Red.ToArgb(), 2, 90, "1-2", "QR", 2 },
                 new object[] { f.StampText, f.StampFont, f.StampFontSize, f.StampBold, f.StampForeColor.ToArgb(), f.StampAlign, f.StampAngle, f.StampPages, f.StampBarCode, f.StampBarcodeFilter });
 
@@ -195,7 +187,7 @@ namespace ZalvoVel.Tests
             Tc<Button>("buttonClear").PerformClick();
             types.SetItemChecked(types.Items.IndexOf(BarcodeType.QR), true);
 
-            Assert.Equal(new[] { "Code39", "QR" }, Saved("Codes").GetBarcodeData().Barcodes["Code"].Select(b => b.ToString()).OrderBy(b => b));
+            Assert.Equal(new[] { "Code39", "QR" }, host.Saved("Codes").GetBarcodeData().Barcodes["Code"].Select(b => b.ToString()).OrderBy(b => b));
             Reload(0);
             types = Tc<CheckedListBox>("checkedListBoxTypes");
             Assert.Equal(new[] { "Code39", "QR" }, types.CheckedItems.Cast<object>().Select(b => b.ToString()).OrderBy(b => b));

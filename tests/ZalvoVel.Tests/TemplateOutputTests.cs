@@ -27,14 +27,6 @@ namespace ZalvoVel.Tests
             return EditorHost.Get<T>(Control, name);
         }
 
-        private MdxTemplate Saved(string name)
-        {
-            host.Mdx.Save();
-            MdxTemplate saved = new MdxTemplate();
-            saved.Load(name, Path.Combine(host.Folder, name + ".pmdx"));
-            return saved;
-        }
-
         /// <summary>Opens a placeholder menu with its button and clicks the entry of the given text.</summary>
         private void Insert(string box, string button, string menu, string text)
         {
@@ -67,7 +59,7 @@ namespace ZalvoVel.Tests
             editor.SplitDocument = true;
             editor.SplitOnCondition = true;
 
-            MdxTemplate saved = Saved("wt14bCond");
+            MdxTemplate saved = host.Saved("wt14bCond");
             MdxCondition or = saved.Condition.Conditions.Single();
             Assert.Equal("OR", or.Name);
             MdxCondition leaf = or.Conditions.Single();
@@ -100,7 +92,7 @@ namespace ZalvoVel.Tests
             Get<NumericUpDown>("numericUpDownMinHeight").Value = 3;
             Get<CheckBox>("checkBoxRemove").Checked = true;
 
-            MdxTemplate saved = Saved("wt14bOut");
+            MdxTemplate saved = host.Saved("wt14bOut");
             Assert.Equal("/tmp/out/%TEMPLATE%", saved.OutputFolder);
             Assert.Equal("doc-%COUNTER%", saved.FileName);
             Assert.Equal("CSV", saved.OutputLink);
@@ -126,7 +118,7 @@ namespace ZalvoVel.Tests
         public void NewTemplateGetsTheModelsSettings()
         {
             host.NewTemplate("wt14bNew");
-            MdxTemplate saved = Saved("wt14bNew");
+            MdxTemplate saved = host.Saved("wt14bNew");
             MdxTemplate model = new MdxTemplate();
             Assert.Equal(model.OcrSettings, saved.OcrSettings);
             Assert.Equal(model.DecimalSeparator, saved.DecimalSeparator);
@@ -168,7 +160,7 @@ namespace ZalvoVel.Tests
                 EditorHost.Get<Button>(dialog, "buttonOK").PerformClick();
             });
 
-            MdxTemplate saved = Saved("wt14bMerge");
+            MdxTemplate saved = host.Saved("wt14bMerge");
             Assert.Equal("customer", saved.MergeResult.Split);
             Assert.Equal(new[] { new System.Collections.Generic.KeyValuePair<string, int>("number", 3) }, saved.MergeResult.Fields);
             EmailSettings mail = saved.EmailSettings;

@@ -157,7 +157,7 @@ namespace Vintasoft.Imaging.UI
             get { return focusedIndex; }
             set
             {
-                int i = Images.Count == 0 ? -1 : Math.Max(0, Math.Min(Images.Count - 1, value));
+                int i = Clamp(value);
                 if (i == focusedIndex)
                 {
                     return;
@@ -170,6 +170,12 @@ namespace Vintasoft.Imaging.UI
                     FocusedIndexChanged(this, new FocusedIndexChangedEventArgs());
                 }
             }
+        }
+
+        // An image index within the images; -1 when there are none.
+        int Clamp(int index)
+        {
+            return Images.Count == 0 ? -1 : Math.Max(0, Math.Min(Images.Count - 1, index));
         }
 
         /// <summary>Whether an image smaller than the viewer is centred (else it sits top-left).</summary>
@@ -282,12 +288,18 @@ namespace Vintasoft.Imaging.UI
             return new RectangleF(a.X, a.Y, rect.Width * scale, rect.Height * scale);
         }
 
+        // The width and height the border takes.
+        int Border
+        {
+            get { return BorderStyle == BorderStyle.None ? 0 : BorderStyle == BorderStyle.FixedSingle ? 2 : 4; }
+        }
+
         // The visible part of the client area: without the scroll bars (Mono draws them inside the client area).
         Size ViewSize
         {
             get
             {
-                int border = BorderStyle == BorderStyle.None ? 0 : BorderStyle == BorderStyle.FixedSingle ? 2 : 4;
+                int border = Border;
                 return new Size(Width - border - (VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0),
                     Height - border - (HorizontalScroll.Visible ? SystemInformation.HorizontalScrollBarHeight : 0));
             }
@@ -328,8 +340,7 @@ namespace Vintasoft.Imaging.UI
                 if (image != null)
                 {
                     // The room inside the border, with no scroll bars.
-                    int border = BorderStyle == BorderStyle.None ? 0 : BorderStyle == BorderStyle.FixedSingle ? 2 : 4;
-                    float w = Math.Max(1, Width - border), h = Math.Max(1, Height - border);
+                    float w = Math.Max(1, Width - Border), h = Math.Max(1, Height - Border);
                     float sw = w / image.Width, sh = h / image.Height;
                     switch (sizeMode)
                     {
@@ -397,7 +408,7 @@ namespace Vintasoft.Imaging.UI
                 ClearRenders();
             }
             // The focused index is kept within the images (the first one when there was none).
-            int i = Images.Count == 0 ? -1 : Math.Max(0, Math.Min(Images.Count - 1, focusedIndex));
+            int i = Clamp(focusedIndex);
             if (i != focusedIndex)
             {
                 FocusedIndex = i;

@@ -20,6 +20,16 @@ namespace Vintasoft.Imaging.UI.VisualTools
             Viewer = viewer;
         }
 
+        /// <summary>The page the viewer shows, or null.</summary>
+        internal Vintasoft.Imaging.Pdf.Tree.PdfPage ShownPage
+        {
+            get
+            {
+                VintasoftImage image = Viewer == null ? null : Viewer.Image;
+                return image == null ? null : image.Page;
+            }
+        }
+
         /// <summary>A press in client pixels; true when the tool takes it (and so gets the moves and the release).</summary>
         internal virtual bool MouseDown(MouseEventArgs e) { return false; }
         internal virtual void MouseMove(MouseEventArgs e) { }

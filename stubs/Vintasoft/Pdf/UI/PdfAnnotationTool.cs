@@ -106,11 +106,7 @@ namespace Vintasoft.Imaging.Pdf.UI.Annotations
         /// <summary>The viewer's focused page, or null.</summary>
         public PdfPage FocusedPage
         {
-            get
-            {
-                VintasoftImage image = Viewer == null ? null : Viewer.Image;
-                return image == null ? null : image.Page;
-            }
+            get { return ShownPage; }
         }
 
         /// <summary>The annotations of the focused page (an empty list is made for a page without), or null.</summary>

@@ -74,17 +74,8 @@ namespace Vintasoft.Imaging.Pdf.UI
         /// <summary>Selects all text of the focused page.</summary>
         public void SelectAll()
         {
-            PdfPage page = FocusedPage;
+            PdfPage page = ShownPage;
             SelectedRegion = page == null ? null : page.TextRegion;
-        }
-
-        PdfPage FocusedPage
-        {
-            get
-            {
-                VintasoftImage image = Viewer == null ? null : Viewer.Image;
-                return image == null ? null : image.Page;
-            }
         }
 
         /// <summary>
@@ -150,7 +141,7 @@ namespace Vintasoft.Imaging.Pdf.UI
         // The words of the focused page that the client rectangle touches, joined.
         TextRegion WordsIn(Rectangle client)
         {
-            PdfPage page = FocusedPage;
+            PdfPage page = ShownPage;
             Resolution res = Viewer.Image.Resolution;
             PointF a = Viewer.PointToImageF(client.Location);
             PointF b = Viewer.PointToImageF(new Point(client.Right, client.Bottom));
@@ -198,7 +189,7 @@ namespace Vintasoft.Imaging.Pdf.UI
 
         internal override void Paint(Graphics g)
         {
-            PdfPage page = FocusedPage;
+            PdfPage page = ShownPage;
             if (page != null)
             {
                 foreach (TextRegion w in SelectedRegion.GetWords())
