@@ -185,8 +185,7 @@ namespace AppConfig
 
         /// <summary>
         /// Every exception is swallowed, including parse errors in property values. If ReadFromXml
-        /// fails partway, the document is already replaced and some sections may hold new values
-        /// while others hold old ones.
+        /// fails partway, the previous document is restored and read back into the sections.
         /// </summary>
         public virtual void Load(string filePath)
         {
@@ -210,8 +209,18 @@ namespace AppConfig
                     // throws before _XmlDoc is touched, and the swallowing catch leaves the
                     // current settings intact.
                     doc2.Load(filePath);
+                    XmlDocument oldDoc = _XmlDoc;
                     _XmlDoc = doc2;
-                    ReadFromXml(doc2.DocumentElement);
+                    try
+                    {
+                        ReadFromXml(doc2.DocumentElement);
+                    }
+                    catch
+                    {
+                        _XmlDoc = oldDoc;
+                        ReadFromXml(oldDoc.DocumentElement);
+                        throw;
+                    }
                 }
 
                 if (this.MachineName == "")
