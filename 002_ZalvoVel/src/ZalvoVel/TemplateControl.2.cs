@@ -89,7 +89,7 @@ namespace ZalvoVel
                     while (idx >= 0)
                     {
                         //potrazi da li ima zatvarajucici % idx-6 je poziv trazenja
-                        int idx2 = fld.StampText.IndexOf("%", idx + 7);
+                        int idx2 = fld.StampText.IndexOf("%", Math.Min(idx + 7, fld.StampText.Length));
                         if (idx2 > idx)
                         {
                             // Characters between "%AREA-" and the closing "%" form the field name;
@@ -101,7 +101,7 @@ namespace ZalvoVel
                         // Resuming at idx + 8 skips past the current marker, so every later
                         // "%AREA-" is found once and the loop always ends. If no closing "%" was
                         // found, the text is only scanned further and nothing is added.
-                        idx = fld.StampText.IndexOf("%AREA-", idx + 8);
+                        idx = fld.StampText.IndexOf("%AREA-", Math.Min(idx + 8, fld.StampText.Length));
                     }
 
                     //nadji sta je trenutno i text polje
@@ -969,9 +969,8 @@ namespace ZalvoVel
 
                 this.disableListEvent = false;
                 // The wider rename in dependent lists, conditions and the template runs only for
-                // typed edits. Text set by code does not trigger it, because keyPressed is set
-                // only in KeyPress.
-                if (this.keyPressed)
+                // user edits, either typed or made while the name box has focus.
+                if (this.keyPressed || this.textBoxField.Focused)
                 {
                     UpdateFields();
 
