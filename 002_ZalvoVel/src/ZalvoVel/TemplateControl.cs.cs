@@ -159,8 +159,7 @@ namespace ZalvoVel
         void buttonDoc_Click(object sender, EventArgs e)
         {
             // The dialog gets a copy of every e-mail extraction setting and writes them all back
-            // only on OK. Cancel leaves crtTemplate untouched, and the dirty flag is not set here
-            // in either case.
+            // only on OK. Cancel leaves crtTemplate untouched; OK also sets the dirty flag.
             using (EMailExtraction f = new EMailExtraction())
             {
                 f.EnableExtraction = crtTemplate.EmailSettings.EmailExtraction;
@@ -193,6 +192,7 @@ namespace ZalvoVel
                     crtTemplate.EmailSettings.EmailCol = f.EmailCol;
                     crtTemplate.EmailSettings.OcrSettings = f.OcrSettings;
                     crtTemplate.EmailSettings.EmailPath = f.Path;
+                    SetDirty();
                 }
             }
         }
@@ -320,9 +320,10 @@ namespace ZalvoVel
             {
                 if (d.ShowDialog() == DialogResult.OK)
                 {
-                    // Adding or removing an attachment does not call SetDirty, unlike the other
+                    // Adding or removing an attachment calls SetDirty, like the other
                     // edits on this panel.
                     listBoxAtt.Items.Add(d.FileName);
+                    SetDirty();
                 }
             }
         }
@@ -333,6 +334,7 @@ namespace ZalvoVel
             {
                 listBoxAtt.Items.RemoveAt(listBoxAtt.SelectedIndex);
                 buttonAttDel.Enabled = false;
+                SetDirty();
             }
         }
 
