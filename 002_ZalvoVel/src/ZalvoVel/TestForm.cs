@@ -378,6 +378,7 @@ namespace ZalvoVel
             // matches. If none matches, testResult holds the last attempt.
             if (layout.StartsWith("<"))
             {
+                testResult = null;
                 foreach (object o in comboBoxLayout.Items)
                 {
                     string lay = o.ToString();
@@ -391,6 +392,8 @@ namespace ZalvoVel
                         }
                     }
                 }
+                if (testResult == null)
+                    testResult = parent.Test(fc, templatesFolder, false, "");
             }
             else
                 testResult = parent.Test(fc, templatesFolder, false, layout);
