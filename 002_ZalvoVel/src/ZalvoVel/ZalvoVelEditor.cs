@@ -233,7 +233,7 @@ namespace ZalvoVel
 
 		public void ComputeShiftPages()
 		{
-			if (layout == null || toolStripTextBoxPdf.Text.Length == 0 || !File.Exists(toolStripTextBoxPdf.Text))
+			if (layout == null || toolStripTextBoxPdf.Text.Length == 0 || (!File.Exists(toolStripTextBoxPdf.Text) && pdfStream.Length == 0))
 				return;
 			MdxTemplate template = null;
 			if (GetTemplate != null)
@@ -256,7 +256,7 @@ namespace ZalvoVel
 			if (result == null)
 				return;
 			int pageCount = imageViewer1.Images.Count;
-			int[] deleted = result.GetDeletedPages(false);
+			int[] deleted = result.GetDeletedPages(true);
 			if (deleted == null || deleted.Length == 0)
 				return;
 			// PageShifts[i] maps 1-based source page i to its page number after deletions, or to 0
@@ -1337,15 +1337,16 @@ namespace ZalvoVel
 					SetPrototype(s, data);
 					if (layout != null)
 					{
-						// Unlike the browse button, this path sets only the path. PrototypeData
-						// and the annotations are left as they were.
+						// As with the browse button, the path and PrototypeData are both stored.
 						layout.Prototype = s;
+						layout.PrototypeData = data;
 						foreach (MdxFieldLayout f in layout.Areas)
 						{
 							if (f.Page > imageViewer1.Images.Count)
 								areasControl1.RestoreArea(f.Name);
 						}
 					}
+					SetAnnotations();
 					SetDirty(true);
 				}
 				else
@@ -2165,7 +2166,7 @@ namespace ZalvoVel
 
 		void CopyText()
 		{
-			if (toolStripButtonSelection.Checked)
+			if (toolStripButtonSelection.Checked && textSelectionTool.SelectedRegion != null && !textSelectionTool.SelectedRegion.IsEmpty)
 			{
 				string r = "";
 				foreach(TextRegion tr in textSelectionTool.SelectedRegion.GetWords())
