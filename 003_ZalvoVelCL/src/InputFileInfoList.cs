@@ -71,9 +71,9 @@ namespace ZalvoVel_CL
                 foreach (ZipStorer.ZipFileEntry entry in dir)
                 {
                     // Folder structure inside the archive is flattened; two entries with the same
-                    // file name in different folders extract to the same path.
+                    // file name in different folders extract to distinct unique paths.
                     string pureFileName = Path.GetFileName(entry.FilenameInZip);
-                    string outputFileName = zipFileDir + "\\" + pureFileName;
+                    string outputFileName = FileName.GetUniquePath(zipFileDir + "\\" + pureFileName);
                     zip.ExtractFile(entry, outputFileName);
                     foundFiles.Add(outputFileName);
                 }
