@@ -15,7 +15,10 @@ namespace ZalvoVel_CL
 
         public void AddLine(LogLine line)
         {
-            logLines.Add(line);
+            lock (logLines)
+            {
+                logLines.Add(line);
+            }
         }
 
         /// <summary>
@@ -45,8 +48,8 @@ namespace ZalvoVel_CL
                     // toWrite until the append succeeds.
                     logLines.Clear();
                 }
-                // Retries every 500 ms until the append succeeds, so a file that stays locked or a
-                // bad path keeps the caller here indefinitely.
+                // Retries every 500 ms while the file is in use; a path that cannot be written at all
+                // ends the attempt and the taken lines are dropped.
                 while (true)
                 {
                     try
@@ -54,7 +57,10 @@ namespace ZalvoVel_CL
                         File.AppendAllText(logPath, toWrite);
                         break;
                     }
-                    catch { Thread.Sleep(500); }
+                    catch (DirectoryNotFoundException) { break; }
+                    catch (PathTooLongException) { break; }
+                    catch (IOException) { Thread.Sleep(500); }
+                    catch { break; }
 
                 }
 
