@@ -74,10 +74,9 @@ namespace ZalvoVel
                     if (nBase64 >= 0)
                     {
                         bImg = new BodyHtmlImages(ImageSrcType.dataImage);
-                        // The data pattern requires a closing quote after the Base64 text, but the
-                        // captured src value stops before the quote, so ext and dataImage keep
-                        // their defaults unless the value contains one.
-                        string p = "data:image/(.*?);base64,(.*?)['\"\"]";
+                        // The data pattern takes the Base64 text up to a closing quote or the end
+                        // of the captured src value.
+                        string p = "data:image/(.*?);base64,(.*?)(?:['\"]|$)";
                         var data = Regex.Matches(s, p, RegexOptions.IgnoreCase);
                         if (data.Count > 0 && data[0].Groups.Count > 2)
                         {
@@ -93,10 +92,10 @@ namespace ZalvoVel
 
                 if (relativeSrc)
                 {
-                    // Any other source is parsed as an absolute URI; a relative path makes the Uri
-                    // constructor throw.
-                    Uri uri = new Uri(s);
-                    string localFile = Uri.UnescapeDataString(uri.LocalPath);
+                    // Any other source is parsed as an absolute URI; a relative path is used as
+                    // the file path directly.
+                    Uri uri;
+                    string localFile = Uri.TryCreate(s, UriKind.Absolute, out uri) ? Uri.UnescapeDataString(uri.LocalPath) : Uri.UnescapeDataString(s);
 
                     bImg = new BodyHtmlImages(ImageSrcType.local, localFile);
                     // Local images are added only when the file exists, while URL and data images
