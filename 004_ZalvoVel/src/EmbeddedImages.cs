@@ -224,9 +224,12 @@ namespace ZalvoVel
                     msg.Body = newHtmlBody;
                     foreach (AlternateView view in armin)
                     {
+                        foreach (LinkedResource item in resources)
+                            view.LinkedResources.Add(item);
                         msg.AlternateViews.Add(view);
                         disposables.Add(view);
                     }
+                    htmlView = null;
                 }
                 if (htmlView != null)
                     msg.AlternateViews.Add(htmlView);
@@ -237,7 +240,7 @@ namespace ZalvoVel
 
                     // When textBody is empty, the HTML body itself is used as the plain-text part.
                     AlternateView plainView = AlternateView.CreateAlternateViewFromString((textBody.Length > 0 ? textBody : msg.Body), Encoding.UTF8, "text/plain");
-                    msg.AlternateViews.Add(plainView);
+                    msg.AlternateViews.Insert(0, plainView);
                 }
                 catch { }
                 return disposables;
