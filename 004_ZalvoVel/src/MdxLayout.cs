@@ -187,8 +187,9 @@ namespace ZalvoVel
             areas.Clear();
             XmlElement xareas = xe["areas"];
             if(xareas != null){
-                foreach(XmlElement xarea in xareas.ChildNodes){
-                    if(xarea.Name == "area"){
+                foreach(XmlNode xnode in xareas.ChildNodes){
+                    XmlElement xarea = xnode as XmlElement;
+                    if(xarea != null && xarea.Name == "area"){
                         MdxFieldLayout l = new MdxFieldLayout();
                         l.LoadXml(xarea);
                         areas.Add(l);
