@@ -156,15 +156,14 @@ namespace ZalvoVelCore
         /// </summary>
         private void RenameLayout(TreeNode tn, string oldName, string newName)
         {
-            // IndexOf finds a prefix too, so with old name "A" a node using "AB" also matches and
-            // is renamed.
-            int n = tn.Text.IndexOf("LAYOUT=" + oldName);
+            // FindLayout needs the whole name, so with old name "A" a node using "AB" is left
+            // alone.
+            int n = FindLayout(tn.Text, oldName);
             if (n > 0)
             {
-                // Everything after the layout name is cut off (n + 7 is just past "LAYOUT="). This
-                // works only because ChangeCondition and SetCondition write LAYOUT before the
-                // optional FUZZY part, so a ";FUZZY=" part after it is lost here.
-                tn.Text = tn.Text.Substring(0, n + 7) + newName;
+                // Only the layout name is replaced (n + 7 is just past "LAYOUT="), so a ";FUZZY="
+                // part after it is kept.
+                tn.Text = tn.Text.Substring(0, n + 7) + newName + tn.Text.Substring(n + 7 + oldName.Length);
                 this.SetDirty();
             }
             foreach (TreeNode tn1 in tn.Nodes)
@@ -208,9 +207,24 @@ namespace ZalvoVelCore
             this.comboBoxLayouts.Items.Add(name);
         }
 
+        /// <summary>
+        /// Returns the position of "LAYOUT=" followed by exactly this name, or -1. The name must
+        /// end at a ';' or at the end of the text.
+        /// </summary>
+        private static int FindLayout(string text, string name)
+        {
+            int n = text.IndexOf("LAYOUT=" + name);
+            int end = n + 7 + name.Length;
+            if (n >= 0 && (end == text.Length || text[end] == ';'))
+            {
+                return n;
+            }
+            return -1;
+        }
+
         private void DeleteLayout(TreeNode tn, string name, List<TreeNode> forDel)
         {
-            if (tn.Text.IndexOf("LAYOUT=" + name) > 0)
+            if (FindLayout(tn.Text, name) > 0)
             {
                 forDel.Add(tn);
             }
@@ -254,7 +268,7 @@ namespace ZalvoVelCore
                 // to change.
                 foreach (TreeNode t in tn.Nodes)
                 {
-                    if (Compact(t))
+                    if (t != null && Compact(t))
                     {
                         ret = true;
                     }
@@ -555,21 +569,17 @@ namespace ZalvoVelCore
             {
                 return;
             }
-            // On the root the existing top node is moved under a new OR, so the root keeps one top
-            // node: the previous tree, now wrapped in the OR.
+            // On the root the existing top nodes are moved under a new OR, so the root keeps one
+            // top node: the previous tree, now wrapped in the OR.
             if (tSel.Name == "Root")
             {
-                TreeNode child = null;
-                if (tSel.Nodes.Count > 0)
-                {
-                    child = tSel.Nodes[0];
-                    // Only Nodes[0] is kept; if the root had more children, Clear drops the
-                    // others.
-                    tSel.Nodes.Clear();
-                }
+                TreeNode[] children = new TreeNode[tSel.Nodes.Count];
+                // All children are copied out before Clear, so none of them is dropped.
+                tSel.Nodes.CopyTo(children, 0);
+                tSel.Nodes.Clear();
                 TreeNode tn = tSel.Nodes.Add("OR");
                 tn.Name = "OR";
-                if (child != null)
+                foreach (TreeNode child in children)
                 {
                     tn.Nodes.Add(child);
                     child.Expand();
@@ -717,9 +727,9 @@ namespace ZalvoVelCore
                 return;
             }
             TreeNode tSel = treeViewConditions.SelectedNode;
-            // The root is never rewritten. Any other selected node, including an AND or OR group,
-            // gets its text replaced by a condition string.
-            if (tSel != null && tSel != treeViewConditions.Nodes[0])
+            // The root and AND or OR groups are never rewritten; only a selected leaf gets its
+            // text replaced by a condition string.
+            if (tSel != null && tSel != treeViewConditions.Nodes[0] && tSel.Name == "Condition")
             {
                 String type = "";
                 if (checkBoxDetection.Checked)
@@ -1207,8 +1217,9 @@ namespace ZalvoVelCore
 
         /// <summary>
         /// Pasting adds the stored node itself and keeps a fresh node with the same text and name
-        /// for the next paste. That fresh node has no children, so a second paste of a group gives
-        /// only an empty group. A null SelectedNode is not checked for the keyboard shortcut.
+        /// for the next paste. That fresh node gets a copy of the children, so a second paste of a
+        /// group gives the whole group again. A null SelectedNode is not checked for the keyboard
+        /// shortcut.
         /// </summary>
         private void PasteCondition()
         {
@@ -1216,20 +1227,27 @@ namespace ZalvoVelCore
             {
                 TreeNode tn2 = new TreeNode(clipboardNode.Text);
                 tn2.Name = clipboardNode.Name;
+                CopyNodes(clipboardNode, tn2);
+                // A leaf takes no children, so with a leaf selected the paste goes to its parent.
+                TreeNode target = treeViewConditions.SelectedNode;
+                if (target.Name == "Condition" && target.Parent != null)
+                {
+                    target = target.Parent;
+                }
                 // A clipboard text that starts with "Cond" pastes its children rather than the
                 // node itself.
                 if (clipboardNode.Text.StartsWith("Cond"))
                 {
                     foreach (TreeNode tn in clipboardNode.Nodes)
                     {
-                        treeViewConditions.SelectedNode.Nodes.Add(tn);
+                        target.Nodes.Add(tn);
                     }
                 }
                 else
                 {
-                    treeViewConditions.SelectedNode.Nodes.Add(clipboardNode);
+                    target.Nodes.Add(clipboardNode);
                 }
-                treeViewConditions.SelectedNode.ExpandAll();
+                target.ExpandAll();
                 clipboardNode = tn2;
                 SetDirty();
             }
