@@ -242,8 +242,8 @@ namespace ZalvoVel
             {
                 // if file exists, open file and update existing data
                 int n = 0;
-                // Same 20-try, 200 ms retry as Load. If every attempt fails, the document stays
-                // empty and DocumentElement below is null.
+                // Same 20-try, 200 ms retry as Load. If every attempt fails, a new root element is
+                // created below.
                 while (n < 20)
                 {
                     try
@@ -256,6 +256,10 @@ namespace ZalvoVel
                     }
                     Thread.Sleep(200);
                     n++;
+                }
+                if (doc.DocumentElement == null)
+                {
+                    doc.AppendChild(doc.CreateElement("zalvovel"));
                 }
                 XmlElement r = doc.DocumentElement["folders"];
                 if (r != null)
