@@ -180,6 +180,7 @@ namespace ZalvoVel
 						{
 							this.comboBoxDefault.SelectedIndex = 0;
 							this.textBoxFolder.Text = folder;
+							this.folderChanged = false;
 							FillFolderData();
 							this.connected = true;
 							this.buttonOk.Enabled = this.connected || this.checkBoxPrint.Checked;
