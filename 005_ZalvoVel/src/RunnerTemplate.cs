@@ -51,8 +51,8 @@ namespace ZalvoVel
         public RunnerTemplate(String templateName, String layoutName)
         {
             // The first two letters of the culture name select German OCR. Any other culture keeps
-            // English. A culture with an empty name (the invariant culture) makes Substring throw.
-            if (Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+            // English. A culture with an empty name (the invariant culture) also keeps English.
+            if (Thread.CurrentThread.CurrentCulture.Name.StartsWith("de", StringComparison.Ordinal))
             {
                 this.ocrLanguage = OcrLanguage.German;
             }
