@@ -56,7 +56,7 @@ namespace ZalvoVel
             int[] delPages = this.GetDeletedPages(before);
             foreach (int delPage in delPages)
             {
-                if (delPage < page)
+                if (delPage <= page)
                     page++;
             }
             return page;
