@@ -246,6 +246,8 @@ namespace ZalvoVelWebService
 
         public void SetRetentionDays(int retentionDays)
         {
+            if (WebHelper.GetCurrentUser().ToLower() != "admin")
+                return;
             WebHelper.zalvoVelWebHelper.RetentionDays = retentionDays;
         }
 
@@ -450,6 +452,8 @@ namespace ZalvoVelWebService
 
         public void SetRetentionDays(int retentionDays)
         {
+            if (WebHelper.GetCurrentUser().ToLower() != "admin")
+                return;
             WebHelper.zalvoVelWebHelper.RetentionDays = retentionDays;
         }
 
