@@ -409,7 +409,7 @@ namespace ZalvoVel
                 }
                 FillAreas(e.Node);
             }
-            else
+            else if (this.SplitTemplate.Key.Length == 0)
             {
                 // チェック解除された場合は領域名を空にする
                 comboBoxSplitArea.Items.Clear();
