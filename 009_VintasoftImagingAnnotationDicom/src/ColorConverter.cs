@@ -93,7 +93,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
             // This is the inverse of the matrix in ConvertRgbToXyz. Results can fall outside 0..1
             // for colours outside the RGB range; Round clamps them later.
             double rLinear = color.X * 3.2410 - color.Y * 1.5374 - color.Z * 0.4986;
-            double gLinear = -color.X * 0.9692 + color.Y * 1.8760 - color.Z * 0.0416;
+            double gLinear = -color.X * 0.9692 + color.Y * 1.8760 + color.Z * 0.0416;
             double bLinear = color.X * 0.0556 - color.Y * 0.2040 + color.Z * 1.0570;
 
             rLinear = FXyzToRgb(rLinear);
