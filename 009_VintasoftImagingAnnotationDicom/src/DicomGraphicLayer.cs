@@ -389,9 +389,8 @@ namespace Vintasoft.Imaging.Annotation.Dicom
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash is the identity hash, so two layers that are equal by name can still hash
-            // differently.
-            return base.GetHashCode();
+            // The hash is taken from the name, so two layers that are equal by name hash alike.
+            return Name == null ? 0 : Name.GetHashCode();
         }
 
         /// <summary>
