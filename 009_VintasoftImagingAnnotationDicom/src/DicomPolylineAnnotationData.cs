@@ -181,7 +181,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                 if (value == null)
                     throw new ArgumentNullException();
 
-                PointF[] graphicData = value;
+                PointF[] graphicData = (PointF[])value.Clone();
 
                 // check whether polyline annotation is closed figure
                 if (graphicData.Length > 1)
