@@ -61,6 +61,10 @@ namespace Vintasoft.Imaging.Annotation.Dicom
             GraphicFilled = info.GetBoolean("GraphicFilled");
             FillStyle = (FillStyle)info.GetValue("FillStyle", typeof(FillStyle));
             LineStyle = (LineStyle)info.GetValue("LineStyle", typeof(LineStyle));
+            points.Changed += delegate(object sender, CollectionChangeEventArgs<PointF> e)
+            {
+                OnPropertyChanged(new ObjectPropertyChangedEventArgs("View", null, null));
+            };
         }
 
         /// <summary>
@@ -73,8 +77,8 @@ namespace Vintasoft.Imaging.Annotation.Dicom
         {
             LineStyle = new LineStyle();
             FillStyle = new FillStyle();
-            // This constructor subscribes the same "View" notification as the parameterless one,
-            // but the serialization constructor does not subscribe it.
+            // This constructor subscribes the same "View" notification as the parameterless one
+            // and the serialization constructor.
             points.Changed += delegate(object sender, CollectionChangeEventArgs<PointF> e)
             {
                 OnPropertyChanged(new ObjectPropertyChangedEventArgs("View", null, null));
