@@ -353,10 +353,9 @@ namespace ZalvoVel
             if (el.HasAttribute("ocr-language"))
             {
                 // If the stored language name cannot be parsed, the default is German on German
-                // cultures and US English otherwise. Substring(0, 2) throws when the culture name
-                // is shorter than two characters, for example the invariant culture.
+                // cultures and US English otherwise, also for the invariant culture.
                 ocrLanguage = Vintasoft.Imaging.Ocr.OcrLanguage.US_English;
-                if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+                if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.StartsWith("de", System.StringComparison.Ordinal))
                 {
                     ocrLanguage = Vintasoft.Imaging.Ocr.OcrLanguage.German;
                 }

@@ -1448,7 +1448,7 @@ namespace ZalvoVel
             if (xe.HasAttribute("ocr-language")) 
             {
                 ocrLanguage = OcrLanguage.English;
-                if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+                if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.StartsWith("de", StringComparison.Ordinal))
                 {
                     ocrLanguage = OcrLanguage.German;
                 }
@@ -1682,7 +1682,7 @@ namespace ZalvoVel
         {
             decimalSeparator = 0;
             thousandsSeparator = 0;
-            if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+            if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.StartsWith("de", StringComparison.Ordinal))
             {
                 decimalSeparator = 1;
             }

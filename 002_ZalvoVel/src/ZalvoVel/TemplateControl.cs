@@ -430,7 +430,7 @@ namespace ZalvoVel
             this.stampProps1.SetParent(this);
 
             ///get OCR language with current tread
-            if (Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+            if (Thread.CurrentThread.CurrentCulture.Name.StartsWith("de", StringComparison.Ordinal))
             {
                 // Only the first two letters of the culture name are checked. For example, "de-AT"
                 // and "de-CH" both select "deu". Every other culture keeps "eng".

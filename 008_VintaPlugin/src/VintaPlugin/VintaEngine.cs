@@ -777,7 +777,7 @@ namespace VintaPlugin
             // language to generic tesseract OCR language
             if (!IsLanguageAvailable(language))
             {
-                if (Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+                if (Thread.CurrentThread.CurrentCulture.Name.StartsWith("de", StringComparison.Ordinal))
                 {
                     language = OcrLanguage.German;
                 }
@@ -867,7 +867,7 @@ namespace VintaPlugin
             // language to generic tesseract OCR language
             if (!IsLanguageAvailable(language))
             {
-                if (Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+                if (Thread.CurrentThread.CurrentCulture.Name.StartsWith("de", StringComparison.Ordinal))
                 {
                     language = OcrLanguage.German;
                 }
