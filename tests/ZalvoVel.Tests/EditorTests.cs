@@ -288,5 +288,27 @@ namespace ZalvoVel.Tests
             Assert.Equal("Order", host.Templates.Text);
             Assert.Equal("Main", host.Layouts.Text);
         }
+
+        [Fact]
+        public void SavingMapsThePrototypePagesPastTheBlankPageThatTheTemplateRemoves()
+        {
+            MdxTemplate t = new MdxTemplate();
+            t.Name = "Shifts";
+            t.White = true;
+            t.CheckText = true;
+            MdxCondition or = new MdxCondition("", "OR", "", "", "", false, "", false, 2);
+            t.Condition.AddCondition(or);
+            or.AddCondition(new MdxCondition("D", "Condition", "Invoice", "1", "<PAGE>", false, "", false, 2));
+            MdxLayout layout = new MdxLayout("Main");
+            layout.Prototype = "proto.pdf";
+            layout.PrototypeData = VintaTestPdfs.TextPages(new object[] { "Invoice 4711", 20, 30 }, new object[0], new object[] { "Total", 20, 30 });
+            t.Layouts.Add(layout);
+            t.Save(Path.Combine(host.Folder, "Shifts.pmdx"));
+            host.Close();
+            host.Start();
+            host.Layouts.SelectedIndex = 1;
+
+            Assert.Equal(new[] { 0, 1, 0, 2 }, host.Saved("Shifts").Layouts.Single(l => l.Name == "Main").PageShifts);
+        }
     }
 }
