@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -57,7 +58,8 @@ namespace ZalvoVel.Tests
 
             DicomPolylineAnnotationData polyline = new DicomPolylineAnnotationData();
             polyline.UseInterpolation = true;
-            polyline.GraphicData = new PointF[] { new PointF(100, 100), new PointF(150, 120), new PointF(180, 200) };
+            PointF[] polylinePoints = { new PointF(100, 100), new PointF(150, 120), new PointF(180, 200) };
+            polyline.GraphicData = polylinePoints;
             polyline.LineStyle.LineThickness = 2.5f;
             polyline.LineStyle.LineDashingStyle = LineDashingStyle.Dashed;
             polyline.LineStyle.PatternOnColor = new LabColor(50, 20, -30);
@@ -127,6 +129,10 @@ namespace ZalvoVel.Tests
             Assert.Equal(ShadowStyle.Outlined, textRead.TextStyle.ShadowStyle);
             Assert.Equal(2f, textRead.TextStyle.ShadowOffsetX);
             AssertLab(text.TextStyle.TextColor, textRead.TextStyle.TextColor);
+
+            // The caller's array is left as given, and the decoded layer is the written one as a hash key too.
+            Assert.Equal(new[] { new PointF(100, 100), new PointF(150, 120), new PointF(180, 200) }, polylinePoints);
+            Assert.Single(new HashSet<DicomGraphicLayer> { written[2].GraphicLayer, read[2].GraphicLayer });
 
             Assert.True(((DicomPolylineAnnotationData)read[2]).UseInterpolation);
             LineStyle lineRead = ((DicomPolylineAnnotationData)read[2]).LineStyle;
@@ -266,10 +272,12 @@ namespace ZalvoVel.Tests
             textStyle.HorizontalAlignment = DicomHorizontalAlignment.Center;
             textStyle.ShadowStyle = ShadowStyle.Outlined;
             textStyle.ShadowOffsetY = 4;
+            textStyle.ShadowRgbColor = Color.White;
 
             TextStyle textBack = SerializeAndDeserialize((TextStyle)textStyle.Clone());
             Assert.Equal(textStyle, textBack);
             Assert.Equal(4f, textBack.ShadowOffsetY);
+            Assert.Equal(Color.White.ToArgb(), textBack.ShadowRgbColor.ToArgb());
         }
 
         [Fact]
