@@ -180,6 +180,12 @@ namespace ZalvoVel.Tests
             string reset = host.Soap().ResetPassword(user);
             Assert.Equal("", host.Soap(user, reset).ResetPassword(user));
             Assert.Contains(user, host.Soap(user, reset).GetUsers());
+            int days = WebHelper.zalvoVelWebHelper.RetentionDays;
+            host.Soap(user, reset).SetRetentionDays(days + 7);
+            Assert.Equal(days, WebHelper.zalvoVelWebHelper.RetentionDays);
+            host.Soap().SetRetentionDays(days + 7);
+            Assert.Equal(days + 7, WebHelper.zalvoVelWebHelper.RetentionDays);
+            host.Soap().SetRetentionDays(days);
             Assert.True(host.Soap().RemoveUser(user));
             Assert.DoesNotContain(user, host.Soap().GetUsers());
         }
