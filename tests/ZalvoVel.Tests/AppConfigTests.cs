@@ -19,6 +19,7 @@ namespace ZalvoVel.Tests
                 s.AddProperty("Ratio", typeof(double), 0.5);
                 s.AddProperty("Flag", typeof(bool), false);
                 s.AddProperty("Window", typeof(string), null);
+                AddSection("View", false, "").AddProperty("Zoom", typeof(int), 100);
             }
         }
 
@@ -78,6 +79,38 @@ namespace ZalvoVel.Tests
                 File.WriteAllText(path, "<Config><General>");
                 config.Load(path);
                 Assert.Equal(1, config["General"]["Count"].IntValue);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void FileWithAnUnparsableValueKeepsTheEarlierSettingsAndEverySection()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            try
+            {
+                TestConfig config = new TestConfig();
+                config["General"]["Name"].StringValue = "kept";
+                config["General"]["Count"].IntValue = 7;
+                config["View"]["Zoom"].IntValue = 150;
+                config.Save(path);
+                config.Load(path);
+
+                // Name parses, Count does not, and the View section is not in the file.
+                File.WriteAllText(path, "<Config><General><Name Type=\"System.String\" Value=\"new\" /><Count Type=\"System.Int32\" Value=\"seven\" /></General></Config>");
+                config.Load(path);
+                Assert.Equal("kept", config["General"]["Name"].StringValue);
+                Assert.Equal(7, config["General"]["Count"].IntValue);
+
+                config.Save(path);
+                TestConfig loaded = new TestConfig();
+                loaded.Load(path);
+                Assert.Equal("kept", loaded["General"]["Name"].StringValue);
+                Assert.Equal(7, loaded["General"]["Count"].IntValue);
+                Assert.Equal(150, loaded["View"]["Zoom"].IntValue);
             }
             finally
             {
