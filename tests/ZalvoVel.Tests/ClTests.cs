@@ -219,6 +219,57 @@ namespace ZalvoVel.Tests
             }
         }
 
+        [Fact]
+        public void ZipWithTheSameFileNameInTwoFoldersListsBothFiles()
+        {
+            string zipPath = Path.Combine(folder, "d" + Guid.NewGuid().ToString("N") + ".zip");
+            using (ZipArchive zip = ZipFile.Open(zipPath, ZipArchiveMode.Create))
+            {
+                Write(zip, "march/invoice.pdf", "%PDF-1.4 march");
+                Write(zip, "april/invoice.pdf", "%PDF-1.4 april");
+            }
+
+            InputFileInfoList list = new InputFileInfoList();
+            list.AddFile(zipPath, FileOperations.download, Path.Combine(folder, "out"));
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ZalvoVel-CL", "ZIPs", Path.GetFileNameWithoutExtension(zipPath));
+            try
+            {
+                Assert.Equal(2, list.Files.Count);
+                Assert.Equal(2, list.Files.Values.Select(f => f.FileNamePath).Distinct().Count());
+                Assert.Equal(new[] { "%PDF-1.4 april", "%PDF-1.4 march" },
+                    list.Files.Values.Select(f => File.ReadAllText(f.FileNamePath)).OrderBy(t => t).ToArray());
+            }
+            finally
+            {
+                if (Directory.Exists(dir))
+                    Directory.Delete(dir, true);
+                File.Delete(dir + ".zip");
+            }
+        }
+
+        [Fact]
+        public void FlushLogToAnEmptyOrMissingPathReturns()
+        {
+            PropertyInfo config = typeof(Program).GetProperty("Config", BindingFlags.Public | BindingFlags.Static);
+            object before = config.GetValue(null);
+            config.SetValue(null, WriteSettings("https://127.0.0.1:" + ClosedPort() + "/ZalvoVelWebServiceSOAP"));
+            try
+            {
+                foreach (string path in new[] { "", Path.Combine(folder, "missing", "log.txt") })
+                {
+                    LogLines log = new LogLines();
+                    log.logPath = path;
+                    log.AddLine(new LogLine { type = 1, errorDesciprion = "failed" });
+                    System.Threading.Tasks.Task flush = System.Threading.Tasks.Task.Run(() => log.FlushLog());
+                    Assert.True(flush.Wait(10000), "FlushLog to \"" + path + "\" did not return");
+                }
+            }
+            finally
+            {
+                config.SetValue(null, before);
+            }
+        }
+
         /// <summary>The program builds its data paths with backslashes (MONO_IOMAP maps them for file access).</summary>
         private static string Norm(string path)
         {
