@@ -179,6 +179,28 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void TemplatesAreMadeSavedAndLoadedUnderTheInvariantCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                Assert.Equal(OcrLanguage.English, new RunnerTemplate("T", "L").OcrLanguage);
+                var t = new MdxTemplate();
+                t.AddField(t.CreateField("total"));
+                string path = Path.Combine(work, "invariant.pmdx");
+                t.Save(path);
+                var loaded = new MdxTemplate();
+                Assert.Equal("", loaded.Load("invariant", path));
+                Assert.Equal("total", loaded.GetFields(true, false).Single().Name);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void LegacyZipPackageIsImported()
         {
             string name = Unique("legacy");
