@@ -206,7 +206,15 @@ namespace ZalvoVel.Tests
                 es.To = new[] { "%area-customer%" };
                 es.Cc = new[] { "cc@example.com" };
                 es.Subject = "Invoice %area-number% for %TEMPLATE%";
-                es.HtmlBody = "<p>Dear %area-customer%,\r\nhere is %area-number%.</p><img src=\"" + logo + "\">";
+                byte[] dot;
+                using (Bitmap b = new Bitmap(2, 2))
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    b.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    dot = ms.ToArray();
+                }
+                es.HtmlBody = "<p>Dear %area-customer%,\r\nhere is %area-number%.</p><img src=\"" + logo + "\">" +
+                    "<img src=\"data:image/png;base64," + Convert.ToBase64String(dot) + "\"><img src=\"images/missing.png\">";
                 es.Attachments = new[] { notes };
 
                 Assert.Equal("", f.Run(input: MailInput(f)));
@@ -221,6 +229,10 @@ namespace ZalvoVel.Tests
                 Assert.NotEqual("", cid);
                 var image = m.Parts().Single(p => p.Key.Contains("<" + cid + ">"));
                 Assert.Equal(File.ReadAllBytes(logo), image.Value);
+                // After the body itself come the plain text and, last, one HTML view with both images as related parts.
+                Assert.Equal(new[] { "text/html", "text/plain", "text/html", "image/png", "image/jpeg" },
+                    m.Parts().Where(p => !p.Key.Contains("attachment")).Select(p => Regex.Match(p.Key, "content-type: *([^;\r\n]+)", RegexOptions.IgnoreCase).Groups[1].Value).ToArray());
+                Assert.Equal(dot, m.Parts().Single(p => p.Key.Contains("<MyImg0>")).Value);
                 Assert.Equal(new[] { "notes.txt", "Invoice 4711.pdf" }, AttachmentNames(m));
                 Assert.Equal("terms and conditions", Encoding.UTF8.GetString(m.Parts().Single(p => p.Key.Contains("notes.txt")).Value));
                 Assert.Equal(File.ReadAllBytes(f.OutputPdf()), m.Parts().Single(p => p.Key.Contains("4711.pdf")).Value);
