@@ -90,6 +90,18 @@ namespace ZalvoVel.Tests
             Assert.Equal(new[] { "new field" }, saved.DefaultLayout.Areas.Select(a => a.Name));
             Assert.Equal(@"out\", saved.OutputFolder);
             Assert.DoesNotContain("Total", saved.Condition.Conditions.Select(c => c.Field));
+
+            // A stamp text ending in an unclosed marker does not stop the next field from being added.
+            Tc<ListBox>("listBoxFields").SelectedIndex = 0;
+            Tc<CheckBox>("checkBoxStamp").Checked = true;
+            Props<TextBox>("stampProps1", "textBoxText").Text = "Total %AREA-";
+            AddField();
+            Assert.Equal(new[] { "new field", "new field 1" }, host.Saved("Fields").GetFields(true, true).Select(f => f.Name));
+
+            // A name set without a key press while the name box has focus (pasted, say) renames the field's zones too.
+            Tc<TextBox>("textBoxField").Focus();
+            Tc<TextBox>("textBoxField").Text = "Sum";
+            Assert.Equal(new[] { "new field", "Sum" }, host.Saved("Fields").DefaultLayout.Areas.Select(a => a.Name).OrderBy(n => n));
         }
 
         [Fact]

@@ -70,6 +70,35 @@ namespace ZalvoVel.Tests
             host.Close();
             host.Start();
             Assert.StartsWith("TYPE=DS;TEXT=Invoice;PAGES=1-$;", EditorHost.Get<TreeView>(Control.conditionsEditor1, "treeViewConditions").Nodes[0].Nodes[0].Nodes[0].Text);
+
+            // A copied group is pasted whole, the second time too.
+            tree = EditorHost.Get<TreeView>(Control.conditionsEditor1, "treeViewConditions");
+            ContextMenuStrip menu = EditorHost.Get<ContextMenuStrip>(Control.conditionsEditor1, "contextMenuStripTree");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            menu.Items[0].PerformClick();
+            menu.Items[2].PerformClick();
+            menu.Items[2].PerformClick();
+            Assert.Equal(new[] { 0, 1, 1 }, host.Saved("wt14bCond").Condition.Conditions.Single().Conditions.Select(c => c.Conditions.Length));
+        }
+
+        [Fact]
+        public void LayoutRenameAndDeleteChangeOnlyTheConditionsOfThatLayout()
+        {
+            host.NewTemplate("wt14bLayouts");
+            MdxTemplate t = new MdxTemplate();
+            t.Condition.AddCondition(new MdxCondition("D", "Condition", "a", "1", "", false, "Main", true, 3));
+            t.Condition.AddCondition(new MdxCondition("D", "Condition", "b", "1", "", false, "Main2", true, 1));
+            t.Condition.AddCondition(new MdxCondition("D", "Condition", "c", "1", "", false, "Main22", false, 2));
+            Control.conditionsEditor1.SetCondition(t.Condition, null);
+
+            Control.RenameLayout("Main", "First");
+            MdxTemplate saved = host.Saved("wt14bLayouts");
+            Assert.Equal(new[] { "First", "Main2", "Main22" }, saved.Condition.Conditions.Select(c => c.Layout));
+            // Fuzzy distances, 0 for not fuzzy.
+            Assert.Equal(new[] { 3, 1, 0 }, saved.Condition.Conditions.Select(c => c.Toler ? c.Distance : 0));
+
+            Control.DeleteLayout("Main2");
+            Assert.Equal(new[] { "First", "Main22" }, host.Saved("wt14bLayouts").Condition.Conditions.Select(c => c.Layout));
         }
 
         [Fact]

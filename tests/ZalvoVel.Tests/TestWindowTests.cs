@@ -80,6 +80,27 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void TheAllEntryTestsATemplateWithoutLayouts()
+        {
+            MdxTemplate t = new MdxTemplate();
+            t.Name = "wt14bNone";
+            t.Save(Path.Combine(host.Folder, "wt14bNone.pmdx"));
+            form.Close();
+            host.Close();
+            host.Start();
+            host.Templates.SelectedIndex = System.Array.IndexOf(EditorHost.Names(host.Templates), "wt14bNone");
+            ZalvoVelEditor editor = host.Field<ZalvoVelEditor>("zalvoVelEditor1");
+            EditorHost.Get<ToolStripButton>(editor, "toolStripButtonTest").PerformClick();
+            form = EditorHost.Get<TestForm>(editor, "testForm");
+
+            // Without real layouts the all entry is the only one.
+            Assert.Single(EditorHost.Get<ComboBox>(form, "comboBoxLayout").Items);
+            EditorHost.ChooseFile(EditorHost.Get<Button>(form, "buttonPdf").PerformClick, other);
+            TestResult result = Run(EditorHost.Get<ComboBox>(form, "comboBoxLayout").Items[0].ToString());
+            Assert.True(result.Match);
+        }
+
+        [Fact]
         public void CoverageListsThePagesOfThePdf()
         {
             string[][] rows = null;
