@@ -1,2 +1,2 @@
-// The namespace that TemplateControl.2.cs imports without naming a type in it.
+// The namespace that TemplateControl.FieldsAndOutput.cs imports without naming a type in it.
 namespace ZalvoVelCore.Logic_classes { internal static class NamespaceMarker { } }
