@@ -307,11 +307,11 @@ namespace ZalvoVel_CL
             {
                 foreach (string key in jobs.Keys)
                 {
-                    FileJob and1 = jobs[key];
-                    if (and1.IsBusy || and1.Status == FileJob.fileJobStatus.uploading || and1.Status == FileJob.fileJobStatus.error) continue;
+                    FileJob job = jobs[key];
+                    if (job.IsBusy || job.Status == FileJob.fileJobStatus.uploading || job.Status == FileJob.fileJobStatus.error) continue;
 
-                    and1.IsBusy = true;
-                    return and1;
+                    job.IsBusy = true;
+                    return job;
                 }
             }
 

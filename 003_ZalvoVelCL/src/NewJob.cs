@@ -211,7 +211,7 @@ namespace ZalvoVel_CL
             string endPageCondition = "";
             ServiceReference1.activeSplitMode activemode = ServiceReference1.activeSplitMode.none;
             string actsplit = "";
-            int cpagesma = 0;
+            int pages = 0;
             bool pageOnPage = false;
             // The typed name is passed through GetUniqueName first, so the job may be created
             // under a different name than entered.
@@ -259,13 +259,13 @@ namespace ZalvoVel_CL
                 if (checkBoxPages.Checked)
                 {
                     splitmode = ServiceReference1.splitMode.pages;
-                    cpagesma = (int)numericUpDownPages.Value;
+                    pages = (int)numericUpDownPages.Value;
                 }
                 if (checkBoxLayouts.Checked)
                 {
                     splitmode = ServiceReference1.splitMode.changed;
                 }
-                jobManager.SetJobPresplitOption(jID, splitmode, startPageCondition, endPageCondition, activemode, actsplit, cpagesma, pageOnPage);
+                jobManager.SetJobPresplitOption(jID, splitmode, startPageCondition, endPageCondition, activemode, actsplit, pages, pageOnPage);
             }
 
             // These strings are read back by the constructor at the next opening, so their layout

@@ -315,9 +315,9 @@ namespace ZalvoVel_CL
 
                 if (id > 0)
                 {
-                    string jon = newJobInfo.jobName.Trim().Length > 0 ? newJobInfo.jobName : templ;
-                    jon = manager.GetUniqueJobName(jon);
-                    jobID = manager.CreateJob(jon, newJobInfo.jobDescr, id, false);
+                    string newJobName = newJobInfo.jobName.Trim().Length > 0 ? newJobInfo.jobName : templ;
+                    newJobName = manager.GetUniqueJobName(newJobName);
+                    jobID = manager.CreateJob(newJobName, newJobInfo.jobDescr, id, false);
                     JobInfo j = manager.GetJobInfo(jobID);
                     jobName = j.JobName;
                 }

@@ -218,11 +218,11 @@ namespace ZalvoVel
                 string newHtmlBody = "";
                 // The data-image pass runs on the body after the cid rewrites, so both kinds of
                 // replacement end up in msg.Body.
-                List<AlternateView> armin = ProcessEmbeddingImages(msg.Body, out newHtmlBody);
-                if (armin.Count > 0)
+                List<AlternateView> views = ProcessEmbeddingImages(msg.Body, out newHtmlBody);
+                if (views.Count > 0)
                 {
                     msg.Body = newHtmlBody;
-                    foreach (AlternateView view in armin)
+                    foreach (AlternateView view in views)
                     {
                         foreach (LinkedResource item in resources)
                             view.LinkedResources.Add(item);

@@ -3237,11 +3237,11 @@ namespace ZalvoVel {
 											if (lines.Length > 0) {
 												Workbook wb; 
 												Worksheet ws;
-												int line222 = 0; 
+												int row = 0; 
 												if (File.Exists(outXlsPath)) {
 													wb = new Workbook(outXlsPath); 
 													ws = wb.Worksheets[0]; 
-													line222 = ws.Cells.MaxDataRow + 1; 
+													row = ws.Cells.MaxDataRow + 1; 
 												}
 												else {
 													wb = new Workbook();
@@ -3267,7 +3267,7 @@ namespace ZalvoVel {
 															type = "D";
 															val = val.Substring(0, val.Length - 2);
 														}
-														ws.Cells[line222, idx].Value = val;
+														ws.Cells[row, idx].Value = val;
 														Aspose.Cells.Style st = new Style();
 														st.Number = 49;
 														if (type == "D") {
@@ -3276,9 +3276,9 @@ namespace ZalvoVel {
 														if (type == "N") {
 															st.Number = 2;
 														}
-														ws.Cells[line222, idx].SetStyle(st);
+														ws.Cells[row, idx].SetStyle(st);
 													}
-													line222++;
+													row++;
 												}
 												ws.AutoFitColumns();
 												wb.Save(outXlsPath); 

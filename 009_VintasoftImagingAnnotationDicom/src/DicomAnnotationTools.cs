@@ -598,18 +598,18 @@ namespace Vintasoft.Imaging.Annotation.Dicom
 
             // Any element that is absent stays at its default: an empty point, Normal size mode or
             // an empty aspect ratio.
-            PointF points = PointF.Empty;
-            PointF pointe = PointF.Empty;
+            PointF topLeft = PointF.Empty;
+            PointF bottomRight = PointF.Empty;
             DicomSizeMode mode = DicomSizeMode.Normal;
             PointF ratio = PointF.Empty;
 
             if (collection.Contains(DicomDataElementId.DisplayedAreaTopLeftCornerOfTrimAffectedArea))
             {
-                points = GetPoint(collection.Find(DicomDataElementId.DisplayedAreaTopLeftCornerOfTrimAffectedArea));
+                topLeft = GetPoint(collection.Find(DicomDataElementId.DisplayedAreaTopLeftCornerOfTrimAffectedArea));
             }
             if (collection.Contains(DicomDataElementId.DisplayedAreaBottomRightCornerOfTrimAffectedArea))
             {
-                pointe = GetPoint(collection.Find(DicomDataElementId.DisplayedAreaBottomRightCornerOfTrimAffectedArea));
+                bottomRight = GetPoint(collection.Find(DicomDataElementId.DisplayedAreaBottomRightCornerOfTrimAffectedArea));
             }
             if (collection.Contains(DicomDataElementId.PresentationSizeMode))
             {
@@ -620,7 +620,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                 ratio = GetPoint(collection.Find(DicomDataElementId.PresentationPixelAspectRatio));
             }
 
-            return new DicomDisplayedArea(points, pointe, mode, ratio);
+            return new DicomDisplayedArea(topLeft, bottomRight, mode, ratio);
         }
 
         internal static void SaveDisplayedArea(DicomDisplayedArea area, DicomDataElementCollection collection)

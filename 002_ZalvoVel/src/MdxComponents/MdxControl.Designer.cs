@@ -217,7 +217,7 @@ namespace MdxComponents
             this.zalvoVelEditor1.CertContactInfo = "";
             this.zalvoVelEditor1.Certificate = "";
             this.zalvoVelEditor1.CertImage = "";
-            this.zalvoVelEditor1.CertInvisible = false;
+            this.zalvoVelEditor1.CertVisible = false;
             this.zalvoVelEditor1.CertLocation = "";
             this.zalvoVelEditor1.CertMode = 0;
             this.zalvoVelEditor1.CertPage = -1;

@@ -74,12 +74,12 @@ namespace ZalvoVel
 
 
             //dohvati sva tekstualna polja koja nisu stamp
-            var swaps = new List<string>();
+            var textFieldNames = new List<string>();
             foreach (MdxField fld in this.listBoxFields.Items)
             {
                 if (!fld.StampType)
                 {
-                    swaps.Add(fld.Name);
+                    textFieldNames.Add(fld.Name);
                 }
                 else
                 {
@@ -135,7 +135,7 @@ namespace ZalvoVel
                 }
             }
             //daj ih u property
-            this.stampProps1.SetAreas(swaps.ToArray());
+            this.stampProps1.SetAreas(textFieldNames.ToArray());
 
             // proveri barkod ComboBox
             // izbrisi sve barkodove koji se odnose na polja koja ne postoje
@@ -650,10 +650,10 @@ namespace ZalvoVel
         private void radioButtonXls_CheckedChanged(object sender, EventArgs e)
         {
             SetDirty();
-            this.EnableControls1();
+            this.EnableIndexControls();
         }
 
-        private void EnableControls1()
+        private void EnableIndexControls()
         {
             this.checkBoxHeader.Enabled = !this.radioButtonNone.Checked;
             this.checkBoxSingle.Enabled = !this.radioButtonNone.Checked;
@@ -668,13 +668,13 @@ namespace ZalvoVel
         private void radioButtonIdx_CheckedChanged(object sender, EventArgs e)
         {
             SetDirty();
-            this.EnableControls1();
+            this.EnableIndexControls();
         }
 
         private void radioButtonCsv_CheckedChanged(object sender, EventArgs e)
         {
             SetDirty();
-            this.EnableControls1();
+            this.EnableIndexControls();
         }
 
         private void checkBoxHeader_CheckedChanged(object sender, EventArgs e)

@@ -1029,7 +1029,7 @@ namespace ZalvoVel
         private void radioButtonNone_CheckedChanged(object sender, EventArgs e)
         {
             SetDirty();
-            EnableControls1();
+            EnableIndexControls();
         }
 
         /// <summary>

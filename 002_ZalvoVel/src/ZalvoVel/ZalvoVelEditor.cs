@@ -635,7 +635,7 @@ namespace ZalvoVel
 			set { certMode = value; }
 		}
 
-		public bool CertInvisible
+		public bool CertVisible
 		{
 			get { return certVisible; }
 			set { certVisible = value; }
