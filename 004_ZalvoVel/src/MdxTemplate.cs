@@ -980,7 +980,7 @@ namespace ZalvoVel
                     Int32.TryParse(x37.Value, out n);
                     // The value read here is divided by 25.4, like the area coordinates. If the
                     // attribute cannot be parsed, TryParse leaves 0, which gives 0.
-                    layout.SlidingTop = ((float)n) / 25.4F;
+                    layout.SlidingTop = n / 25.4F;
                 }
                 XmlAttribute x38 = el.Attributes["group-bottom"];
                 if (x38 != null) 

@@ -1993,7 +1993,7 @@ namespace ZalvoVel {
 							foreach (RunnerArea ra in rt.AreaList) {
 								string del = rt.IdxDelim;
 								if (rt.Types.ContainsKey(ra.Id)) {
-									if ((int)rt.Types[ra.Id] != 0) {
+									if (rt.Types[ra.Id] != MdxFieldType.none) {
 										del = ""; 
 									}
 								}

@@ -461,8 +461,8 @@ namespace Vintasoft.Imaging.Annotation.Dicom
                             // Points are multiplied by the extent, so display units become pixels.
                             // For example, 0.5 with a width of 512 gives 256. Conversions are
                             // assumed to start from display units.
-                            zoomFactorWidth = (float)width;
-                            zoomFactorHeight = (float)height;
+                            zoomFactorWidth = width;
+                            zoomFactorHeight = height;
 
                             break;
 

@@ -141,7 +141,7 @@ namespace ZalvoVel {
                 label.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 label.MouseDown += new MouseEventHandler(l_MouseDown);
                 top += 24;
-                this.panel1.Controls.Add((Control)label);
+                this.panel1.Controls.Add(label);
                 string tip = field.Name;
                 if (field.Sliding)
                     tip += "\n" + MdxComponents.Properties.Resources.sliding;
@@ -159,7 +159,7 @@ namespace ZalvoVel {
                     tip += "\n" + MdxComponents.Properties.Resources.anchored;
                 }
 
-                this.toolTip1.SetToolTip((Control)label, tip);
+                this.toolTip1.SetToolTip(label, tip);
             }
             this.ArrangeLabels(false);
             return list.ToArray();
@@ -514,11 +514,11 @@ namespace ZalvoVel {
             // dragged off its current anchor, so that link is cleared.
             if (label.Image == null) {
                 area.Anchor = "";
-                this.toolTip1.SetToolTip((Control)label, label.Text);
+                this.toolTip1.SetToolTip(label, label.Text);
             }
             else if (a.Length > 0) {
                 area.Anchor = a;
-                this.toolTip1.SetToolTip((Control)label, label.Text + "\n" + MdxComponents.Properties.Resources.anchored);
+                this.toolTip1.SetToolTip(label, label.Text + "\n" + MdxComponents.Properties.Resources.anchored);
             }
             this.ArrangeLabels(true);
         }
@@ -727,7 +727,7 @@ namespace ZalvoVel {
                     else
                         label.Image = null;
 
-                    this.toolTip1.SetToolTip((Control)label, tip);
+                    this.toolTip1.SetToolTip(label, tip);
                     label.Refresh();
                     return;
                 }
@@ -784,7 +784,7 @@ namespace ZalvoVel {
                     this.allowEvent = true;
                 }
             }
-            this.toolTip1.SetToolTip((Control)this.textBoxText, this.textBoxText.Text);
+            this.toolTip1.SetToolTip(this.textBoxText, this.textBoxText.Text);
         }
 
         private void checkBoxWild_CheckedChanged(object sender, EventArgs e) {
@@ -945,7 +945,7 @@ namespace ZalvoVel {
                     this.allowEvent = true;
                 }
             }
-            this.toolTip1.SetToolTip((Control)this.textBoxDefault, this.textBoxDefault.Text);
+            this.toolTip1.SetToolTip(this.textBoxDefault, this.textBoxDefault.Text);
         }
 
         private void textBoxPages_TextChanged(object sender, EventArgs e) {

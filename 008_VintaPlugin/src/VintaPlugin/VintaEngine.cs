@@ -1969,7 +1969,7 @@ namespace VintaPlugin
                 AffineMatrix m = new AffineMatrix();
                 // The rotation is around the text centre, in points with a bottom-left origin. It
                 // is applied to the whole graphics state before drawing.
-                m.RotateAtPrepend((double)rotation, (x + wt / 2) * 72, (height - y + ht / 2) * 72);
+                m.RotateAtPrepend(rotation, (x + wt / 2) * 72, (height - y + ht / 2) * 72);
 
                 graphics.MultiplyTransform(m);
                 if (outline)
