@@ -461,8 +461,7 @@ namespace ZalvoVel_CL
 			// passes false, so it shows only the status bar version.
 			if (showError)
 			{
-				string answer = string.Format(Resources.INFO_SERVER + " " + serverVersion);
-				MessageBox.Show(answer, Resources.CMD_LINE, MessageBoxButtons.OK);
+				MessageBox.Show(Resources.INFO_SERVER + " " + serverVersion, Resources.CMD_LINE, MessageBoxButtons.OK);
 			}
 
 			toolStripStatusLabelVer1.Text = serverVersion;
@@ -664,8 +663,7 @@ namespace ZalvoVel_CL
 			{
 				if (dataGridViewJobs.SelectedRows.Count == 1)
 				{
-					string ID = dataGridViewJobs.SelectedRows[0].Cells[0].Value.ToString();
-					int id = int.Parse(ID);
+					int id = int.Parse(dataGridViewJobs.SelectedRows[0].Cells[0].Value.ToString());
 					if (id >0)
 					{
 						ZalvoVel_CL.ServiceReference1.JobInfo jobInfo = configManager.GetJobInfo(id);
@@ -1003,8 +1001,7 @@ namespace ZalvoVel_CL
 			{
 				if (dataGridViewTemplates.SelectedRows.Count == 1)
 				{
-					string ID = dataGridViewTemplates.SelectedRows[0].Cells[0].Value.ToString();
-					int id = int.Parse(ID);
+					int id = int.Parse(dataGridViewTemplates.SelectedRows[0].Cells[0].Value.ToString());
 					if (id >0)
 					{
 						ZalvoVel_CL.ServiceReference1.JobInfo jobInfo = configManager.GetJobInfo(id);

@@ -50,8 +50,7 @@ namespace ZalvoVel_CL
         }
         private void SetGUID()
         {
-            System.Guid guid = System.Guid.NewGuid();
-            GUID = guid.ToString();
+            GUID = System.Guid.NewGuid().ToString();
         }
 
         private FileOperations operation = FileOperations.all;

@@ -69,8 +69,7 @@ namespace ZalvoVel_CL
         {
             get
             {
-                string fpath = GetLogFilePath();
-                return fpath;
+                return GetLogFilePath();
             }
             set
             {
@@ -1170,14 +1169,12 @@ namespace ZalvoVel_CL
 
         public string GetJobsFilePath()
         {
-            string configFile = GetDefaultSettingsFolderPath() + "\\~jobs.txt";
-            return configFile;
+            return GetDefaultSettingsFolderPath() + "\\~jobs.txt";
         }
 
         public string GetJobsCancelFilePath()
         {
-            string configFile = GetDefaultSettingsFolderPath() + "\\~jobsCancel.txt";
-            return configFile;
+            return GetDefaultSettingsFolderPath() + "\\~jobsCancel.txt";
         }
 
         /// <summary>
@@ -1188,8 +1185,7 @@ namespace ZalvoVel_CL
         internal string GetEntryAssemblyName()
         { 
             // Get assembly info
-            System.Reflection.Assembly ass = System.Reflection.Assembly.GetEntryAssembly();
-            string entryAssemblyName = ass.GetName().ToString();
+            string entryAssemblyName = System.Reflection.Assembly.GetEntryAssembly().GetName().ToString();
             int pos = entryAssemblyName.IndexOf(',');
             if (pos > 0)
             {
@@ -1213,8 +1209,7 @@ namespace ZalvoVel_CL
         {
             if (string.IsNullOrEmpty(logFilepath))
             {
-                string fpath = Program.Config.LOGpath + "\\" + Program.Config.LOGname + ".txt";
-                return fpath;
+                return Program.Config.LOGpath + "\\" + Program.Config.LOGname + ".txt";
             }
             else
                 return logFilepath;
@@ -1554,7 +1549,7 @@ namespace ZalvoVel_CL
                 return;
             }
 
-            bool r100 = client.StartJob(jobID);
+            client.StartJob(jobID);
             client.Close();
         }
 

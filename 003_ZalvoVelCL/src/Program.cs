@@ -898,8 +898,7 @@ namespace ZalvoVel_CL
             }
             set
             {
-                string sPwd = value;
-                ConnectSection["Password"].StringValue = crypt.Crypt(sPwd);
+                ConnectSection["Password"].StringValue = crypt.Crypt(value);
             }
         }
 
@@ -1019,17 +1018,12 @@ namespace ZalvoVel_CL
                 LOGname = "LOG" + ApplicationName;
             }
 
-            string sPath = LOGpath + "\\" + LOGname + ".txt";
-
-            return sPath;
+            return LOGpath + "\\" + LOGname + ".txt";
         }
 
         public string GetAppSettingsFilePath()
         {
-            string sFolder = GetAppSettingsPath();
-
-            string sSettingsFile = sFolder + "\\ZalvoVel-CLSettings.xml";
-            return sSettingsFile;
+            return GetAppSettingsPath() + "\\ZalvoVel-CLSettings.xml";
         }
 
         private void AppendAttribute(XmlDocument xmlDoc, XmlNode elem, string name, string value)

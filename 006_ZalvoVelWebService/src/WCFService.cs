@@ -82,8 +82,7 @@ namespace ZalvoVelWebService
         {
             try
             {
-                var asm = System.Reflection.Assembly.GetExecutingAssembly();
-                return asm.GetName().Version.ToString(3);
+                return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
             }
             catch
             {

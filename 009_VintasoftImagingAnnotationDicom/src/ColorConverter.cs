@@ -39,8 +39,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
         {
             // There is no direct LAB-to-RGB formula, so the conversion goes through XYZ.
             XyzColor xyzColor = ConvertLabToXyz(color);
-            Rgb24Color rgbColor = ConvertXyzToRgb(xyzColor);
-            return rgbColor;
+            return ConvertXyzToRgb(xyzColor);
         }
 
         /// <summary>
@@ -53,8 +52,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
             // Calculate back to CIE XYZ and then to LAB
             XyzColor xyzColor = ConvertRgbToXyz(color);
             // This mirrors ConvertLabToRgb in reverse order.
-            LabColor labColor = ConvertXyzToLab(xyzColor);
-            return labColor;
+            return ConvertXyzToLab(xyzColor);
         }
 
         /// <summary>

@@ -429,8 +429,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
             double a = ConvertUShortToLabChannel(data[1]);
             double b = ConvertUShortToLabChannel(data[2]);
 
-            LabColor labColor = new LabColor(l, a, b);
-            return labColor;
+            return new LabColor(l, a, b);
         }
 
         internal static bool GetBool(DicomDataElement dataElement)
@@ -470,8 +469,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
             byte g = ColorBase.LinearConvert16BitTo8Bit(data[1]);
             byte b = ColorBase.LinearConvert16BitTo8Bit(data[2]);
 
-            Rgb24Color rgbColor = new Rgb24Color(r, g, b);
-            return rgbColor;
+            return new Rgb24Color(r, g, b);
         }
 
         internal static bool CompareLabColors(LabColor lab1, LabColor lab2)

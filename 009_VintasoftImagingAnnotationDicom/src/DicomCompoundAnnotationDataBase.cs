@@ -334,9 +334,7 @@ namespace Vintasoft.Imaging.Annotation.Dicom
             MathConstants.TransformPoints(points, GetMinDifference(location, rotation));
 
             // get bounding box for the points
-            RectangleF result = MathConstants.GetBoundingBox(points);
-
-            return result;
+            return MathConstants.GetBoundingBox(points);
         }
 
 
