@@ -12,7 +12,7 @@ namespace ZalvoVel
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TemplateControl));
-            HTMLEditor.HtmlEditorControl.Domain.DesignTime.DictionaryFileInfo dictionaryFileInfo1 = new HTMLEditor.HtmlEditorControl.Domain.DesignTime.DictionaryFileInfo();
+            SpiceLogic.HtmlEditorControl.Domain.DesignTime.DictionaryFileInfo dictionaryFileInfo1 = new SpiceLogic.HtmlEditorControl.Domain.DesignTime.DictionaryFileInfo();
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.checkBoxMap = new System.Windows.Forms.CheckBox();
@@ -206,7 +206,7 @@ namespace ZalvoVel
             this.checkBoxReplacement = new System.Windows.Forms.CheckBox();
             this.panelSize = new System.Windows.Forms.Panel();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.winFormHtmlEditorBody = new HTMLEditor.WinHTMLEditor.WinForm.WinFormHtmlEditor();
+            this.winFormHtmlEditorBody = new SpiceLogic.WinHTMLEditor.WinForm.WinFormHtmlEditor();
             this.label29 = new System.Windows.Forms.Label();
             this.checkBoxFrom = new System.Windows.Forms.CheckBox();
             this.label27 = new System.Windows.Forms.Label();
@@ -2153,7 +2153,7 @@ namespace ZalvoVel
             this.winFormHtmlEditorBody.Options.CustomDOCTYPE = null;
             this.winFormHtmlEditorBody.Options.FooterTagNavigatorFont = null;
             this.winFormHtmlEditorBody.Options.FooterTagNavigatorTextColor = System.Drawing.Color.Teal;
-            this.winFormHtmlEditorBody.Options.FTPSettingsForRemoteResources.ConnectionMode = HTMLEditor.HtmlEditorControl.Domain.BOs.UserOptions.FTPSettings.ConnectionModes.Active;
+            this.winFormHtmlEditorBody.Options.FTPSettingsForRemoteResources.ConnectionMode = SpiceLogic.HtmlEditorControl.Domain.BOs.UserOptions.FTPSettings.ConnectionModes.Active;
             this.winFormHtmlEditorBody.Options.FTPSettingsForRemoteResources.Host = null;
             this.winFormHtmlEditorBody.Options.FTPSettingsForRemoteResources.Password = null;
             this.winFormHtmlEditorBody.Options.FTPSettingsForRemoteResources.Port = null;

@@ -7,7 +7,7 @@ using System.Reflection;
 
 using ZalvoVelCore;
 using CertificateExplorer;
-using HTMLEditor.WinHTMLEditor.WinForm;
+using SpiceLogic.WinHTMLEditor.WinForm;
 using Vintasoft.Barcode;
 using VintaPlugin;
 using Vintasoft.Imaging.Ocr;

@@ -1,4 +1,4 @@
-// Stand-in for the WinForms HTML editor control (WinFormHtmlEditor, a browser-engine editor that can't be had
+// Stand-in for the SpiceLogic WinForms HTML editor control (WinFormHtmlEditor, a browser-engine editor that can't be had
 // and has no engine under Mono) that 002's TemplateControl hosts for the e-mail body: a plain control whose
 // text box holds the HTML it is given, with a footer tool strip. The designer's settings are kept as values;
 // Unlock is the vendor's licence call and does nothing.
@@ -7,10 +7,10 @@ using System.Drawing;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using HTMLEditor.HtmlEditorControl.Domain.BOs.UserOptions;
-using HTMLEditor.HtmlEditorControl.Domain.DesignTime;
+using SpiceLogic.HtmlEditorControl.Domain.BOs.UserOptions;
+using SpiceLogic.HtmlEditorControl.Domain.DesignTime;
 
-namespace HTMLEditor.WinHTMLEditor.WinForm
+namespace SpiceLogic.WinHTMLEditor.WinForm
 {
     public class WinFormHtmlEditor : UserControl
     {
@@ -113,7 +113,7 @@ namespace HTMLEditor.WinHTMLEditor.WinForm
     }
 }
 
-namespace HTMLEditor.HtmlEditorControl.Domain.DesignTime
+namespace SpiceLogic.HtmlEditorControl.Domain.DesignTime
 {
     /// <summary>Where the spell checker's dictionaries lie (kept as set; the stand-in does not check spelling).</summary>
     public class DictionaryFileInfo
@@ -125,7 +125,7 @@ namespace HTMLEditor.HtmlEditorControl.Domain.DesignTime
     }
 }
 
-namespace HTMLEditor.HtmlEditorControl.Domain.BOs.UserOptions
+namespace SpiceLogic.HtmlEditorControl.Domain.BOs.UserOptions
 {
     /// <summary>FTP upload settings for the document's resources (kept as set; the stand-in uploads nothing).</summary>
     public class FTPSettings
