@@ -43,7 +43,7 @@ namespace ZalvoVel.Tests
         [Fact]
         public void ConditionsAreEditedAndSaved()
         {
-            host.NewTemplate("wt14bCond");
+            host.NewTemplate("Conditions");
             Get<TabControl>("tabControl1").SelectedIndex = 1;
             Application.DoEvents();
             ConditionsEditor editor = Control.conditionsEditor1;
@@ -59,7 +59,7 @@ namespace ZalvoVel.Tests
             editor.SplitDocument = true;
             editor.SplitOnCondition = true;
 
-            MdxTemplate saved = host.Saved("wt14bCond");
+            MdxTemplate saved = host.Saved("Conditions");
             MdxCondition or = saved.Condition.Conditions.Single();
             Assert.Equal("OR", or.Name);
             MdxCondition leaf = or.Conditions.Single();
@@ -78,13 +78,13 @@ namespace ZalvoVel.Tests
             menu.Items[0].PerformClick();
             menu.Items[2].PerformClick();
             menu.Items[2].PerformClick();
-            Assert.Equal(new[] { 0, 1, 1 }, host.Saved("wt14bCond").Condition.Conditions.Single().Conditions.Select(c => c.Conditions.Length));
+            Assert.Equal(new[] { 0, 1, 1 }, host.Saved("Conditions").Condition.Conditions.Single().Conditions.Select(c => c.Conditions.Length));
         }
 
         [Fact]
         public void LayoutRenameAndDeleteChangeOnlyTheConditionsOfThatLayout()
         {
-            host.NewTemplate("wt14bLayouts");
+            host.NewTemplate("Layouts");
             MdxTemplate t = new MdxTemplate();
             t.Condition.AddCondition(new MdxCondition("D", "Condition", "a", "1", "", false, "Main", true, 3));
             t.Condition.AddCondition(new MdxCondition("D", "Condition", "b", "1", "", false, "Main2", true, 1));
@@ -92,19 +92,19 @@ namespace ZalvoVel.Tests
             Control.conditionsEditor1.SetCondition(t.Condition, null);
 
             Control.RenameLayout("Main", "First");
-            MdxTemplate saved = host.Saved("wt14bLayouts");
+            MdxTemplate saved = host.Saved("Layouts");
             Assert.Equal(new[] { "First", "Main2", "Main22" }, saved.Condition.Conditions.Select(c => c.Layout));
             // Fuzzy distances, 0 for not fuzzy.
             Assert.Equal(new[] { 3, 1, 0 }, saved.Condition.Conditions.Select(c => c.Toler ? c.Distance : 0));
 
             Control.DeleteLayout("Main2");
-            Assert.Equal(new[] { "First", "Main22" }, host.Saved("wt14bLayouts").Condition.Conditions.Select(c => c.Layout));
+            Assert.Equal(new[] { "First", "Main22" }, host.Saved("Layouts").Condition.Conditions.Select(c => c.Layout));
         }
 
         [Fact]
         public void OutputSettingsWithPlaceholdersAreSavedAndLoadBack()
         {
-            host.NewTemplate("wt14bOut");
+            host.NewTemplate("Output");
             Get<TabControl>("tabControl1").SelectedIndex = 2;
             Get<TextBox>("textBoxFolder").Text = "/tmp/out/";
             Insert("textBoxFolder", "buttonFolderPerc", "contextMenuStripDest", "%TEMPLATE%");
@@ -121,7 +121,7 @@ namespace ZalvoVel.Tests
             Get<NumericUpDown>("numericUpDownMinHeight").Value = 3;
             Get<CheckBox>("checkBoxRemove").Checked = true;
 
-            MdxTemplate saved = host.Saved("wt14bOut");
+            MdxTemplate saved = host.Saved("Output");
             Assert.Equal("/tmp/out/%TEMPLATE%", saved.OutputFolder);
             Assert.Equal("doc-%COUNTER%", saved.FileName);
             Assert.Equal("CSV", saved.OutputLink);
@@ -146,8 +146,8 @@ namespace ZalvoVel.Tests
         [Fact]
         public void NewTemplateGetsTheModelsSettings()
         {
-            host.NewTemplate("wt14bNew");
-            MdxTemplate saved = host.Saved("wt14bNew");
+            host.NewTemplate("NewTemplate");
+            MdxTemplate saved = host.Saved("NewTemplate");
             MdxTemplate model = new MdxTemplate();
             Assert.Equal(model.OcrSettings, saved.OcrSettings);
             Assert.Equal(model.DecimalSeparator, saved.DecimalSeparator);
@@ -159,10 +159,10 @@ namespace ZalvoVel.Tests
         public void MergeAndEmailExtractionDialogsStoreWhatTheEngineReads()
         {
             MdxTemplate t = new MdxTemplate();
-            t.Name = "wt14bMerge";
+            t.Name = "Merge";
             t.AddField(t.CreateField("customer"));
             t.AddField(t.CreateField("number"));
-            t.Save(Path.Combine(host.Folder, "wt14bMerge.pmdx"));
+            t.Save(Path.Combine(host.Folder, "Merge.pmdx"));
             host.Close();
             host.Start();
 
@@ -189,7 +189,7 @@ namespace ZalvoVel.Tests
                 EditorHost.Get<Button>(dialog, "buttonOK").PerformClick();
             });
 
-            MdxTemplate saved = host.Saved("wt14bMerge");
+            MdxTemplate saved = host.Saved("Merge");
             Assert.Equal("customer", saved.MergeResult.Split);
             Assert.Equal(new[] { new System.Collections.Generic.KeyValuePair<string, int>("number", 3) }, saved.MergeResult.Fields);
             EmailSettings mail = saved.EmailSettings;

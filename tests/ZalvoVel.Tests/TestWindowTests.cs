@@ -14,13 +14,13 @@ namespace ZalvoVel.Tests
     public class TestWindowTests : System.IDisposable
     {
         private readonly EditorHost host = new EditorHost();
-        private readonly string other = Path.Combine(Path.GetTempPath(), "wt14b-other-" + System.Guid.NewGuid().ToString("N") + ".pdf");
+        private readonly string other = Path.Combine(Path.GetTempPath(), "testwindow-other-" + System.Guid.NewGuid().ToString("N") + ".pdf");
         private TestForm form;
 
         public TestWindowTests()
         {
             MdxTemplate t = new MdxTemplate();
-            t.Name = "wt14bTest";
+            t.Name = "Invoice";
             MdxLayout layout = new MdxLayout("Main");
             layout.Prototype = "proto.pdf";
             layout.PrototypeData = VintaTestPdfs.TextPdf();
@@ -30,7 +30,7 @@ namespace ZalvoVel.Tests
             a.Page = 1;
             a.Rect = new RectangleF(20 / 25.4f, 28 / 25.4f, 60 / 25.4f, 8 / 25.4f);
             a.PageSize = new SizeF(210f, 297f);
-            t.Save(Path.Combine(host.Folder, "wt14bTest.pmdx"));
+            t.Save(Path.Combine(host.Folder, "Invoice.pmdx"));
             File.WriteAllBytes(other, VintaTestPdfs.TextPages(new object[] { "Invoice 4712", 20, 30 }));
             host.Close();
             host.Start();
@@ -83,12 +83,12 @@ namespace ZalvoVel.Tests
         public void TheAllEntryTestsATemplateWithoutLayouts()
         {
             MdxTemplate t = new MdxTemplate();
-            t.Name = "wt14bNone";
-            t.Save(Path.Combine(host.Folder, "wt14bNone.pmdx"));
+            t.Name = "NoLayouts";
+            t.Save(Path.Combine(host.Folder, "NoLayouts.pmdx"));
             form.Close();
             host.Close();
             host.Start();
-            host.Templates.SelectedIndex = System.Array.IndexOf(EditorHost.Names(host.Templates), "wt14bNone");
+            host.Templates.SelectedIndex = System.Array.IndexOf(EditorHost.Names(host.Templates), "NoLayouts");
             ZalvoVelEditor editor = host.Field<ZalvoVelEditor>("zalvoVelEditor1");
             EditorHost.Get<ToolStripButton>(editor, "toolStripButtonTest").PerformClick();
             form = EditorHost.Get<TestForm>(editor, "testForm");
