@@ -270,11 +270,10 @@ namespace ZalvoVel_CL
                 }
             }
 
-            JobInfo[] jfsa = null;
 
 
 
-            jfsa = manager.GetJobsInfoByUserName(Config.UserName);
+            manager.GetJobsInfoByUserName(Config.UserName);
 
             
 
@@ -329,7 +328,7 @@ namespace ZalvoVel_CL
                 }
             }
 
-            jfsa = manager.GetJobsInfoByUserName(Config.UserName);
+            manager.GetJobsInfoByUserName(Config.UserName);
 
 
             if (jobName.Trim().Length == 0)
