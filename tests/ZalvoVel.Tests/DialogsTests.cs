@@ -39,9 +39,18 @@ namespace ZalvoVel.Tests
                     Field<TextBox>(dialog, "textBoxField").Text = "customer";
                     Field<ComboBox>(dialog, "comboBoxDefault").SelectedIndex = 2;
                     Call(dialog, "buttonAdd_Click", null, EventArgs.Empty);
+                    Call(dialog, "buttonAdd_Click", null, EventArgs.Empty);
                     DataGridView aliases = Field<DataGridView>(dialog, "dataGridViewAliases");
                     aliases.Rows[0].Cells[0].Value = "Accounts";
+                    aliases.Rows[1].Cells[0].Value = "Sales";
+                    aliases.Rows[1].Cells[1].Value = "Color-2";
                     Call(dialog, "buttonOk_Click", null, EventArgs.Empty);
+                }
+                using (PrintingService dialog = new PrintingService())
+                {
+                    // Leaving the loaded folder box unedited keeps the saved aliases.
+                    Call(dialog, "textBoxFolder_Leave", null, EventArgs.Empty);
+                    Assert.Equal("Color-2", Field<DataGridView>(dialog, "dataGridViewAliases").Rows[1].Cells[1].Value);
                 }
 
                 string input = f.PagesPdf("two.pdf", new object[] { "Invoice 4711", 20, 30, "Accounts", 120, 30 },
