@@ -154,6 +154,9 @@ namespace ZalvoVel.Tests
                         TreeNode split = preSplit.Nodes.Cast<TreeNode>().Single(n => n.Text == name).Nodes[0];
                         split.StateImageIndex = 1;
                         Call(dialog, "treeViewPreSplit_NodeMouseClick", preSplit, new TreeNodeMouseClickEventArgs(split, MouseButtons.Left, 1, 300, 1000));
+                        // A click on the label of an unticked layout keeps the ticked layout's areas.
+                        Call(dialog, "treeViewPreSplit_NodeMouseClick", preSplit, new TreeNodeMouseClickEventArgs(split.Parent.Nodes[1], MouseButtons.Left, 1, 300, 1000));
+                        Assert.Contains("number", Field<ComboBox>(dialog, "comboBoxSplitArea").Items.Cast<string>());
                         Field<RadioButton>(dialog, "radioButtonArea").Checked = true;
                         Field<ComboBox>(dialog, "comboBoxSplitArea").SelectedItem = "number";
                         Call(dialog, "buttonOK_Click", null, EventArgs.Empty);
