@@ -98,6 +98,14 @@ namespace ZalvoVel.Tests
             return saved;
         }
 
+        /// <summary>Saves a template made by the test into the folder and starts the editor again over it.</summary>
+        public void Open(MdxTemplate t)
+        {
+            t.Save(Path.Combine(Folder, t.Name + ".pmdx"));
+            Close();
+            Start();
+        }
+
         public string[] Files()
         {
             return Directory.GetFiles(Folder, "*.pmdx").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n).ToArray();
@@ -303,9 +311,7 @@ namespace ZalvoVel.Tests
             layout.Prototype = "proto.pdf";
             layout.PrototypeData = VintaTestPdfs.TextPages(new object[] { "Invoice 4711", 20, 30 }, new object[0], new object[] { "Total", 20, 30 });
             t.Layouts.Add(layout);
-            t.Save(Path.Combine(host.Folder, "Shifts.pmdx"));
-            host.Close();
-            host.Start();
+            host.Open(t);
             host.Layouts.SelectedIndex = 1;
 
             Assert.Equal(new[] { 0, 1, 0, 2 }, host.Saved("Shifts").Layouts.Single(l => l.Name == "Main").PageShifts);

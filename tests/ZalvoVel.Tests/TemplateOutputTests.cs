@@ -162,9 +162,7 @@ namespace ZalvoVel.Tests
             t.Name = "Merge";
             t.AddField(t.CreateField("customer"));
             t.AddField(t.CreateField("number"));
-            t.Save(Path.Combine(host.Folder, "Merge.pmdx"));
-            host.Close();
-            host.Start();
+            host.Open(t);
 
             // Checking merge opens the dialog (its button is hidden in this program).
             EditorHost.Answer<MergeDefinition>(() => Get<CheckBox>("checkBoxMerge").Checked = true, dialog =>

@@ -30,11 +30,14 @@ namespace ZalvoVel.Tests
             a.Page = 1;
             a.Rect = new RectangleF(20 / 25.4f, 28 / 25.4f, 60 / 25.4f, 8 / 25.4f);
             a.PageSize = new SizeF(210f, 297f);
-            t.Save(Path.Combine(host.Folder, "Invoice.pmdx"));
             File.WriteAllBytes(other, VintaTestPdfs.TextPages(new object[] { "Invoice 4712", 20, 30 }));
-            host.Close();
-            host.Start();
+            host.Open(t);
             host.Layouts.SelectedIndex = 1;
+            OpenTestWindow();
+        }
+
+        private void OpenTestWindow()
+        {
             ZalvoVelEditor editor = host.Field<ZalvoVelEditor>("zalvoVelEditor1");
             EditorHost.Get<ToolStripButton>(editor, "toolStripButtonTest").PerformClick();
             form = EditorHost.Get<TestForm>(editor, "testForm");
@@ -84,14 +87,10 @@ namespace ZalvoVel.Tests
         {
             MdxTemplate t = new MdxTemplate();
             t.Name = "NoLayouts";
-            t.Save(Path.Combine(host.Folder, "NoLayouts.pmdx"));
             form.Close();
-            host.Close();
-            host.Start();
+            host.Open(t);
             host.Templates.SelectedIndex = System.Array.IndexOf(EditorHost.Names(host.Templates), "NoLayouts");
-            ZalvoVelEditor editor = host.Field<ZalvoVelEditor>("zalvoVelEditor1");
-            EditorHost.Get<ToolStripButton>(editor, "toolStripButtonTest").PerformClick();
-            form = EditorHost.Get<TestForm>(editor, "testForm");
+            OpenTestWindow();
 
             // Without real layouts the all entry is the only one.
             Assert.Single(EditorHost.Get<ComboBox>(form, "comboBoxLayout").Items);
