@@ -197,6 +197,7 @@ namespace ZalvoVel.Tests
         public void NewTemplateIsNamedInTheDialogWhichRefusesEmptyAndTakenNames()
         {
             host.NewTemplate("Invoice");
+            EditorHost.Get<TextBox>(host.Field<TemplateControl>("templateControl1"), "textBoxFolder").Text = "/tmp/invoices";
             bool[] okEnabled = null;
             EditorHost.Answer<Name>(host.Field<ToolStripButton>("toolStripButtonNewTemplate").PerformClick, dialog =>
             {
@@ -215,6 +216,11 @@ namespace ZalvoVel.Tests
             Assert.Equal(new[] { "Invoice", "Order" }, host.Files());
             Assert.Equal(new[] { "Invoice", "Order" }, EditorHost.Names(host.Templates));
             Assert.Equal("Order", host.Templates.Text);
+            // The Invoice edit left unsaved is saved with Invoice when Order is made, not carried into Order.
+            MdxTemplate invoice = new MdxTemplate();
+            invoice.Load("Invoice", Path.Combine(host.Folder, "Invoice.pmdx"));
+            Assert.Equal("/tmp/invoices", invoice.OutputFolder);
+            Assert.NotEqual("/tmp/invoices", host.Saved("Order").OutputFolder);
         }
 
         [Fact]

@@ -239,6 +239,8 @@ namespace MdxComponents
             {
                 if (name.ShowDialog() == DialogResult.OK)
                 {
+                    // Saves the open template first, so that its edits are kept as when switching.
+                    Save();
                     currentTemplate = new MdxTemplate();
                     currentTemplate.Name = name.NewName;
                     templateControl1.FromTemplate(currentTemplate);
