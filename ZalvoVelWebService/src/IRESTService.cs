@@ -246,8 +246,8 @@ namespace ZalvoVelWebService
         Stream DownloadErrorFile(int jobID, string fileName);
 
         [OperationContract]
-        [WebInvoke(Method = "GET",
-                UriTemplate = "/AddUser?userName={userName}&password={password}",
+        [WebInvoke(Method = "POST",
+                UriTemplate = "/AddUser?userName={userName}",
                 RequestFormat = WebMessageFormat.Json,
                 ResponseFormat = WebMessageFormat.Json,
                 BodyStyle = WebMessageBodyStyle.Wrapped)]
@@ -262,16 +262,17 @@ namespace ZalvoVelWebService
         bool RemoveUser(string userName);
 
         [OperationContract]
-        [WebInvoke(Method = "GET",
-                UriTemplate = "/VerifyCredentials?userName={userName}&password={password}",
+        [WebInvoke(Method = "POST",
+                UriTemplate = "/VerifyCredentials?userName={userName}",
                 RequestFormat = WebMessageFormat.Json,
                 ResponseFormat = WebMessageFormat.Json,
                 BodyStyle = WebMessageBodyStyle.Wrapped)]
         bool VerifyCredentials(string userName, string password);
 
+        // The new password, which stays valid, comes in the body: Mono reads one value from a body.
         [OperationContract]
-        [WebInvoke(Method = "GET",
-                UriTemplate = "/ChangePassword?userName={userName}&oldPassword={oldPassword}&newPassword={newPassword}",
+        [WebInvoke(Method = "POST",
+                UriTemplate = "/ChangePassword?userName={userName}&oldPassword={oldPassword}",
                 RequestFormat = WebMessageFormat.Json,
                 ResponseFormat = WebMessageFormat.Json,
                 BodyStyle = WebMessageBodyStyle.Wrapped)]

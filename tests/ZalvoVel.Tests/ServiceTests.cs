@@ -191,7 +191,7 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
-        public void RestGivesTheVersionAndCreatesAJobByItsNamedQuery()
+        public void RestGivesTheVersionCreatesAJobByItsNamedQueryAndTakesPasswordsInABody()
         {
             string version = typeof(WCFHost).Assembly.GetName().Version.ToString(3);
             Assert.Equal(version, host.Soap().GetServerVersion());
@@ -204,6 +204,20 @@ namespace ZalvoVel.Tests
                 JobInfo info = host.Soap().GetJobInfo(int.Parse(Regex.Match(created, @"\d+").Value));
                 Assert.Equal(name, info.JobName);
                 Assert.Equal("rest", info.Description);
+                // Passwords that stay valid go in a POST body, not the query (Mono reads one value from a body).
+                string user = "r" + fx.Id, rest = host.Url(true);
+                Func<string, string, string> post = (path, body) =>
+                {
+                    c.Headers[HttpRequestHeader.Authorization] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:fileconverter"));
+                    c.Headers[HttpRequestHeader.ContentType] = "application/json";
+                    return c.UploadString(rest + path, body);
+                };
+                Assert.Contains("true", post("/AddUser?userName=" + user, "{\"password\":\"pw1\"}"));
+                Assert.Contains("true", post("/VerifyCredentials?userName=" + user, "{\"password\":\"pw1\"}"));
+                Assert.Contains("false", post("/VerifyCredentials?userName=" + user, "{\"password\":\"pw2\"}"));
+                Assert.Contains("true", post("/ChangePassword?userName=" + user + "&oldPassword=pw1", "{\"newPassword\":\"pw2\"}"));
+                Assert.Equal(version, host.Soap(user, "pw2").GetServerVersion());
+                Assert.True(host.Soap().RemoveUser(user));
             }
         }
     }
