@@ -6,7 +6,7 @@ namespace ZalvoVelWebService
 {
     /// <summary>
     /// The service's start: host settings from the app .config (EnableHttpEndpoints, WCFHostName, WCFPort,
-    /// WCFSSLPort), the default user, the hosts, and a wait until the process is stopped (Ctrl+C).
+    /// WCFSSLPort, AdminPassword), the default user, the hosts, and a wait until the process is stopped (Ctrl+C).
     /// </summary>
     static class Program
     {
@@ -17,6 +17,7 @@ namespace ZalvoVelWebService
             WCFHost.WCFHostName = s["WCFHostName"] ?? WCFHost.WCFHostName;
             WCFHost.WCFPort = int.Parse(s["WCFPort"] ?? WCFHost.WCFPort.ToString());
             WCFHost.WCFSSLPort = int.Parse(s["WCFSSLPort"] ?? WCFHost.WCFSSLPort.ToString());
+            WCFUser.AdminPassword = s["AdminPassword"];
 
             var stopped = new ManualResetEvent(false);
             Console.CancelKeyPress += (o, e) => { e.Cancel = true; stopped.Set(); };

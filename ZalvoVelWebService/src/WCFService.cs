@@ -627,6 +627,9 @@ namespace ZalvoVelWebService
             return (int)r;
         }
 
+        /// <summary>The built-in admin's password, the service setting AdminPassword.</summary>
+        public static string AdminPassword;
+
         public static void AddDefaultUser()
         {
             try
@@ -638,7 +641,7 @@ namespace ZalvoVelWebService
                     u = new WCFUser()
                     {
                         UserName = "admin",
-                        Password = "fileconverter",
+                        Password = AdminPassword,
                         Rights = r
                     };
                     u.Insert();

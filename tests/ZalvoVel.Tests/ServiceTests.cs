@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -32,6 +33,7 @@ namespace ZalvoVel.Tests
             WCFHost.EnableHttpEndpoints = true;
             WCFHost.WCFHostName = "127.0.0.1";
             WCFHost.WCFPort = port;
+            WCFUser.AdminPassword = ConfigurationManager.AppSettings["AdminPassword"];
             WCFUser.AddDefaultUser();
             WCFHost.StartHost();
         }
@@ -188,6 +190,22 @@ namespace ZalvoVel.Tests
             host.Soap().SetRetentionDays(days);
             Assert.True(host.Soap().RemoveUser(user));
             Assert.DoesNotContain(user, host.Soap().GetUsers());
+
+            // The admin made at the start takes its password from the setting AdminPassword.
+            try
+            {
+                WCFUser.AdminPassword = "set" + fx.Id;
+                WCFUser.GetUserByName("admin").Delete();
+                WCFUser.AddDefaultUser();
+                Assert.Contains("admin", host.Soap("admin", "set" + fx.Id).GetUsers());
+                Assert.ThrowsAny<Exception>(() => host.Soap().GetUsers());
+            }
+            finally
+            {
+                WCFUser.AdminPassword = "fileconverter";
+                WCFUser.GetUserByName("admin").Delete();
+                WCFUser.AddDefaultUser();
+            }
         }
 
         [Fact]
