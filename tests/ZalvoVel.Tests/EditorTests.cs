@@ -217,9 +217,7 @@ namespace ZalvoVel.Tests
             Assert.Equal(new[] { "Invoice", "Order" }, EditorHost.Names(host.Templates));
             Assert.Equal("Order", host.Templates.Text);
             // The Invoice edit left unsaved is saved with Invoice when Order is made, not carried into Order.
-            MdxTemplate invoice = new MdxTemplate();
-            invoice.Load("Invoice", Path.Combine(host.Folder, "Invoice.pmdx"));
-            Assert.Equal("/tmp/invoices", invoice.OutputFolder);
+            Assert.Equal("/tmp/invoices", host.Saved("Invoice").OutputFolder);
             Assert.NotEqual("/tmp/invoices", host.Saved("Order").OutputFolder);
         }
 
