@@ -111,6 +111,7 @@ namespace ZalvoVel_CL
             if (Program.Config.WriteLogErrorLevel == 0) return;
 
             JobInfo jinfo = GetJobInfo(Program.jobID);
+            if (jinfo == null) return;
 
             string jobInfo = "JOB >> ID: " + jinfo.ID.ToString() + "; " + jinfo.Description;
             jobInfo += "\r\n\tCreationDate:" + jinfo.CreationDate.ToString();
@@ -124,6 +125,7 @@ namespace ZalvoVel_CL
             if (Program.Config.WriteLogErrorLevel == 0) return;
 
             JobProcessingError[] jerrors = GetJobErrors(Program.jobID);
+            if (jerrors == null) return;
             string ll = "ERRORS:";
             foreach (JobProcessingError err in jerrors)
             {
@@ -973,12 +975,14 @@ namespace ZalvoVel_CL
 
             StartUpload();
 
-            // Returns false only when the server no longer knows the job; the run still goes on to
-            // collect results and errors.
+            // Returns false when the server no longer knows the job or refuses to start it; the run
+            // then ends, as there are no results to wait for.
             if (!WaitForFinished(client))
             {
                 AddLogLine(ZalvoVel_CL.Properties.Resources.ERR_JOBID);
                 lastError = ZalvoVel_CL.Properties.Resources.ERR_JOBID;
+                FlushLog();
+                return;
             }
 
             JobResult[] jres = null;
@@ -1053,7 +1057,7 @@ namespace ZalvoVel_CL
         /// <summary>
         /// Polls every 200 ms until the job is uploaded and all local uploads have settled, starts
         /// it, then polls until finished. There is no timeout; a job that never reaches uploaded or
-        /// finished blocks forever. A false from StartJob is reported as finished.
+        /// finished blocks forever. A false from StartJob gives false.
         /// </summary>
         public bool WaitForFinished(WCFServiceClient client)
         {
@@ -1067,7 +1071,7 @@ namespace ZalvoVel_CL
                 {
                     if (CanStartJob())
                     {
-                        if (!client.StartJob(Program.jobID)) return true;
+                        if (!client.StartJob(Program.jobID)) return false;
 
                         for (; ; )
                         {
@@ -1115,12 +1119,12 @@ namespace ZalvoVel_CL
         }
 
         /// <summary>
-        /// Threads are recreated on every call with the current numThreads, but the array was sized
-        /// with the value at construction, so raising NumThreads afterwards overruns it. Background
-        /// threads do not keep the process alive.
+        /// Threads are recreated on every call with the current numThreads, in an array of that
+        /// size. Background threads do not keep the process alive.
         /// </summary>
         public void StartUpload()
         {
+            threads = new Thread[numThreads];
             for (int i = 0; i < numThreads; i++)
             {
                 threads[i] = new Thread(new ThreadStart(Work_Upload));

@@ -543,7 +543,14 @@ namespace ZalvoVel_CL
 
             if (processSubfolder && (crtLevel < level || level == -1))
             {
-                string[] folders = Directory.GetDirectories(sFolder);
+                string[] folders = new string[0];
+                try
+                {
+                    folders = Directory.GetDirectories(sFolder);
+                }
+                catch
+                {
+                }
                 foreach (string folder in folders)
                 {
                     AddFilesFromFolder(

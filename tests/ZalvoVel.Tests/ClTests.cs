@@ -72,7 +72,7 @@ namespace ZalvoVel.Tests
             psi.RedirectStandardError = true;
             using (Process p = Process.Start(psi))
             {
-                p.StandardError.ReadToEnd();
+                p.StandardError.ReadToEndAsync();
                 if (!p.WaitForExit(60000))
                 {
                     p.Kill();
@@ -123,6 +123,31 @@ namespace ZalvoVel.Tests
 
             Assert.Equal(Byte(-7), RunCl("/process=newjob", "/template_name=x"));
             Assert.Contains("No connection to the service", LogText());
+
+            // The job's info and errors, logged without a connection, leave the connection error alone.
+            PropertyInfo config = typeof(Program).GetProperty("Config", BindingFlags.Public | BindingFlags.Static);
+            object before = config.GetValue(null);
+            XmlAppConfig settings = WriteSettings("https://127.0.0.1:" + ClosedPort() + "/ZalvoVelWebServiceSOAP");
+            config.SetValue(null, settings);
+            try
+            {
+                JobsManager manager = new JobsManager { URL = settings.Url, UserName = settings.UserName, Password = settings.Password };
+                manager.AddLogJobInfo();
+                manager.AddLogJobErrors();
+            }
+            finally
+            {
+                config.SetValue(null, before);
+            }
+        }
+
+        [Fact]
+        public void UploadStartsTheNumberOfThreadsSetAfterConstruction()
+        {
+            JobsManager manager = new JobsManager();
+            manager.NumThreads = 7;
+            manager.StartUpload();
+            Assert.Equal(7, Field<System.Threading.Thread[]>(manager, "threads").Length);
         }
 
         [Fact]
@@ -316,6 +341,30 @@ namespace ZalvoVel.Tests
             finally
             {
                 ZalvoVelWebService.WebHelper.zalvoVelWebHelper.Licensed = false;
+                File.Delete(ZalvoVel.MdxTemplate.GetFolder() + name + ".pmdx");
+                fx.Dispose();
+            }
+        }
+
+        /// <summary>A template job that the server won't start ends the run with the invalid job message, and a
+        /// missing input folder searched with its subfolders gives no input files.</summary>
+        [Fact]
+        public void RefusedStartAndMissingInputFolderEndTheRunWithTheirMessages()
+        {
+            ProcessingFixture fx = new ProcessingFixture();
+            string name = "cl" + fx.Id;
+            try
+            {
+                host.TemplateJob(fx, name);
+                fx.Pdf("a.pdf", ProcessingFixture.Page("Invoice 4711", 20, 30));
+                WriteSettings(host.Url(false));
+
+                Assert.Equal(0, RunCl("/process=existingjob", "/job_name=" + name + "T", "/infolder=" + fx.Input, "/outfolder=" + fx.Output));
+                Assert.Contains("Invalid job ID", LogText());
+                Assert.Equal(Byte(-1), RunCl("/process=newjob", "/template_name=" + name + "T", "/subfolders", "/infolder=" + Path.Combine(folder, "missing"), "/outfolder=" + fx.Output));
+            }
+            finally
+            {
                 File.Delete(ZalvoVel.MdxTemplate.GetFolder() + name + ".pmdx");
                 fx.Dispose();
             }
