@@ -6,7 +6,8 @@ namespace ZalvoVelWebService
 {
     /// <summary>
     /// The service's start: host settings from the app .config (EnableHttpEndpoints, WCFHostName, WCFPort,
-    /// WCFSSLPort, AdminPassword), the default user, the hosts, and a wait until the process is stopped (Ctrl+C).
+    /// WCFSSLPort, AdminPassword), the default user, the hosts, and a wait until the process is stopped (Ctrl+C);
+    /// when no endpoint opens, it says so and ends with exit code 1.
     /// </summary>
     static class Program
     {
@@ -24,6 +25,12 @@ namespace ZalvoVelWebService
             WCFUser.AddDefaultUser();
             WCFHost.StartHost();
             bool ssl = !WCFHost.EnableHttpEndpoints;
+            if (!WCFHost.IsWCFRunning)
+            {
+                Console.Error.WriteLine("ZalvoVelWebService: no endpoint could be opened at " + WCFHost.GetUrl(ssl, false) + ", " + WCFHost.GetUrl(ssl, true));
+                Environment.ExitCode = 1;
+                return;
+            }
             Console.WriteLine("ZalvoVelWebService: " + WCFHost.GetUrl(ssl, false) + ", " + WCFHost.GetUrl(ssl, true) + " (Ctrl+C stops)");
             stopped.WaitOne();
             WCFHost.EndHost();

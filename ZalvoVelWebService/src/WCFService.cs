@@ -822,7 +822,7 @@ namespace ZalvoVelWebService
         }
         public static bool IsWCFRunning
         {
-            get { return CurrentService != null; }
+            get { return host != null || host2 != null || hostHttp != null || host2Http != null; }
         }
         public static void EndHost()
         {

@@ -94,6 +94,33 @@ namespace ZalvoVel.Tests
         }
 
         [Fact]
+        public void TheProgramEndsWithAMessageWhenNoEndpointOpens()
+        {
+            // The HTTP port of the program's .config is held here; its HTTPS endpoints can't be configured on this machine.
+            TcpListener taken = new TcpListener(IPAddress.Parse(ConfigurationManager.AppSettings["WCFHostName"]), int.Parse(ConfigurationManager.AppSettings["WCFPort"]));
+            taken.Start();
+            try
+            {
+                System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("mono", "\"" + typeof(WCFHost).Assembly.Location + "\"");
+                psi.UseShellExecute = false;
+                psi.RedirectStandardError = true;
+                using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(psi))
+                {
+                    bool ended = p.WaitForExit(30000);
+                    if (!ended)
+                        p.Kill();
+                    Assert.True(ended, "the service waits with no endpoint open");
+                    Assert.Equal(1, p.ExitCode);
+                    Assert.Contains("no endpoint could be opened", p.StandardError.ReadToEnd());
+                }
+            }
+            finally
+            {
+                taken.Stop();
+            }
+        }
+
+        [Fact]
         public void TemplatesAreListedDescribedDownloadedAndDeleted()
         {
             IWCFService s = host.Soap();
