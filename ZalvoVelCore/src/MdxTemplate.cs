@@ -647,18 +647,19 @@ namespace ZalvoVel
         /// <summary>
         /// Brings an external file in under the given name. A .pmdx file is copied over any
         /// template with that name and then loaded. A .zip file is treated as an older exported
-        /// package and converted. Other extensions only set the name. It returns an empty string or
-        /// the exception message.
+        /// package and converted. Other extensions only set the name. It returns an empty string,
+        /// the message of the load or the save, or the exception message.
         /// </summary>
         public string Import(string filePath, string name)
         {
             string path = GetFolder()+name+".pmdx";
+            string error = "";
             try
             {
                 if (Path.GetExtension(filePath).ToLower() == ".pmdx")
                 {
                     File.Copy(filePath, path, true);
-                    Load(name, path);
+                    error = Load(name, path);
                 }
                 if (Path.GetExtension(filePath).ToLower() == ".zip")
                 {
@@ -747,7 +748,7 @@ namespace ZalvoVel
                     }
                     // The converted template is saved at once in the new format, under the import
                     // name.
-                    Save();
+                    error = Save();
                 }
                 this.name = name;
             }
@@ -755,7 +756,7 @@ namespace ZalvoVel
             {
                 return ex.Message;
             }
-            return "";
+            return error;
         }
         /// <summary>
         /// Converts the old package format into this template. The .pmx root holds the layout,

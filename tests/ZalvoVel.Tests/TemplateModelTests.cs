@@ -276,6 +276,19 @@ namespace ZalvoVel.Tests
             Assert.Equal("<b>old body</b>", loaded.EmailSettings.HtmlBody);
             Assert.Equal("Berlin", loaded.CertLocation);
             Assert.Equal("Approved", loaded.CertReasson);
+
+            // A converted package that can't be saved, here over a folder of its name, gives the save's message.
+            string blocked = Unique("legacy");
+            cleanup.Add(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZalvoVel", blocked + ".pdf"));
+            Directory.CreateDirectory(Path.Combine(folder, blocked + ".pmdx"));
+            try
+            {
+                Assert.NotEqual("", new MdxTemplate().Import(zipPath, blocked));
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(folder, blocked + ".pmdx"));
+            }
         }
 
         private static RectangleF Round(RectangleF r)
@@ -341,6 +354,7 @@ namespace ZalvoVel.Tests
             string bad = Path.Combine(work, "bad.pmdx");
             File.WriteAllText(bad, "not a template");
             Assert.Equal("Invalid template format", t.Load("bad", bad));
+            Assert.Equal("Invalid template format", t.Import(bad, Unique("bad")));
 
             string xml = Path.Combine(work, "plain.pmdx");
             File.WriteAllText(xml, "<mdx-template><mdx-field name=\"total\" type=\"datetime\"/></mdx-template>");
