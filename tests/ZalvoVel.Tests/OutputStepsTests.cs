@@ -535,6 +535,10 @@ namespace ZalvoVel.Tests
                     Assert.Equal(50 / 25.4 * 72, widget.Rectangle.Width, 1);
                     Assert.Empty(pig.GetPage(1).ExperimentalAccess.GetAnnotations());
                 }
+
+                // A certificate that isn't in the store signs nothing, and that is the file's error.
+                f.Template.Certificate = "missing " + cert.Name;
+                Assert.StartsWith(ProcessingFixture.Res("sign"), f.Run());
             }
         }
     }

@@ -554,6 +554,9 @@ namespace ZalvoVel {
 					asc.StartInfo.Arguments = args.Trim(); 
 					asc.Start();			
 					asc.WaitForExit(); 
+					if (asc.ExitCode != 0) {
+						error = Resources.sign + ": Asc.exe " + asc.ExitCode.ToString();
+					}
 				}
 			}
 			catch (Exception e) {
