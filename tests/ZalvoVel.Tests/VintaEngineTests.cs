@@ -128,6 +128,11 @@ namespace ZalvoVel.Tests
             RectangleF w = ve.GetRectangle("*cust?mer m*", 0, page, near, 0, OcrLanguage.English, 0, 50, 300, true, false, 2, 0);
             Assert.InRange(w.X, 118, 121);
             Assert.Equal(RectangleF.Empty, ve.GetRectangle("Lieferschein", 0, page, near, 0, OcrLanguage.English, 0, 50, 300, false, false, 2, 0));
+            // With fuzzy matching, the second instance of three on a line, the last one misspelt.
+            ve.Open(new MemoryStream(VintaTestPdfs.TextPages(new object[] { "Invoice", 20, 30, "Invoice", 70, 30, "Invoise", 120, 30 })));
+            RectangleF second = ve.GetRectangle("Invoice", 0, page, near, 0, OcrLanguage.English, 0, 50, 300, false, true, 1, 2);
+            Assert.InRange(second.X, 69, 72);
+            Assert.InRange(second.Right, 80, 95);
         }
 
         [Fact]

@@ -1116,7 +1116,7 @@ namespace VintaPlugin
                     r.Y -= 2;
                     r.Height += 2;
                     // Adjust width getting narrower (instance should be on the left)
-                    int all = MatchText(GetText(page, r, true, minHeight, language, ocr, confidence, resolution, null).ToLower(), text, wild);
+                    int all = MatchText(GetText(page, r, true, minHeight, language, ocr, confidence, resolution, null).ToLower(), text, wild, toler, distance);
                     if (all > 1)
                     {
                         while (true)
