@@ -198,6 +198,9 @@ namespace ZalvoVel.Tests
             Call(Areas, "l_MouseDown", Label("new field 1"), Left(new Point(5, 5)));
             EditorHost.Get<CheckBox>(Areas, "checkBoxSearch").Checked = true;
             EditorHost.Get<TextBox>(Areas, "textBoxPages").Text = "1-2";
+            EditorHost.Get<CheckBox>(Areas, "checkBoxInst").Checked = true;
+            EditorHost.Get<NumericUpDown>(Areas, "numericUpDownInst").Value = 2;
+            EditorHost.Get<CheckBox>(Areas, "checkBoxToler").Checked = true;
             Call(Areas, "l_MouseDown", Label("new field 2"), Left(new Point(5, 5)));
             Call(Areas, "l_MouseDown", Label("new field 2"), new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
             ToolStripMenuItem anchorTo = EditorHost.Get<ToolStripMenuItem>(Areas, "anchorToToolStripMenuItem");
@@ -212,6 +215,8 @@ namespace ZalvoVel.Tests
             Assert.True(page.AnchorWild);
             Assert.True(search.SearchAnchor);
             Assert.Equal("1-2", search.Pages);
+            Assert.True(search.AnchorToler);
+            Assert.Equal(0, search.AnchorInst);
             Assert.Equal("none", t.Layouts[0].GetArea("new field 2").Value);
             Assert.Equal("new field 1", t.Layouts[0].GetArea("new field 2").Anchor);
             Assert.Equal(1, t.Layouts[0].GetArea("new field 2").Page);

@@ -1069,6 +1069,8 @@ namespace ZalvoVel {
                     if (area.SearchAnchor || area.PageAnchor) {
                         area.AnchorToler = this.checkBoxToler.Checked;
                         area.AnchorWild = this.checkBoxWild.Checked;
+                        if (this.checkBoxToler.Checked)
+                            area.AnchorInst = 0;
                     }
                     if (this.SetDirty != null)
                         this.SetDirty();
