@@ -124,7 +124,7 @@ namespace ZalvoVel.Tests
             Assert.Equal(Byte(-7), RunCl("/process=newjob", "/template_name=x"));
             Assert.Contains("No connection to the service", LogText());
 
-            // The job's info and errors, logged without a connection, leave the connection error alone.
+            // Without a connection, the job's info and errors are left out of the log, and nothing throws.
             PropertyInfo config = typeof(Program).GetProperty("Config", BindingFlags.Public | BindingFlags.Static);
             object before = config.GetValue(null);
             XmlAppConfig settings = WriteSettings("https://127.0.0.1:" + ClosedPort() + "/ZalvoVelWebServiceSOAP");
